@@ -1,0 +1,167 @@
+using UnityEngine;
+
+public enum GETMSG_TYPE {
+  EXP,
+  HEART,
+  COIN,
+  NONE,
+}
+
+public enum GUISTATE {
+  FACE,
+  COLLECTION,
+  DETAIL,
+  HELP,
+  OPTION,
+  PRIZE,
+  MENU,
+  EQUIP,
+  ITEM,
+  SHOP,
+  NUM,
+}
+
+public enum MESSAGETYPE {
+  LONG,
+  BIG,
+  CHANGE,
+  MANY,
+  LVUPBIG,
+  LVUPCHANGE,
+  PRIZEGET,
+  COIN3,
+  FEVER,
+  NEWDANCE,
+  WALL,
+  LVUPWALL,
+  FEVERSU,
+  FEVERFA,
+  URAMODERULE,
+  URAMODELVUP,
+  URAMODELVMAX,
+}
+
+public enum MSG_SENUM {
+  SE_NONE,
+  SE_LVUP,
+  SE_GETEXP,
+  SE_NUM,
+}
+
+public enum MSG_TYPE {
+  MSG_DIALOG,
+  MSG_GET_EXP,
+  MSG_GET_PRIZE,
+  MSG_LEVELUP,
+  MSG_COMPLETE,
+  MSG_MSGDIALOG,
+  MSG_COMPLETEALL,
+  NONE,
+  NUM,
+}
+
+public enum REBORNTASK {
+  WAIT,
+  FADEOUT0,
+  SETANDFADEIN0,
+  EXEC,
+  FADEOUT1,
+  SETANDFADEIN1,
+  NUM,
+}
+
+/// <summary>
+/// NONE is -1, matching the -1 used for no dialog in m_DialogMsaNext, so the first real value is 0.
+/// </summary>
+public enum TUTMSG {
+  NONE = -1,
+  BALLOON_TODIG,
+  BALLOON_TOUCHDIG,
+  BALLOON_TOFISH,
+  DIALOG_GETFOSSIL,
+  DIALOG_GETFISH,
+  DIALOG_GETINSECT,
+  DIALOG_NOTHUNGRY,
+  DIALOG_BREAKEQUIP,
+  DIALOG_LETSDIG,
+  DIALOG_LETSFISH,
+  DIALOG_FAILEDFISH,
+  DIALOG_DINOMASTER,
+  DIALOG_EMPTYFISH,
+  DIALOG_EMPTYINSECT,
+  DIALOG_FIRSTFISHING,
+  DIALOG_NEXTCAVE,
+  DIALOG_EQUIPCHANGE,
+  DIALOG_EQUIPBREAK,
+  NUM,
+}
+
+/// <summary>
+/// NONE is -1, so the first real value is 0 and NUM equals the count.
+/// </summary>
+public enum TUTOBJ {
+  NONE = -1,
+  BALLOON_RIGHT,
+  BALLOON_UNDER,
+  MSGDLG_TEXT,
+  ARROW,
+  FINGER,
+  DINOMASTER,
+  FINGER_SIGNBOARD,
+  NUM,
+}
+
+public enum eEMT_KIND {
+  NONE = -1,
+  DIG,
+  FISH,
+  TAKE,
+  HUNGRY,
+  ANGRY,
+  JOY,
+  IMPAT,
+  ZZZ,
+  GAUGE,
+  NUM,
+}
+
+public enum eMENU_ANIM_NAME {
+  MENU_BOOT,
+  MENU_TERM,
+  MENUITEM_BOOT,
+  MENUITEM_TERM,
+  MENUMAP_BOOT,
+  MENUMAP_TERM,
+  NUM,
+}
+
+public enum eMENU_NUM {
+  MENU_SYNTHE,
+  MENU_COLLECTION,
+  MENU_EQUIP,
+  MENU_HELP,
+  MENU_OPTION,
+  MENU_SHOP,
+  MENU_ITEM,
+  MENU_COLLECTION_DINO,
+  MENU_COLLECTION_FISH,
+  MENU_COLLECTION_INSECT,
+  MENU_COLLECTION_METAL,
+  MENU_HELP_0,
+  MENU_HELP_1,
+  MENU_HELP_2,
+  MENU_MAP,
+  TUT_PANEL,
+  OP_PANEL,
+  MENU_DEBUG,
+  MENU_NONE,
+}
+
+public enum eMENU_STATE {
+  WAIT,
+  READY,
+  AWAKE,
+  EXEC,
+  EXIT,
+  NUM,
+}
