@@ -5,6 +5,14 @@ using UnityEngine;
 /// </summary>
 public static class Curve {
 
+  // 3点ベジエの制御点
+  public enum CURVE_POINT {
+    START,
+    CENTER,
+    END,
+    NUM,
+  }
+
   //ベジエ曲線　numctrl:次数
   public static Vector3 Bezier(Vector3[] pt , float t)
   {

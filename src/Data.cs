@@ -709,7 +709,7 @@ public static class Data { // ＿＿＿＿＿＿＿＿＿＿＿＿＿ class Data
 	{
 		// An out-of-range cave number reports true, the same as a cave that has never been set up,
 		// so callers treat it as needing creation.
-		if( caveNumber<0 || caveNumber>=(int)CaveExcavationParam.NUMBER.MAX) return	true;
+		if( caveNumber<0 || caveNumber>=CaveExcavationParam.CaveNum) return	true;
 
 		int val = PlayerPrefs.GetInt( Property.SaveVersion() + "CAVE_" + caveNumber + "_INIT", 0);
 		// The stored value 0, or a missing key, means the cave still needs to be set up; any other
@@ -724,7 +724,7 @@ public static class Data { // ＿＿＿＿＿＿＿＿＿＿＿＿＿ class Data
 	/// </summary>
 	public static bool SetCaveInitialize( int caveNumber, int initialize)
 	{
-		if( caveNumber<0 || caveNumber>=(int)CaveExcavationParam.NUMBER.MAX) return	false;
+		if( caveNumber<0 || caveNumber>=CaveExcavationParam.CaveNum) return	false;
 		PlayerPrefs.SetInt( Property.SaveVersion() + "CAVE_" + caveNumber + "_INIT", initialize);
 		return	true;
 	}

@@ -135,6 +135,11 @@ public enum eMENU_ANIM_NAME {
   NUM,
 }
 
+public enum eMENU_ANIM {
+  BOOT,
+  TERM,
+}
+
 public enum eMENU_NUM {
   MENU_SYNTHE,
   MENU_COLLECTION,

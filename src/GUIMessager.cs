@@ -139,7 +139,7 @@ public class GUIMessager : MonoBehaviour
 				animation.Play();
 				
 				//! SE再生
-				if (MsgParam.SeNum != MSG_SENUM.MSG_NON) {
+				if (MsgParam.SeNum != MSG_SENUM.SE_NONE) {
 					// Played at full volume, unlike the manager's request which uses the SE volume
 					// setting.
 					SoundManager.PlaySE(GUIMessageManager.MsgSe[(int)MsgParam.SeNum], 0.0f, 1.0f, false);
@@ -157,7 +157,7 @@ public class GUIMessager : MonoBehaviour
 		}
 		//! ダイアログの結果が出たか、アニメーションが終了したら終了
 		else if (((int)MessageType == (int)MSG_TYPE.MSG_DIALOG && (int)GUIController.GetDialogResult() != (int)EZGUI_Dialog.ButtonType.NONE) ||
-				(MessageType == MSG_TYPE.MSG_MSGDIALOG && GUIController.GetMsgDialogResult() != EZGUI_Dialog.ButtonType.NONE) ||
+				(MessageType == MSG_TYPE.MSG_MSGDIALOG && (int)GUIController.GetMsgDialogResult() != (int)EZGUI_Dialog.ButtonType.NONE) ||
 				(animation && animation.isPlaying == false)) {
 			//! メッセージダイアログならボタン表示を有効に戻す
 			if ((int)MessageType == (int)MSG_TYPE.MSG_DIALOG || MessageType == MSG_TYPE.MSG_MSGDIALOG) {

@@ -98,6 +98,7 @@ using UnityEngine;
 		// サウンド種類
 		public enum SOUND_KIND {
 			SOFT,
+			WOOD = SOFT,	// 木
 			NORMAL,
 			HARD,
 			NUM
@@ -310,7 +311,8 @@ using UnityEngine;
 			PTERANODON_2_ARM_L,		// (PTERANODON)
 			PTERANODON_2_LEG_R,		// (PTERANODON)
 			PTERANODON_2_LEG_L,		// (PTERANODON)
-			NUM
+			NUM,
+			MAX = NUM
 		}
 
 		public enum TEX_ID {
@@ -375,7 +377,8 @@ using UnityEngine;
 			DINOSAUR_PTERANODON_1,
 			DINOSAUR_PTERANODON_2,
 
-			NUM
+			NUM,
+			MAX = NUM
 		}
 
 		// 大別
@@ -394,6 +397,7 @@ using UnityEngine;
 		/// </summary>
 		public const int	FossilNum	= 7;						    // !< 必要な化石の数
 		public const int	SlotMax		= 3;						    // !< 恐竜の最大数
+		public const int	SLOT_MAX	= SlotMax;
 
 		public string	Name;			    // !< 恐竜の名前
 
@@ -508,7 +512,8 @@ using UnityEngine;
 			PICKAX_LOW,
 			PICKAX_HIGH,
 			DRILL,
-			NUM
+			NUM,
+			EQMAX = NUM
 		}
 
 		public enum DURABLERATE {
@@ -600,6 +605,7 @@ using UnityEngine;
 			,TURQUOISE
 			,TOPAZ
 			,NUM
+			,MAX = NUM
 		}
 
 		public enum KIND {

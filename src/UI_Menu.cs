@@ -43,8 +43,8 @@ public class UI_Menu : MonoBehaviour
         // otherwise only the first two entries are read.
         if (AnimKind.Length < 2)
         {
-            AnimationName[0] = MENU_ANIMNAME[(int)eMENU_ANIM_NAME.BOOT_MENU];
-            AnimationName[1] = MENU_ANIMNAME[(int)eMENU_ANIM_NAME.TERM_MENU];
+            AnimationName[0] = MENU_ANIMNAME[(int)eMENU_ANIM_NAME.MENU_BOOT];
+            AnimationName[1] = MENU_ANIMNAME[(int)eMENU_ANIM_NAME.MENU_TERM];
         }
         else
         {

@@ -9,6 +9,14 @@ public class CaveParam
     public CaveExcavationParam[] m_Param = new CaveExcavationParam[1];
 }
 
+/// <summary>
+/// The dark cave is cave A: its rooms are the map_a_00..03 nodes and it gets torches.
+/// </summary>
+public static class CAVE_KIND
+{
+    public const CaveExcavationParam.KIND DARK = CaveExcavationParam.KIND.CAVE_A;
+}
+
 [System.Serializable()]
 public class CaveExcavationParam
 {

@@ -548,7 +548,7 @@ public class sFiledManager : MonoBehaviour
 			ExcavationParam[] prm = null;
 
 			// 範囲外
-			if(caveNumber < 0 || caveNumber >= (int)ParamMan.CAVE_ID.NUM){
+			if(caveNumber < 0 || caveNumber >= CaveExcavationParam.CaveNum){
 				return false;
 			}
 
@@ -652,7 +652,7 @@ public class sFiledManager : MonoBehaviour
 					GroundParam groundTest = ParamMan.Get().GetGroundParam((int)ep.GroundID);
 					if(groundTest != null)
 					{
-						for(int j = 0; j < (int)GroundParam.PARTS_TYPE.NUM; ++j)
+						for(int j = 0; j < GroundParam.StageCount; ++j)
 						{
 							// Each part starts at full durability, with current and max values
 							// equal. The experience pair is handled the same way.
@@ -894,7 +894,7 @@ public class sFiledManager : MonoBehaviour
 		}
 
 		// 洞窟番号が不正値なら何もセーブするものがない
-		if(m_CaveNumber == -1 || m_CaveNumber >= (int)ParamMan.CAVE_ID.NUM){
+		if(m_CaveNumber == -1 || m_CaveNumber >= CaveExcavationParam.CaveNum){
 			return;
 		}
 

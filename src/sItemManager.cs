@@ -119,7 +119,7 @@ public class sItemManager : MonoBehaviour {
 
     public DinosaurParam.ID CheckFossilComp()
     {
-        for (int dinoCnt = 0; dinoCnt < (int)DinosaurParam.DINOSAUR_X.NUM; dinoCnt++)
+        for (int dinoCnt = 0; dinoCnt < (int)DinosaurParam.ID.NUM; dinoCnt++)
         {
             //既に化石が完成しているものはスルー
             bool hitFlag = false;

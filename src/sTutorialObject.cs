@@ -209,7 +209,7 @@ public class sTutorialObject {
                         Data.GetTutorialFlag(sTutorialManager.FLAG.BLOCK_BREAK_5) == 0 &&
                         Data.GetTutorialFlag(sTutorialManager.FLAG.BLOCK_BREAK_6) == 0)
                     {
-                        GUIController.SetTutorialObjectPos(4, null, new Vector3(5, 5, 1));
+                        GUIController.SetTutorialObjectPos(4, null, new Vector3(5, 5, 1), 0);
                     }
                 }
             }

@@ -1,0 +1,142 @@
+// Stand-in for the Unity engine: Camera projection, Screen size, and a NavMeshAgent that walks in a straight line.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width { get; set; } = 960;
+        public static int height { get; set; } = 640;
+    }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f;
+        public bool orthographic;
+        public float orthographicSize = 5f;
+        public float nearClipPlane = 0.3f;
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (Camera c in Engine.Live<Camera>())
+                    if (c.enabled && c.gameObject.tag == "MainCamera") return c;
+                return null;
+            }
+        }
+
+        public static Camera mainCamera { get { return main; } }
+
+        float Aspect { get { return Screen.height > 0 ? (float)Screen.width / Screen.height : 1f; } }
+        float TanHalf { get { return MathF.Tan(fieldOfView * 0.5f * MathF.PI / 180f); } }
+
+        // Camera space: +X right, +Y up, +Z along the view (rotation only, as Unity's view matrix).
+        Vector3 ToWorld(Vector3 v) { Transform t = transform; return t.right * v.x + t.up * v.y + t.forward * v.z; }
+        Vector3 ToLocal(Vector3 v) { Transform t = transform; return new Vector3(Vector3.Dot(v, t.right), Vector3.Dot(v, t.up), Vector3.Dot(v, t.forward)); }
+
+        public Ray ViewportPointToRay(Vector3 position)
+        {
+            float x = position.x * 2f - 1f, y = position.y * 2f - 1f;
+            Vector3 camPos = transform.position;
+            if (orthographic)
+            {
+                Vector3 o = camPos + ToWorld(new Vector3(x * orthographicSize * Aspect, y * orthographicSize, nearClipPlane));
+                return new Ray(o, transform.forward);
+            }
+            Vector3 local = new Vector3(x * TanHalf * Aspect * nearClipPlane, y * TanHalf * nearClipPlane, nearClipPlane);
+            Vector3 dir = ToWorld(local);
+            return new Ray(camPos + dir, dir);
+        }
+
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            float w = Screen.width > 0 ? Screen.width : 1, h = Screen.height > 0 ? Screen.height : 1;
+            return ViewportPointToRay(new Vector3(position.x / w, position.y / h, position.z));
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 p = ToLocal(position - transform.position);
+            float sx, sy;
+            if (orthographic) { sx = p.x / (orthographicSize * Aspect); sy = p.y / orthographicSize; }
+            else
+            {
+                float z = MathF.Abs(p.z) < 1e-6f ? 1e-6f : p.z;
+                sx = p.x / (z * TanHalf * Aspect); sy = p.y / (z * TanHalf);
+            }
+            return new Vector3((sx * 0.5f + 0.5f) * Screen.width, (sy * 0.5f + 0.5f) * Screen.height, p.z);
+        }
+    }
+
+    public struct NavMeshHit { }
+
+    public static class NavMesh
+    {
+        static readonly Dictionary<string, int> layers = new Dictionary<string, int> { { "Default", 0 }, { "Not Walkable", 1 }, { "Jump", 2 } };
+
+        public static int GetNavMeshLayerFromName(string layerName)
+        {
+            return layerName != null && layers.TryGetValue(layerName, out int i) ? i : -1;
+        }
+
+        // Host: name a navmesh layer (the scene's navmesh layer names).
+        public static void SetLayerName(int layer, string name) { layers[name] = layer; }
+    }
+
+    public class NavMeshAgent : Behaviour
+    {
+        public float speed = 3.5f;
+        public float angularSpeed = 120f;
+        public float stoppingDistance;
+        public bool updateRotation = true;
+        public int walkableMask = -1;
+
+        Vector3 destination, vel = Vector3.zero;
+        bool hasPath, stopped;
+        float remaining;
+
+        public Vector3 velocity { get { return vel; } }
+        public float remainingDistance { get { return remaining; } }
+
+        // As in Unity 4, a new destination also resumes a stopped agent.
+        public bool SetDestination(Vector3 target)
+        {
+            destination = target;
+            stopped = false;
+            Vector3 d = target - transform.position;
+            remaining = MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+            hasPath = remaining > 0f;
+            if (!hasPath) vel = Vector3.zero;
+            return true;
+        }
+
+        public void Stop() { stopped = true; vel = Vector3.zero; }
+        public void Resume() { stopped = false; }
+
+        internal void EngineTick(float dt)
+        {
+            if (!enabled || stopped || !hasPath) return;
+            Transform t = transform;
+            Vector3 pos = t.position, d = destination - pos;
+            float dist = MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z), step = speed * dt;
+            if (dist > 0f)
+            {
+                Vector3 dir = new Vector3(d.x / dist, d.y / dist, d.z / dist);
+                if (updateRotation && (dir.x != 0f || dir.z != 0f)) t.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
+                vel = dir * speed;
+            }
+            if (step >= dist)
+            {
+                t.position = destination;
+                remaining = 0f; vel = Vector3.zero; hasPath = false;
+            }
+            else
+            {
+                t.position = pos + vel * dt;
+                remaining = dist - step;
+            }
+        }
+    }
+}

@@ -1,0 +1,105 @@
+// Stand-in for the Unity engine: materials, shaders, textures, renderers, particle emitters and GUI textures (values only, nothing is drawn).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
+
+        public static Shader Find(string name)
+        {
+            if (name == null) return null;
+            if (!found.TryGetValue(name, out Shader s)) { s = new Shader(); s.name = name; found[name] = s; }
+            return s;
+        }
+    }
+
+    public class Texture : Object
+    {
+        protected int w, h;
+        public int width { get { return w; } }
+        public int height { get { return h; } }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { w = width; h = height; }
+    }
+
+    public class Material : Object
+    {
+        public Shader shader;
+        public Color color = Color.white;
+        public Texture mainTexture;
+        public Vector2 mainTextureOffset;
+        public Vector2 mainTextureScale = new Vector2(1f, 1f);
+
+        public Material() { }
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source)
+        {
+            name = source.name; shader = source.shader; color = source.color;
+            mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale;
+        }
+
+        public Color GetColor(string propertyName) { return propertyName == "_Color" ? color : new Color(0f, 0f, 0f, 0f); }
+        public bool HasProperty(string propertyName) { return propertyName == "_Color" || propertyName == "_MainTex"; }
+        public void SetTextureScale(string propertyName, Vector2 scale) { if (propertyName == "_MainTex") mainTextureScale = scale; }
+    }
+
+    public class Renderer : Component
+    {
+        Material[] mats = new Material[0];
+        int ownerId;   // instance id of the renderer whose own copies mats holds (a clone copies them on first use, as Unity instances materials)
+
+        public bool enabled { get; set; } = true;
+
+        public Material[] materials
+        {
+            get
+            {
+                if (ownerId != GetInstanceID())
+                {
+                    var own = new Material[mats.Length];
+                    for (int i = 0; i < mats.Length; i++) own[i] = mats[i] == null ? null : new Material(mats[i]);
+                    mats = own; ownerId = GetInstanceID();
+                }
+                return mats;
+            }
+            set { mats = value ?? new Material[0]; ownerId = GetInstanceID(); }
+        }
+
+        public Material material
+        {
+            get
+            {
+                Material[] m = materials;
+                if (m.Length == 0) { mats = m = new Material[] { new Material() }; }
+                if (m[0] == null) m[0] = new Material();
+                return m[0];
+            }
+            set
+            {
+                Material[] m = materials;
+                if (m.Length == 0) mats = new Material[] { value }; else m[0] = value;
+            }
+        }
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Transform[] bones = new Transform[0];
+    }
+
+    public class ParticleEmitter : Component
+    {
+        public bool emit = true;
+        public void ClearParticles() { }
+    }
+
+    public class GUITexture : Behaviour
+    {
+        public Texture texture;
+    }
+}
