@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: legacy Animation, its states, clips (a length and events) and wrap modes.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -50,7 +51,7 @@ namespace UnityEngine
         internal bool Loops { get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong; } }
     }
 
-    public class Animation : Behaviour
+    public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
         public AnimationClip clip;
@@ -69,6 +70,8 @@ namespace UnityEngine
         {
             get { foreach (AnimationState s in m_States) if (s.name == name) return s; return null; }
         }
+
+        public IEnumerator GetEnumerator() { return m_States.GetEnumerator(); }
 
         public bool isPlaying { get { foreach (AnimationState s in m_States) if (s.enabled) return true; return false; } }
 

@@ -25,11 +25,25 @@ namespace UnityEngine
             return go;
         }
 
-        // Destroys every object, so that a host can build a new scene.
+        internal static bool s_Loading;
+
+        // Loads a scene as Unity does: the objects are made with their flags set, then every
+        // active one is woken, in the order it was made.
+        public static void LoadScene(Action build)
+        {
+            s_Loading = true;
+            try { build(); }
+            finally { s_Loading = false; }
+            foreach (GameObject go in Objects()) go.Wake();
+        }
+
+        // Destroys every object of the scene, so that a host can build a new one; prefabs are
+        // assets and stay, as the game's static caches may still hold them.
         public static void Reset()
         {
-            foreach (GameObject go in s_Objects.ToArray()) if (!go.m_Destroyed) go.DestroyTree();
-            s_Objects.Clear();
+            foreach (GameObject go in s_Objects.ToArray())
+                if (!go.m_Destroyed && go.InScene && go.transform.parent == null) go.DestroyTree();
+            s_Objects.RemoveAll(go => go.m_Destroyed);
             s_Invokes.Clear();
             Time.time = 0;
             Time.frameCount = 0;

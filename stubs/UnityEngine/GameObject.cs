@@ -67,7 +67,7 @@ namespace UnityEngine
         // Awake for components not woken yet; animations that play automatically start again.
         internal void Wake()
         {
-            if (!IsLive) return;
+            if (!IsLive || Engine.s_Loading) return;
             foreach (Component c in m_Components.ToArray())
             {
                 if (c.m_Destroyed) continue;

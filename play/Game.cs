@@ -1,0 +1,152 @@
+// The host's loop: builds the scene, runs frames for the user's commands and prints the text view.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace Play
+{
+    public class Game
+    {
+        public readonly List<string> Log = new List<string>();
+        readonly Action<string> m_Output;
+        bool m_Paused, m_Quit;
+
+        public Game(string prefsPath, int seed, Action<string> output)
+        {
+            m_Output = output ?? (line => { });
+            Engine.Reset();
+            Engine.LogSink = line => { Log.Add(line); m_Output(line); };
+            PlayerPrefs.FilePath = prefsPath;
+            UnityEngine.Random.InitState(seed);
+            JavaHelpers.Register();
+            Engine.LoadScene(Scene.Build);
+        }
+
+        // Runs one command line; false once the app has quit.
+        public bool Run(string line)
+        {
+            string[] w = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#")) return true;
+            try
+            {
+                switch (w[0])
+                {
+                    case "tap": Tap(w[1]); break;
+                    case "touch": Touch(Number(w[1]), Number(w[2]), 0); break;
+                    case "hold": Touch(Number(w[1]), Number(w[2]), Number(w[3])); break;
+                    case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
+                    case "fire": Input.PressButton("Fire1"); Frame(); break;
+                    case "wait": Wait(Number(w[1])); break;
+                    case "show": m_Output(Show()); break;
+                    case "pause": Pause(); break;
+                    case "quit": Quit(); break;
+                    default: m_Output("unknown command: " + line.Trim()); break;
+                }
+            }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+            {
+                m_Output("malformed command: " + line.Trim());
+            }
+            if (Application.isQuitRequested && !m_Quit) Quit();
+            return !m_Quit;
+        }
+
+        static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+        void Frame()
+        {
+            if (m_Paused) { m_Paused = false; Engine.SendToAll("OnApplicationPause", false); }
+            Engine.Step();
+        }
+
+        public void Wait(float seconds)
+        {
+            int frames = Math.Max(1, (int)Math.Round(seconds / Time.deltaTime));
+            for (int i = 0; i < frames && !m_Quit; i++) Frame();
+        }
+
+        // A tap as EZGUI passes it: a press, then the tap, on the control of that name.
+        public void Tap(string name)
+        {
+            AutoSpriteControlBase control = Engine.Live<AutoSpriteControlBase>().FirstOrDefault(c => c.name == name);
+            if (control == null) { m_Output("no button named " + name); return; }
+            var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS };
+            control.OnInput(ref ptr);
+            ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP };
+            control.OnInput(ref ptr);
+            Frame();
+        }
+
+        public void Touch(float x, float y, float seconds)
+        {
+            Input.SetTouches(new Vector2(x, y));
+            Wait(seconds > 0 ? seconds : Time.deltaTime);
+            Input.SetTouches();
+            Frame();
+        }
+
+        public void Key(KeyCode key)
+        {
+            Input.PressKey(key);
+            Frame();
+        }
+
+        public void Pause()
+        {
+            m_Paused = true;
+            Engine.SendToAll("OnApplicationPause", true);
+        }
+
+        public void Quit()
+        {
+            Engine.SendToAll("OnApplicationQuit", null);
+            PlayerPrefs.Save();
+            m_Quit = true;
+        }
+
+        // The text view: what the screen shows, in lines.
+        public string Show()
+        {
+            var s = new StringBuilder();
+            s.AppendLine("state: " + sGameManager.GetState() + (GUIController.IsFade() ? " (fading)" : ""));
+            sFiledManager field = sGameManager.GetFiledManager();
+            if (field) s.AppendLine("field: " + field.GetFiled() + " cave " + field.GetCaveNumber() + " branch " + field.GetBranchNumber()
+                + ", blocks " + Engine.Live<sExcavationObject>().Count());
+            KumaControl kuma = sGameManager.GetPlayer();
+            if (kuma)
+            {
+                object state = typeof(KumaControl).GetField("m_State", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(kuma);
+                Vector3 p = kuma.transform.position;
+                s.AppendLine(string.Format(CultureInfo.InvariantCulture, "player: ({0:0.####}, {1:0.####}, {2:0.####}) facing {3:0.#} {4} {5}",
+                    p.x, p.y, p.z, kuma.transform.eulerAngles.y, state, Playing(kuma.animation)));
+            }
+            s.AppendLine(string.Format("money {0}  level {1}  exp {2}/{3}  stomach {4}", PlayerStatus.GetMoney(), PlayerStatus.GetLevel(),
+                PlayerStatus.GetExp(), PlayerStatus.GetNextExp(), PlayerStatus.GetStomach()));
+            s.Append("items: drink " + Data.GetDrinkFoodCount() + ", honey " + Data.GetInsectFoodCount() + ", fish food " + Data.GetFishFoodCount());
+            foreach (EquipmentParam.ID id in Enum.GetValues(typeof(EquipmentParam.ID)))
+                if (id >= 0 && id < EquipmentParam.ID.NUM && Data.GetEquipCount(id) > 0)
+                    s.Append(", " + id + " x" + Data.GetEquipCount(id) + " hp " + Data.GetEquipHitPoint(id));
+            s.AppendLine();
+            if (sMenuManager.IsMenu()) s.AppendLine("menu: " + sMenuManager.GetCurrentMenuNum());
+            var texts = Engine.Live<SpriteText>().Where(t => !t.IsHidden() && !string.IsNullOrEmpty(t.Text)).Select(t => t.name + " \"" + t.Text + "\"");
+            s.AppendLine("texts: " + string.Join(", ", texts));
+            var buttons = Engine.Live<AutoSpriteControlBase>().Where(b => !b.IsHidden() && b.enabled).Select(b => b.name);
+            s.AppendLine("buttons: " + string.Join(", ", buttons));
+            var sounds = Engine.Live<AudioSource>().Where(a => a.isPlaying && a.clip != null).Select(a => a.clip.name + (a.loop ? " (loop)" : ""));
+            s.Append("sounds: " + string.Join(", ", sounds));
+            return s.ToString();
+        }
+
+        static string Playing(Animation anim)
+        {
+            if (anim == null) return "";
+            var names = new List<string>();
+            foreach (AnimationState state in anim) if (state.enabled) names.Add(state.name);
+            return names.Count > 0 ? "playing " + string.Join(" ", names) : "";
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// The start: play [--prefs FILE] [--seed N] [COMMANDFILE]; commands come one per line.
+using System;
+using System.IO;
+
+namespace Play
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string prefs = "play.prefs", file = null;
+            int seed = 0;
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[++i];
+                else if (args[i] == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i]);
+                else file = args[i];
+            }
+            var game = new Game(prefs, seed, Console.WriteLine);
+            TextReader input = file != null ? File.OpenText(file) : Console.In;
+            string line;
+            while ((line = input.ReadLine()) != null)
+                if (!game.Run(line)) break;
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// The characters part of the scene (placeholder until written).
+namespace Play
+{
+    public static partial class Scene
+    {
+        static void BuildChars() { }
+    }
+}

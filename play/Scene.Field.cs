@@ -1,0 +1,8 @@
+// The field part of the scene (placeholder until written).
+namespace Play
+{
+    public static partial class Scene
+    {
+        static void BuildField() { }
+    }
+}
