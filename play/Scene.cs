@@ -48,7 +48,7 @@ namespace Play
             GameObject arrow = Obj("Arrow");
             arrow.AddComponent<sArrow>();
             Clips(arrow, "idle=1:loop");
-            Obj("joint1", arrow);
+            Render(Obj("joint1", arrow));
             Obj("ItemShop").AddComponent<ItemShop>();
             Obj("GameManager").AddComponent<sGameManager>();
         }

@@ -175,7 +175,7 @@ public class sGameManager : MonoBehaviour
         Native.TrackPageView(m_Str);
         
         GUIController.GetInsectCollect( ref m_Insec);
-        m_Ratio = m_Insec * 100 / ParamMan.Get().PreciousMetalsPrm.Length;
+        m_Ratio = m_Insec * 100 / ParamMan.Get().InsectPrm.Length;
         m_Str = "/I/" + m_Ratio;
         Native.TrackPageView(m_Str);
         

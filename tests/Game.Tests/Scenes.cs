@@ -1,6 +1,7 @@
-// The tests drive the scene that play/ builds, one at a time (the engine is static).
+// The tests drive the scene that play/ builds. A game start is a process of its own, as on a
+// phone: the game keeps its state in statics.
+using System.Diagnostics;
 using System.IO;
-using Play;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,10 +10,32 @@ namespace Game.Tests
 {
     static class Scenes
     {
-        // A new start of the game on the given prefs file (a fresh one when none is given).
+        // A start of the game inside the test process, for what needs no second start.
         public static Play.Game Start(string prefs = null)
         {
             return new Play.Game(prefs ?? FreshPrefs(), 0, null);
+        }
+
+        // A start of play/ on the prefs file, given the commands; returns what it printed.
+        public static string Play(string prefs, params string[] commands)
+        {
+            var start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                UseShellExecute = false,
+            };
+            start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "play.dll"));
+            start.ArgumentList.Add("--prefs");
+            start.ArgumentList.Add(prefs);
+            using (Process p = Process.Start(start))
+            {
+                p.StandardInput.Write(string.Join("\n", commands) + "\n");
+                p.StandardInput.Close();
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
         }
 
         public static string FreshPrefs()
