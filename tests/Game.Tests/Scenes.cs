@@ -1,7 +1,9 @@
 // The tests drive the scene that play/ builds. A game start is a process of its own, as on a
 // phone: the game keeps its state in statics.
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,6 +38,25 @@ namespace Game.Tests
                 p.WaitForExit();
                 return output;
             }
+        }
+
+        // Title, opening and a new game, up to GAME with the first tutorial message answered.
+        public static readonly string[] NewGame = {
+            "wait 5", "tap TitleTouch", "wait 2", "tap OpeningTouch", "wait 0.5", "tap OpeningTouch", "wait 6",
+            "tap MsgDialogOK", "wait 2" };
+
+        public static string[] Then(this string[] first, params string[] more) { return first.Concat(more).ToArray(); }
+
+        // The last line of the text view that starts so.
+        public static string Last(string output, string start)
+        {
+            return output.Split('\n').Last(l => l.StartsWith(start)).TrimEnd();
+        }
+
+        // The saved values: key, type letter, value on each line.
+        public static Dictionary<string, string> Prefs(string path)
+        {
+            return File.ReadAllLines(path).Select(l => l.Split('\t')).ToDictionary(f => f[0], f => f[2]);
         }
 
         public static string FreshPrefs()
