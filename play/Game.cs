@@ -132,9 +132,12 @@ namespace Play
                     s.Append(", " + id + " x" + Data.GetEquipCount(id) + " hp " + Data.GetEquipHitPoint(id));
             s.AppendLine();
             if (sMenuManager.IsMenu()) s.AppendLine("menu: " + sMenuManager.GetCurrentMenuNum());
-            var texts = Engine.Live<SpriteText>().Where(t => !t.IsHidden() && !string.IsNullOrEmpty(t.Text)).Select(t => t.name + " \"" + t.Text + "\"");
+            if (GUIController.IsOpenDialog()) s.AppendLine("dialog: " + GUIController.Get().Dialog.GetButtonType());
+            if (GUIController.IsOpenMsgDialog()) s.AppendLine("message dialog: " + GUIController.Get().DialogMsg.GetButtonType());
+            var texts = Engine.Live<SpriteText>().Where(t => !t.IsHidden() && !string.IsNullOrEmpty(t.Text))
+                .Select(t => t.name + " \"" + t.Text.Replace("\n", " / ") + "\"");
             s.AppendLine("texts: " + string.Join(", ", texts));
-            var buttons = Engine.Live<AutoSpriteControlBase>().Where(b => !b.IsHidden() && b.enabled).Select(b => b.name);
+            var buttons = Engine.Live<AutoSpriteControlBase>().Where(b => !(b is UIProgressBar) && !b.IsHidden() && b.enabled).Select(b => b.name);
             s.AppendLine("buttons: " + string.Join(", ", buttons));
             var sounds = Engine.Live<AudioSource>().Where(a => a.isPlaying && a.clip != null).Select(a => a.clip.name + (a.loop ? " (loop)" : ""));
             s.Append("sounds: " + string.Join(", ", sounds));
