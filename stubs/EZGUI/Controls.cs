@@ -9,11 +9,6 @@ public class SpriteRoot : MonoBehaviour
 	public Color color = new Color(1f, 1f, 1f, 1f);
 	protected bool m_hidden;
 
-	/// <summary>The texture last given by SetTexture (may be null).</summary>
-	public Texture2D CurrentTexture { get; private set; }
-	/// <summary>Pixel size of the texture last given by SetPixelToUV (zero for null).</summary>
-	public Vector2 PixelToUVSize { get; private set; }
-
 	public virtual void Hide(bool tf)
 	{
 		m_hidden = tf;
@@ -33,13 +28,12 @@ public class SpriteRoot : MonoBehaviour
 
 	public virtual void SetTexture(Texture2D tex)
 	{
-		CurrentTexture = tex;
 		if (renderer != null) renderer.material.mainTexture = tex;
 	}
 
+	// Maps the sprite's UVs to the texture's pixels; nothing is drawn, so there is nothing to map.
 	public void SetPixelToUV(Texture tex)
 	{
-		PixelToUVSize = tex == null ? new Vector2(0f, 0f) : new Vector2(tex.width, tex.height);
 	}
 }
 

@@ -12,14 +12,6 @@ public class UIScrollList : MonoBehaviour
 		get { return m_items.Count; }
 	}
 
-	/// <summary>Index of the item last scrolled to (-1 before any).</summary>
-	public int ScrolledToItem { get; private set; } = -1;
-
-	public GameObject GetItem(int index)
-	{
-		return index >= 0 && index < m_items.Count ? m_items[index] : null;
-	}
-
 	public void AddItem(GameObject item)
 	{
 		if (item == null) return;
@@ -43,9 +35,9 @@ public class UIScrollList : MonoBehaviour
 		while (m_items.Count > 0) RemoveItem(m_items.Count - 1, destroy);
 	}
 
+	// Nothing is laid out, so there is no scroll position to move.
 	public void ScrollToItem(int index, float scrollTime)
 	{
-		ScrolledToItem = index;
 	}
 
 	public void UpdateCamera()
