@@ -23,6 +23,7 @@ namespace Game.Tests
         {
             string prefs = Scenes.FreshPrefs();
             string output = Scenes.Play(prefs, Scenes.NewGame.Then("show", "quit"));
+            Assert.DoesNotContain("Exception", output);
             Assert.Equal("state: GAME", Scenes.Last(output, "state:"));
             Assert.Equal("field: CAVE_A_00 cave 0 branch CAVE_A, blocks 7", Scenes.Last(output, "field:"));
             Assert.StartsWith("player: (250, 0.6138, -10) facing 180 STAND", Scenes.Last(output, "player:"));
