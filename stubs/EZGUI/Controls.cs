@@ -1,12 +1,11 @@
 // Replacement of the EZGUI plug-in: sprites and controls (SpriteRoot, UIButton, UIStateToggleBtn, UIProgressBar).
 using UnityEngine;
 
-/// <summary>A flat sprite. Art is not drawn: size, colour and texture are held, and given to the renderer when there is one.</summary>
+/// <summary>A flat sprite. Art is not drawn: the size is held; colour and texture are given to the renderer when there is one.</summary>
 public class SpriteRoot : MonoBehaviour
 {
 	public float width;
 	public float height;
-	public Color color = new Color(1f, 1f, 1f, 1f);
 	protected bool m_hidden;
 
 	public virtual void Hide(bool tf)
@@ -22,7 +21,6 @@ public class SpriteRoot : MonoBehaviour
 
 	public virtual void SetColor(Color c)
 	{
-		color = c;
 		if (renderer != null) renderer.material.color = c;
 	}
 

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class SpriteText : MonoBehaviour
 {
-	public float characterSize = 1f;
 	public float characterSpacing = 1f;
 	string m_text = "";
 	bool m_hidden;
@@ -20,9 +19,9 @@ public class SpriteText : MonoBehaviour
 		set { characterSpacing = value; }
 	}
 
+	// Nothing is drawn, so the size is not kept.
 	public void SetCharacterSize(float size)
 	{
-		characterSize = size;
 	}
 
 	public void Hide(bool tf)

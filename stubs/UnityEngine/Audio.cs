@@ -16,28 +16,26 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         AudioClip current;
-        bool paused;
 
         public float volume = 1f;
         public bool loop;
         public bool isPlaying { get; private set; }
-        public float time { get; set; }
+        public float time { get; private set; }
 
         public AudioClip clip
         {
             get { return current; }
-            set { if (value != current) { isPlaying = false; paused = false; time = 0f; } current = value; }
+            set { if (value != current) Stop(); current = value; }
         }
 
         public void Play()
         {
             if (current == null) return;
-            if (!paused) time = 0f;
-            paused = false; isPlaying = true;
+            time = 0f;
+            isPlaying = true;
         }
 
-        public void Stop() { isPlaying = false; paused = false; time = 0f; }
-        public void Pause() { if (isPlaying) { isPlaying = false; paused = true; } }
+        public void Stop() { isPlaying = false; time = 0f; }
 
         internal void EngineTick(float dt)
         {

@@ -88,8 +88,6 @@ namespace UnityEngine
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public float angularSpeed = 120f;
-        public float stoppingDistance;
         public bool updateRotation = true;
         public int walkableMask = -1;
 

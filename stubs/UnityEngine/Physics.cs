@@ -27,17 +27,11 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity = Vector3.zero;
         public RigidbodyConstraints constraints;
-        public Vector3 lastForce = Vector3.zero;
-        public ForceMode lastForceMode;
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode) { lastForce = force; lastForceMode = mode; }
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
-        {
-            lastForce = new Vector3(0f, explosionForce, 0f); lastForceMode = ForceMode.Force;
-        }
+        public void AddForce(Vector3 force, ForceMode mode) { }
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) { }
     }
 
     public struct RaycastHit

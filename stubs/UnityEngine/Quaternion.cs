@@ -164,12 +164,6 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return dot > 0.999999f ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
-        }
-
         // Unity: clamped t, component lerp along the shorter path, then normalize.
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
@@ -181,22 +175,6 @@ namespace UnityEngine
         {
             if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
             return Normalize(new Quaternion(a.x + t * (b.x - a.x), a.y + t * (b.y - a.y), a.z + t * (b.z - a.z), a.w + t * (b.w - a.w)));
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float dot = Dot(a, b);
-            if (dot < 0f) { dot = -dot; b = new Quaternion(-b.x, -b.y, -b.z, -b.w); }
-            if (dot < 0.95f)
-            {
-                float angle = (float)Math.Acos(dot);
-                float inv = 1f / (float)Math.Sin(angle);
-                float st = (float)Math.Sin(angle * t), so = (float)Math.Sin(angle * (1f - t));
-                return new Quaternion((a.x * so + b.x * st) * inv, (a.y * so + b.y * st) * inv,
-                    (a.z * so + b.z * st) * inv, (a.w * so + b.w * st) * inv);
-            }
-            return LerpUnclamped(a, b, t);
         }
 
         public static Quaternion operator *(Quaternion l, Quaternion r)

@@ -33,19 +33,18 @@ namespace UnityEngine
         public Color color = Color.white;
         public Texture mainTexture;
         public Vector2 mainTextureOffset;
-        public Vector2 mainTextureScale = new Vector2(1f, 1f);
 
         public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
             name = source.name; shader = source.shader; color = source.color;
-            mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale;
+            mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset;
         }
 
         public Color GetColor(string propertyName) { return propertyName == "_Color" ? color : new Color(0f, 0f, 0f, 0f); }
         public bool HasProperty(string propertyName) { return propertyName == "_Color" || propertyName == "_MainTex"; }
-        public void SetTextureScale(string propertyName, Vector2 scale) { if (propertyName == "_MainTex") mainTextureScale = scale; }
+        // Nothing is drawn, so the scale is not kept.
+        public void SetTextureScale(string propertyName, Vector2 scale) { }
     }
 
     public class Renderer : Component

@@ -39,7 +39,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { table[key] = value; }
         public static void SetFloat(string key, float value) { table[key] = value; }
         public static void SetString(string key, string value) { table[key] = value ?? ""; }
-        public static bool HasKey(string key) { return table.ContainsKey(key); }
         public static void DeleteKey(string key) { table.Remove(key); }
         public static void DeleteAll() { table.Clear(); }
 
