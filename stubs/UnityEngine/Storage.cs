@@ -39,7 +39,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { table[key] = value; }
         public static void SetFloat(string key, float value) { table[key] = value; }
         public static void SetString(string key, string value) { table[key] = value ?? ""; }
-        public static void DeleteKey(string key) { table.Remove(key); }
         public static void DeleteAll() { table.Clear(); }
 
         public static void Save()
@@ -96,13 +95,11 @@ namespace UnityEngine
             if (registered.TryGetValue(path, out Object asset) && asset != null && type.IsInstanceOfType(asset)) return asset;
             string kind;
             if (type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Object)) kind = "Texture2D";
-            else if (type == typeof(Material)) kind = "Material";
             else if (type == typeof(AudioClip)) kind = "AudioClip";
             else return null;
             string key = kind + "|" + path;
             if (blanks.TryGetValue(key, out Object blank) && blank != null) return blank;
             if (kind == "Texture2D") blank = new Texture2D(64, 64);
-            else if (kind == "Material") blank = new Material();
             else blank = new AudioClip(path, 1f);
             blank.name = path;
             blanks[key] = blank;
