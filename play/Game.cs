@@ -116,6 +116,7 @@ namespace Play
             sFiledManager field = sGameManager.GetFiledManager();
             if (field) s.AppendLine("field: " + field.GetFiled() + " cave " + field.GetCaveNumber() + " branch " + field.GetBranchNumber()
                 + ", blocks " + Engine.Live<sExcavationObject>().Count());
+            s.AppendLine("on screen: " + string.Join(", ", OnScreen()));
             KumaControl kuma = sGameManager.GetPlayer();
             if (kuma)
             {
@@ -137,11 +138,46 @@ namespace Play
             var texts = Engine.Live<SpriteText>().Where(t => !t.IsHidden() && !string.IsNullOrEmpty(t.Text))
                 .Select(t => t.name + " \"" + t.Text.Replace("\n", " / ") + "\"");
             s.AppendLine("texts: " + string.Join(", ", texts));
-            var buttons = Engine.Live<AutoSpriteControlBase>().Where(b => !(b is UIProgressBar) && !b.IsHidden() && b.enabled).Select(b => b.name);
+            var buttons = Engine.Live<AutoSpriteControlBase>().Where(b => !(b is UIProgressBar) && !b.IsHidden() && b.enabled).Select(b => b.name + Tint(b.color));
             s.AppendLine("buttons: " + string.Join(", ", buttons));
             var sounds = Engine.Live<AudioSource>().Where(a => a.isPlaying && a.clip != null).Select(a => a.clip.name + (a.loop ? " (loop)" : ""));
             s.Append("sounds: " + string.Join(", ", sounds));
             return s.ToString();
+        }
+
+        // The field objects that a touch acts on or the bear walks onto, with the screen pixel of
+        // their centre, within the 30 units that a touch's ray reaches: a block once (by its
+        // locator, at its first piece that can still be hit), a dinosaur by its own name.
+        static IEnumerable<string> OnScreen()
+        {
+            Camera camera = Camera.main;
+            if (camera == null) yield break;
+            string[] tags = { "Entrance", "Excavation", "Insect", "River", "Signboard", "House", "Dinosaur" };
+            var blocks = new HashSet<sExcavationObject>();
+            foreach (GameObject go in Engine.Live<Transform>().Select(t => t.gameObject).Where(g => tags.Contains(g.tag)))
+            {
+                string name = go.name;
+                if (go.tag == "Excavation")
+                {
+                    sExcavationObject block = go.transform.parent.parent.GetComponent<sExcavationObject>();
+                    if (go.collider == null || !go.collider.enabled || !blocks.Add(block)) continue;
+                    name = block.transform.parent.name;
+                }
+                else if (go.tag == "Dinosaur") name = go.transform.root.name;
+                BoxCollider box = go.GetComponent<BoxCollider>();
+                Vector3 centre = box != null ? go.transform.TransformPoint(box.center) : go.transform.position;
+                Vector3 p = camera.WorldToScreenPoint(centre);
+                if (Vector3.Distance(centre, camera.transform.position) <= 30f && p.z > 0 && p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height)
+                    yield return string.Format(CultureInfo.InvariantCulture, "{0} {1:0} {2:0}", name, p.x, p.y);
+            }
+        }
+
+        // How a picture is tinted: greyed out, a black silhouette or cleared.
+        static string Tint(Color c)
+        {
+            if (c.a <= 0f) return " (clear)";
+            if (c.r == c.g && c.g == c.b && c.r < 1f) return c.r <= 0f ? " (silhouette)" : " (grey)";
+            return "";
         }
 
         static string Playing(Animation anim)

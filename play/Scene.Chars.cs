@@ -14,7 +14,10 @@ namespace Play
             // The cameras find Camera.main and "FiledManager" themselves in Start (CameraBase.Initialize).
             GameObject cameras = Obj("CameraManager");
             cameras.AddComponent<sCameraManager>();
-            Cam<CameraPlayer>(cameras); Cam<CameraCaveBranch>(cameras); Cam<CameraCaveEntrance>(cameras);
+            // The island and branch cameras look down on the field, so the doors around the bear are in view.
+            Cam<CameraPlayer>(cameras).g_CameraHeight = 8f;
+            Cam<CameraCaveBranch>(cameras).g_CameraHeight = 8f;
+            Cam<CameraCaveEntrance>(cameras);
             Cam<CameraCaveFloor>(cameras); Cam<CameraFish>(cameras); Cam<CameraFishArea>(cameras);
             Cam<CameraFishing>(cameras); Cam<CameraFossil>(cameras); Cam<CameraItem>(cameras);
             Cam<CameraSamonDinosaur>(cameras);
@@ -28,10 +31,11 @@ namespace Play
 
         // The code's default speed (0.1 of the gap per second) would take about 40 s to settle, and
         // the insect, drink, honey and scatter sequences wait for the camera to arrive.
-        static void Cam<T>(GameObject go) where T : CameraBase
+        static T Cam<T>(GameObject go) where T : CameraBase
         {
             T cam = go.AddComponent<T>();
             typeof(T).GetField("g_CameraSpeed").SetValue(cam, 3f);
+            return cam;
         }
 
         // A particle effect: an emitter that is only a value holder here, so a leftover clone is harmless.

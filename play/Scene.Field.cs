@@ -9,6 +9,7 @@ namespace Play
         // Where the fields lie. The main island's ground is a flat plane at the height of
         // sGameManager's m_DinosaurPosition (28.17, 23.57, -9.65), x -2..58, z -40..20; its
         // "field_center" (the centre its curved-ground maths turns "up" around) lies far below.
+        // Its camera looks along +z, so the cave doors stand at its south edge, the rest ahead.
         // Cave room N is moved to x = 250 + 50 * N by its own scripts, its camera 13 units toward
         // -x at z >= -13; the branch lies at x = 150 (its camera at z >= -13), the summon stage at
         // x = -150. Each field's walkable ground is a box tagged and layered "Filed".
@@ -58,7 +59,7 @@ namespace Play
                 Mesh("fish_sea", main);
                 Meshes(Obj("kanban_coll", main), "kanban_coll 1", "kanban_coll1", "kanban_coll2", "kanban_coll3", "kanban_coll4", "kanban_coll5", "kanban_coll6", "kanban_coll7");
                 Meshes(Obj("pPlaneShape1_AST", main), "pPlane1");
-                Meshes(Obj("saboten_coll", main), "saboten_coll00", "saboten_coll01");
+                Meshes(OnMain("saboten_coll", main, 52, -30), "saboten_coll00", "saboten_coll01");
 
                 // Trees (the insects' spots) are tree_coll0..4; Initialize hides their meshes.
                 GameObject trees = Obj("tree_coll", main);
@@ -82,6 +83,13 @@ namespace Play
                 Render(OnMain("taki_01", main, 43, -28, 3));
                 Render(OnMain("kakou", main, 12, -31));
                 Render(Obj("could", main));
+                // The shores the bear's feet test for the ambience and the fishing camera; on the
+                // default layer, which a touch does not take.
+                Env(OnMain("env_lake", main, 43, -21), "EnvLake", 16, 14);
+                Env(OnMain("env_river", main, 12, -20), "EnvRiver", 12, 22);
+                Env(OnMain("env_sea", main, 6, 6), "EnvSea", 14, 12);
+                Env(OnMain("env_sea_2", main, 50, 6), "EnvSea", 14, 12);
+                Env(OnMain("env_desert", main, 52, -30), "EnvDesert", 10, 8);
 
                 GameObject house = OnMain("house", main, 2, 16, 1.5f);
                 house.tag = "House";
@@ -98,9 +106,9 @@ namespace Play
                 for (int i = 0; i < 5; i++)
                 {
                     string x = "abcde".Substring(i, 1);
-                    Render(OnMain("kanban_" + x, kanban, MainDoorX(i) + 2, 14, 1));
-                    Signboard(OnMain("hatena_kanban_" + x, hatena, MainDoorX(i) + 2, 14, 1));
-                    Render(OnMain("gate_obj_" + gate[i], gates, MainDoorX(i), 15, 1));
+                    Render(OnMain("kanban_" + x, kanban, MainDoorX(i) + 2, -34, 1));
+                    Signboard(OnMain("hatena_kanban_" + x, hatena, MainDoorX(i) + 2, -34, 1));
+                    Render(OnMain("gate_obj_" + gate[i], gates, MainDoorX(i), -35, 1));
                 }
                 return main;
             }
@@ -112,15 +120,16 @@ namespace Play
                 return Obj(name, parent, x, Main + h, z);
             }
 
-            // One junction for all five branches: the door to the main island at the front, the
-            // passages "a".."e" at the back, each with its sign and level digits.
+            // One junction for all five branches: the passages "a".."e" at the back, each with its
+            // sign and level digits, and the door to the main island left of them, in the view of
+            // the branch camera (which looks along +z).
             GameObject CaveBranch()
             {
                 GameObject branch = Prefab("p_FiledCaveBranch");
                 branch.transform.position = branchPos;
                 branch.AddComponent<sFiledCaveBranch>();
                 GameObject floor = Obj("fllor_loc", branch);
-                Ground(Mesh("floor_coll", floor, 0, Floor - 0.5f, 0), 30, 30);
+                Ground(Mesh("floor_coll", floor, 0, Floor - 0.5f, 0), 60, 60);
                 Mesh("floor", floor);
                 Mesh("ceiling", Obj("ceiling_loc", branch));
                 Meshes(branch, "tsuika_floor", "taimatsu_L2", "taimatsu_R2", "non_walk_00", "non_walk_03");
@@ -202,8 +211,8 @@ namespace Play
                 for (int b = 0; b < 5; b++)
                 {
                     var branch = (sFiledManager.BRANCH_NUMBER)b;
-                    Entrance(b, 5 + b, sFiledManager.FILED_KIND.MAIN, -1, sFiledManager.BRANCH_NUMBER.NONE, new Vector3(MainDoorX(b), Main, 16), 180);
-                    Entrance(5 + b, b, sFiledManager.FILED_KIND.CAVE_BRANCH, -1, branch, branchPos + new Vector3(0, Floor, -14), 0);
+                    Entrance(b, 5 + b, sFiledManager.FILED_KIND.MAIN, -1, sFiledManager.BRANCH_NUMBER.NONE, new Vector3(MainDoorX(b), Main, -36), 0);
+                    Entrance(5 + b, b, sFiledManager.FILED_KIND.CAVE_BRANCH, -1, branch, branchPos + new Vector3(PassageX(-1), Floor, 12), 90);
                     for (int r = 0; r < rooms[b]; r++)
                     {
                         int cave = firstCave[b] + r, side = branchDoor[b] + r, back = branchDoor[b] + rooms[b] + r;
@@ -254,6 +263,12 @@ namespace Play
                 Render(go);
                 Box(go, new Vector3(x, 0.1f, z), "River");
                 return go;
+            }
+
+            void Env(GameObject go, string tag, float x, float z)
+            {
+                go.tag = tag;
+                Box(go, new Vector3(x, 0.1f, z));
             }
 
             void Signboard(GameObject go)

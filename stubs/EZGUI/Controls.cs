@@ -6,6 +6,7 @@ public class SpriteRoot : MonoBehaviour
 {
 	public float width;
 	public float height;
+	public Color color = Color.white;
 	protected bool m_hidden;
 
 	public virtual void Hide(bool tf)
@@ -21,6 +22,7 @@ public class SpriteRoot : MonoBehaviour
 
 	public virtual void SetColor(Color c)
 	{
+		color = c;
 		if (renderer != null) renderer.material.color = c;
 	}
 

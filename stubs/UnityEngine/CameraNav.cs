@@ -111,6 +111,9 @@ namespace UnityEngine
         }
 
         public void Stop() { stopped = true; vel = Vector3.zero; }
+
+        // A disabled agent drops its path, as Unity's does.
+        internal override void OnEnabledChanged(bool value) { if (!value) { hasPath = false; remaining = 0f; vel = Vector3.zero; } }
         public void Resume() { stopped = false; }
 
         internal void EngineTick(float dt)

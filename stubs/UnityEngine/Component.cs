@@ -36,7 +36,9 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        bool m_Enabled = true;
+        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; OnEnabledChanged(value); } }
+        internal virtual void OnEnabledChanged(bool value) { }
     }
 
     public class MonoBehaviour : Behaviour

@@ -59,6 +59,31 @@ namespace Game.Tests
             return File.ReadAllLines(path).Select(l => l.Split('\t')).ToDictionary(f => f[0], f => f[2]);
         }
 
+        // A save written as the game writes it: each key with the save version's prefix; ints,
+        // floats and strings keep their type.
+        public static string SavedPrefs(params (string key, object value)[] values)
+        {
+            string path = FreshPrefs();
+            File.WriteAllLines(path, values.Select(v => "9999_" + v.key + "\t" + (v.value is int ? "i" : v.value is float ? "f" : "s")
+                + "\t" + System.Convert.ToString(v.value, System.Globalization.CultureInfo.InvariantCulture)));
+            return path;
+        }
+
+        // A game saved on the main island at the given level, the bear at (x, z), both rods owned
+        // and the given cave rooms (kind, room) already announced.
+        public static string OnTheIsland(int level, float x, float z, params (int kind, int room)[] announced)
+        {
+            var values = new List<(string, object)> {
+                ("GAME_INIT", 1), ("FILED_KIND", (int)sFiledManager.FILED_KIND.MAIN), ("FILED_CAVE_NUMBER", -1),
+                ("FILED_BRANCH_NUMBER", -1), ("PLAYER_LEVEL", level), ("PLAYER_POSITION_X", x), ("PLAYER_POSITION_Y", 23.57184f),
+                ("PLAYER_POSITION_Z", z), ("EQUIP_COUNT_0", 1), ("EQUIP_COUNT_1", 1), ("EQUIP_HP_0", -1), ("EQUIP_HP_1", -1) };
+            values.AddRange(announced.Select(r => ("FIRST_CAVE_" + r.kind + "_ROOM_" + r.room, (object)1)));
+            return SavedPrefs(values.ToArray());
+        }
+
+        // A resumed game, from the title up to play.
+        public static readonly string[] Resume = { "wait 5", "tap TitleTouch", "wait 8" };
+
         public static string FreshPrefs()
         {
             string path = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName() + ".prefs");
