@@ -138,8 +138,11 @@ namespace Play
             var texts = Engine.Live<SpriteText>().Where(t => !t.IsHidden() && !string.IsNullOrEmpty(t.Text))
                 .Select(t => t.name + " \"" + t.Text.Replace("\n", " / ") + "\"");
             s.AppendLine("texts: " + string.Join(", ", texts));
-            var buttons = Engine.Live<AutoSpriteControlBase>().Where(b => !(b is UIProgressBar) && !b.IsHidden() && b.enabled).Select(b => b.name + Tint(b.color));
+            var buttons = Engine.Live<AutoSpriteControlBase>().Where(b => !(b is UIProgressBar) && !b.IsHidden() && b.enabled).Select(b => b.name + Picture(b.texture) + Tint(b.color));
             s.AppendLine("buttons: " + string.Join(", ", buttons));
+            var gauges = Engine.Live<UIProgressBar>().Where(b => !b.IsHidden()).Select(b => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.##}", Bare(b.name), b.Value));
+            s.AppendLine("gauges: " + string.Join(", ", gauges));
+            s.AppendLine("effects: " + string.Join(", ", Engine.Live<ParticleEmitter>().Where(p => p.emit).Select(p => Bare(p.name))));
             var sounds = Engine.Live<AudioSource>().Where(a => a.isPlaying && a.clip != null).Select(a => a.clip.name + (a.loop ? " (loop)" : ""));
             s.Append("sounds: " + string.Join(", ", sounds));
             return s.ToString();
@@ -170,6 +173,14 @@ namespace Play
                 if (Vector3.Distance(centre, camera.transform.position) <= 30f && p.z > 0 && p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height)
                     yield return string.Format(CultureInfo.InvariantCulture, "{0} {1:0} {2:0}", name, p.x, p.y);
             }
+        }
+
+        static string Bare(string name) { return name.Replace("(Clone)", ""); }
+
+        // The picture a sprite shows: the last part of its texture's resource path.
+        static string Picture(Texture texture)
+        {
+            return texture == null ? "" : " [" + texture.name.Substring(texture.name.LastIndexOf('/') + 1) + "]";
         }
 
         // How a picture is tinted: greyed out, a black silhouette or cleared.

@@ -38,11 +38,15 @@ namespace Play
             return cam;
         }
 
-        // A particle effect: an emitter that is only a value holder here, so a leftover clone is harmless.
-        static GameObject Effect(string name)
+        // A particle effect: a one-shot burst whose object destroys itself when its particles are
+        // gone, unless the code keeps the effect and ends it itself (continuous).
+        public static GameObject Effect(string name, bool continuous = false)
         {
             GameObject effect = Prefab(name);
-            effect.AddComponent<ParticleEmitter>();
+            ParticleEmitter emitter = effect.AddComponent<ParticleEmitter>();
+            if (continuous) return effect;
+            emitter.oneShot = true;
+            effect.AddComponent<ParticleAnimator>().autodestruct = true;
             return effect;
         }
 
@@ -108,7 +112,9 @@ namespace Play
             buoy.AddComponent<Rigidbody>();
             Box(buoy, new Vector3(0.2f, 0.2f, 0.2f));
             Clips(buoy, "idle=2:loop", "explores=1:loop", "hook=1:loop", "hit=1:loop");
-            buoy.AddComponent<sFishingFloat>().m_RippleAnim = Effect("Ripple");
+            GameObject ripple = Effect("Ripple", true);
+            ripple.particleEmitter.emit = false;   // until the float lands
+            buoy.AddComponent<sFishingFloat>().m_RippleAnim = ripple;
             Render(Obj("f_002", buoy));
         }
 
@@ -166,7 +172,7 @@ namespace Play
             FishControl control = fish.AddComponent<FishControl>();
             Obj("chr_null", fish);
             control.g_SplashParticle = Effect("SplashParticle");
-            control.g_DurationSplashParticle = Effect("DurationSplashParticle");
+            control.g_DurationSplashParticle = Effect("DurationSplashParticle", true);
             // The spawn points are gathered once, in the manager's Awake, so they live in the scene.
             GameObject points = Obj("FishPoint");
             Obj("Lake0", points, 40f, 23f, -22f).tag = "PointLake";

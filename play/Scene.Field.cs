@@ -166,7 +166,7 @@ namespace Play
             GameObject Block()
             {
                 GameObject block = Prefab("p_FiledBlock");
-                block.AddComponent<sExcavationObject>().g_BreakParticle = Prefab("p_BreakParticle");
+                block.AddComponent<sExcavationObject>().g_BreakParticle = Effect("p_BreakParticle");
                 for (int layer = 0; layer < 3; layer++)
                 {
                     GameObject group = Obj("obj_" + layer, block, 0, 0.25f + 0.5f * (2 - layer), 0);
@@ -175,14 +175,15 @@ namespace Play
                         GameObject piece = Mesh("obj_" + j, group, 0, 0, 0.5f * (j - 1));
                         piece.tag = "Excavation";
                         Box(piece, new Vector3(1.5f, 0.5f, 0.5f), "Excavation");
-                        piece.AddComponent<Rigidbody>();
+                        piece.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                         piece.AddComponent<sBlockObject>();
                     }
                 }
                 return block;
             }
 
-            // The stage where a revived dinosaur is summoned, with its four effects.
+            // The stage where a revived dinosaur is summoned, with its four effects: the runes
+            // glow on, the star core, guard sphere and sparkles burst once, when the stage says.
             GameObject SamonStage()
             {
                 GameObject stage = Prefab("p_SamonDinosaur");
@@ -190,12 +191,12 @@ namespace Play
                 sSamonDinosaur samon = stage.AddComponent<sSamonDinosaur>();
                 samon.p_EffectDataRune = Prefab("p_EffectDataRune");
                 foreach (string part in new[] { "Rune", "RuneSpin", "Circuit" })
-                    Obj(part, samon.p_EffectDataRune).AddComponent<ParticleEmitter>();
-                samon.p_EffectStarCore = Prefab("p_EffectStarCore");
-                samon.p_EffectGuardSphere = Prefab("p_EffectGuardSphere");
-                samon.p_EffectSparkels = Prefab("p_EffectSparkels");
+                    Obj(part, samon.p_EffectDataRune).AddComponent<ParticleEmitter>().emit = false;
+                samon.p_EffectStarCore = Effect("p_EffectStarCore");
+                samon.p_EffectGuardSphere = Effect("p_EffectGuardSphere");
+                samon.p_EffectSparkels = Effect("p_EffectSparkels");
                 foreach (GameObject effect in new[] { samon.p_EffectStarCore, samon.p_EffectGuardSphere, samon.p_EffectSparkels })
-                    effect.AddComponent<ParticleEmitter>();
+                    effect.particleEmitter.emit = false;
                 return stage;
             }
 

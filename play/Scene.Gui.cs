@@ -97,7 +97,7 @@ namespace Play
             gc.GaugeDinoCollectPer = Bar("GaugeDinoCollectPer", face);
             gc.EmotionEmptyStmach = Obj("EmotionEmptyStmach", face);
             gc.TextEmptyStmach = Text("TextEmptyStmach", gc.EmotionEmptyStmach);
-            gc.NewIconDino = Obj("NewIconDino", face);
+            gc.NewIconDino = Picture("NewIconDino", face).gameObject;
             Clips(gc.NewIconDino, "UIScaleUpDown=1:loop");
             hidden.Add(gc.NewIconDino);
             gc.EquipImageFace = Picture("EquipImageFace", face);

@@ -7,6 +7,7 @@ public class SpriteRoot : MonoBehaviour
 	public float width;
 	public float height;
 	public Color color = Color.white;
+	public Texture texture;
 	protected bool m_hidden;
 
 	public virtual void Hide(bool tf)
@@ -28,6 +29,7 @@ public class SpriteRoot : MonoBehaviour
 
 	public virtual void SetTexture(Texture2D tex)
 	{
+		texture = tex;
 		if (renderer != null) renderer.material.mainTexture = tex;
 	}
 

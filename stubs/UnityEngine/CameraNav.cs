@@ -98,39 +98,41 @@ namespace UnityEngine
         public Vector3 velocity { get { return vel; } }
         public float remainingDistance { get { return remaining; } }
 
-        // As in Unity 4, a new destination also resumes a stopped agent.
+        // As in Unity 4, a new destination also resumes a stopped agent. The agent keeps to the
+        // level it stands on, as on its navmesh: it moves over x and z only.
         public bool SetDestination(Vector3 target)
         {
             destination = target;
             stopped = false;
-            Vector3 d = target - transform.position;
-            remaining = MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+            remaining = Flat(target - transform.position).magnitude;
             hasPath = remaining > 0f;
             if (!hasPath) vel = Vector3.zero;
             return true;
         }
 
+        static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
+
         public void Stop() { stopped = true; vel = Vector3.zero; }
+        public void Resume() { stopped = false; }
 
         // A disabled agent drops its path, as Unity's does.
         internal override void OnEnabledChanged(bool value) { if (!value) { hasPath = false; remaining = 0f; vel = Vector3.zero; } }
-        public void Resume() { stopped = false; }
 
         internal void EngineTick(float dt)
         {
             if (!enabled || stopped || !hasPath) return;
             Transform t = transform;
-            Vector3 pos = t.position, d = destination - pos;
-            float dist = MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z), step = speed * dt;
+            Vector3 pos = t.position, d = Flat(destination - pos);
+            float dist = d.magnitude, step = speed * dt;
             if (dist > 0f)
             {
-                Vector3 dir = new Vector3(d.x / dist, d.y / dist, d.z / dist);
-                if (updateRotation && (dir.x != 0f || dir.z != 0f)) t.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
+                Vector3 dir = d / dist;
+                if (updateRotation) t.rotation = Quaternion.LookRotation(dir);
                 vel = dir * speed;
             }
             if (step >= dist)
             {
-                t.position = destination;
+                t.position = new Vector3(destination.x, pos.y, destination.z);
                 remaining = 0f; vel = Vector3.zero; hasPath = false;
             }
             else

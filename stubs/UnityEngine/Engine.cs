@@ -85,6 +85,8 @@ namespace UnityEngine
             foreach (MonoBehaviour b in scripts)
                 if (b.m_Started && Runs(b)) Send(b, "Update", null, false);
             foreach (NavMeshAgent a in Live<NavMeshAgent>()) if (a.enabled) a.EngineTick(Time.deltaTime);
+            Physics.Step(Time.deltaTime);
+            foreach (ParticleEmitter p in Live<ParticleEmitter>()) p.EngineTick(Time.deltaTime);
             foreach (AudioSource a in Live<AudioSource>()) if (a.enabled) a.EngineTick(Time.deltaTime);
             foreach (Animation a in Live<Animation>()) if (a.enabled) a.Advance(Time.deltaTime);
             foreach (MonoBehaviour b in scripts)

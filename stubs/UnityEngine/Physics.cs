@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: colliders, rigidbodies (values only, no simulation), layers and ray/line casts against the live box colliders.
+// Stand-in for the Unity engine: colliders, rigidbodies (gravity, forces, resting on static boxes, collision messages), layers and ray/line casts against the live box colliders.
 using System;
 using System.Collections.Generic;
 
@@ -25,13 +25,42 @@ namespace UnityEngine
         FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
 
+    // A body of mass 1 under gravity: forces change its velocity, frozen axes stay still, and it
+    // rests on the static box colliders it touches (see Physics.Step).
     public class Rigidbody : Component
     {
         public RigidbodyConstraints constraints;
+        internal Vector3 m_Velocity, m_Force;
+        internal readonly HashSet<Collider> m_Contacts = new HashSet<Collider>();
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode) { }
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) { }
+
+        public void AddForce(Vector3 force, ForceMode mode)
+        {
+            if (mode == ForceMode.Force || mode == ForceMode.Acceleration) m_Force += force;
+            else m_Velocity += force;
+        }
+
+        // Along the line from the explosion to the body, weaker with distance, none beyond the radius.
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
+        {
+            Vector3 d = transform.position - explosionPosition;
+            float dist = d.magnitude;
+            if (dist > 0f && dist <= explosionRadius) AddForce(d / dist * explosionForce * (1f - dist / explosionRadius));
+        }
+
+        internal bool Frozen(int axis) { return ((int)constraints & (2 << axis)) != 0; }
+
+        internal void EngineTick(float dt)
+        {
+            Vector3 v = m_Velocity + (m_Force + Physics.s_Gravity) * dt;
+            m_Force = Vector3.zero;
+            if (Frozen(0)) v.x = 0f;
+            if (Frozen(1)) v.y = 0f;
+            if (Frozen(2)) v.z = 0f;
+            m_Velocity = v;
+            transform.position += v * dt;
+        }
     }
 
     public struct RaycastHit
@@ -68,6 +97,87 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
+        internal static readonly Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
+
+        // One physics step: bodies move, then each body with an enabled box collider is pushed out
+        // of the static boxes it overlaps (its velocity into them stopped), and both sides get
+        // OnCollisionEnter / OnCollisionExit as touching begins and ends.
+        internal static void Step(float dt)
+        {
+            var bodies = new List<Rigidbody>(Engine.Live<Rigidbody>());
+            foreach (Rigidbody body in bodies) body.EngineTick(dt);
+            var boxes = new List<KeyValuePair<BoxCollider, Bounds>>();
+            foreach (BoxCollider box in Engine.Live<BoxCollider>())
+                if (box.enabled && box.GetComponent<Rigidbody>() == null) boxes.Add(new KeyValuePair<BoxCollider, Bounds>(box, WorldBounds(box)));
+            foreach (Rigidbody body in bodies)
+            {
+                BoxCollider own = body.GetComponent<BoxCollider>();
+                var touching = new HashSet<Collider>();
+                if (own != null && own.enabled)
+                {
+                    foreach (var other in boxes)
+                    {
+                        Bounds b = WorldBounds(own);
+                        if (!b.Touches(other.Value)) continue;
+                        touching.Add(other.Key);
+                        if (!body.Frozen(0) || !body.Frozen(1) || !body.Frozen(2)) PushOut(body, b, other.Value);
+                    }
+                }
+                foreach (Collider c in touching)
+                    if (body.m_Contacts.Add(c)) Contact(body, c, "OnCollisionEnter");
+                foreach (Collider c in new List<Collider>(body.m_Contacts))
+                    if (!touching.Contains(c)) { body.m_Contacts.Remove(c); Contact(body, c, "OnCollisionExit"); }
+            }
+        }
+
+        static void Contact(Rigidbody body, Collider other, string message)
+        {
+            if (body.gameObject.IsLive) body.gameObject.SendMessage(message, new Collision(other.gameObject), SendMessageOptions.DontRequireReceiver);
+            if (other.gameObject.IsLive) other.gameObject.SendMessage(message, new Collision(body.gameObject), SendMessageOptions.DontRequireReceiver);
+        }
+
+        // Out along the axis of least overlap; the velocity into the other box is stopped.
+        static void PushOut(Rigidbody body, Bounds a, Bounds b)
+        {
+            int axis = -1; float depth = float.PositiveInfinity, sign = 0f;
+            for (int i = 0; i < 3; i++)
+            {
+                float up = Get(b.max, i) - Get(a.min, i), down = Get(a.max, i) - Get(b.min, i);
+                if (body.Frozen(i)) continue;
+                if (up < depth) { depth = up; axis = i; sign = 1f; }
+                if (down < depth) { depth = down; axis = i; sign = -1f; }
+            }
+            if (axis < 0 || depth <= 0f) return;
+            Vector3 n = new Vector3(axis == 0 ? sign : 0f, axis == 1 ? sign : 0f, axis == 2 ? sign : 0f);
+            body.transform.position += n * depth;
+            float into = Vector3.Dot(body.m_Velocity, n);
+            if (into < 0f) body.m_Velocity -= n * into;
+        }
+
+        struct Bounds
+        {
+            public Vector3 min, max;
+            const float Skin = 0.01f;
+            public bool Touches(Bounds o)
+            {
+                for (int i = 0; i < 3; i++)
+                    if (Get(min, i) > Get(o.max, i) + Skin || Get(max, i) < Get(o.min, i) - Skin) return false;
+                return true;
+            }
+        }
+
+        static Bounds WorldBounds(BoxCollider box)
+        {
+            var b = new Bounds { min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), max = new Vector3(float.MinValue, float.MinValue, float.MinValue) };
+            for (int k = 0; k < 8; k++)
+            {
+                Vector3 corner = box.center + new Vector3(((k & 1) - 0.5f) * box.size.x, ((k >> 1 & 1) - 0.5f) * box.size.y, ((k >> 2 & 1) - 0.5f) * box.size.z);
+                Vector3 p = box.transform.TransformPoint(corner);
+                b.min = new Vector3(MathF.Min(b.min.x, p.x), MathF.Min(b.min.y, p.y), MathF.Min(b.min.z, p.z));
+                b.max = new Vector3(MathF.Max(b.max.x, p.x), MathF.Max(b.max.y, p.y), MathF.Max(b.max.z, p.z));
+            }
+            return b;
+        }
 
         public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: materials, shaders, textures, renderers, particle emitters and GUI textures (values only, nothing is drawn).
+// Stand-in for the Unity engine: materials, shaders, textures, renderers, particle emitters (one-shot bursts that end) and GUI textures (nothing is drawn).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -91,10 +91,30 @@ namespace UnityEngine
         public Transform[] bones = new Transform[0];
     }
 
+    // Nothing is drawn. A one-shot emitter (set by the host) sends one burst the first frame it
+    // emits; its particles live maxEnergy seconds, and then an autodestructing ParticleAnimator
+    // destroys the object, as Unity's one-shot effects do.
     public class ParticleEmitter : Component
     {
         public bool emit = true;
+        public bool oneShot;
+        public float maxEnergy = 1f;
+        float m_Age = -1f;
+
         public void ClearParticles() { }
+
+        internal void EngineTick(float dt)
+        {
+            if (!oneShot || (m_Age < 0f && !emit)) return;
+            m_Age = m_Age < 0f ? 0f : m_Age + dt;
+            ParticleAnimator animator = GetComponent<ParticleAnimator>();
+            if (m_Age >= maxEnergy && animator != null && animator.autodestruct) Destroy(gameObject);
+        }
+    }
+
+    public class ParticleAnimator : Component
+    {
+        public bool autodestruct;
     }
 
     public class GUITexture : Behaviour

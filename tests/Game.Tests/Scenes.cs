@@ -40,6 +40,52 @@ namespace Game.Tests
             }
         }
 
+        // A start of play/ that a test talks to: each View sends commands and a show, and returns
+        // what came back up to the end of that text view.
+        public sealed class Session : System.IDisposable
+        {
+            readonly Process m_Process;
+
+            public Session(string prefs)
+            {
+                var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+                start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "play.dll"));
+                start.ArgumentList.Add("--prefs");
+                start.ArgumentList.Add(prefs);
+                m_Process = Process.Start(start);
+            }
+
+            public string View(params string[] commands)
+            {
+                foreach (string c in commands.Concat(new[] { "show" })) m_Process.StandardInput.WriteLine(c);
+                var lines = new List<string>();
+                string line;
+                while ((line = m_Process.StandardOutput.ReadLine()) != null)
+                {
+                    lines.Add(line);
+                    if (line.StartsWith("sounds:")) break;
+                }
+                return string.Join("\n", lines);
+            }
+
+            // A touch on the centre of what the last view listed on screen under that name.
+            public string Touch(string name, params string[] then)
+            {
+                string onScreen = Last(View(), "on screen:");
+                string item = onScreen.Substring(11).Split(", ").First(i => i.StartsWith(name + " "));
+                string[] xy = item.Substring(name.Length + 1).Split(' ');
+                return View(new[] { "touch " + xy[0] + " " + xy[1] }.Concat(then).ToArray());
+            }
+
+            public void Dispose()
+            {
+                m_Process.StandardInput.WriteLine("quit");
+                m_Process.StandardInput.Close();
+                m_Process.StandardOutput.ReadToEnd();
+                m_Process.WaitForExit();
+            }
+        }
+
         // Title, opening and a new game, up to GAME with the first tutorial message answered.
         public static readonly string[] NewGame = {
             "wait 5", "tap TitleTouch", "wait 2", "tap OpeningTouch", "wait 0.5", "tap OpeningTouch", "wait 6",
@@ -79,6 +125,28 @@ namespace Game.Tests
                 ("PLAYER_POSITION_Z", z), ("EQUIP_COUNT_0", 1), ("EQUIP_COUNT_1", 1), ("EQUIP_HP_0", -1), ("EQUIP_HP_1", -1) };
             values.AddRange(announced.Select(r => ("FIRST_CAVE_" + r.kind + "_ROOM_" + r.room, (object)1)));
             return SavedPrefs(values.ToArray());
+        }
+
+        // A game saved in room 0 of cave A with the bear at its start, the wood rod in hand and the
+        // given stomach; the room's seven blocks are soft ground worth 1 EXP a part, and the first
+        // ones as given (durability of each part, item kind and number), the rest 1 with no item.
+        public static List<(string, object)> InRoomZero(int stomach, params (int dp, int itemKind, int item)[] blocks)
+        {
+            var values = new List<(string, object)> {
+                ("GAME_INIT", 1), ("FILED_KIND", (int)sFiledManager.FILED_KIND.CAVE_A_00), ("FILED_CAVE_NUMBER", 0),
+                ("FILED_BRANCH_NUMBER", 0), ("PLAYER_POSITION_X", 250f), ("PLAYER_POSITION_Y", 0.6138f), ("PLAYER_POSITION_Z", -10f),
+                ("EQUIP_COUNT_0", 1), ("EQUIP_COUNT_1", 1), ("EQUIP_HP_0", -1), ("EQUIP_HP_1", -1),
+                ("PLAYER_EQUIP", (int)KumaControl.EQUIP_KIND.EXCAVATION_WOOD_ROD), ("EXCAVATION_EQUIP", (int)EquipmentParam.ID.WOOD_ROD),
+                ("PLAYER_STOMACH", stomach), ("CAVE_0_INIT", 1) };
+            for (int i = 0; i < 7; i++)
+            {
+                var b = i < blocks.Length ? blocks[i] : (dp: 1, itemKind: -1, item: -1);
+                string key = "CAVE_0_PARAM_" + i + "_";
+                values.AddRange(new (string, object)[] { (key + "ID", 0), (key + "KIND", 0), (key + "ITEM_KIND", b.itemKind), (key + "ITEM_NUMBER", b.item) });
+                for (int j = 0; j < 3; j++)
+                    values.AddRange(new (string, object)[] { (key + "DP_" + j, b.dp), (key + "DPMAX_" + j, b.dp), (key + "EXP_" + j, 1), (key + "EXPMAX_" + j, 1) });
+            }
+            return values;
         }
 
         // A resumed game, from the title up to play.

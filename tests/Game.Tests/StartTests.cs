@@ -13,7 +13,7 @@ namespace Game.Tests
             string[] views = output.Split("state: ");
             Assert.Contains("LOGO", views[1]);
             Assert.DoesNotContain("KUMA", views[1]);
-            Assert.Contains("LOGO, KUMA, DINO, BUTTON", views[2]);
+            Assert.Matches("LOGO.*, KUMA.*, DINO.*, BUTTON", views[2]);
             Assert.StartsWith("OPENING", views[3]);
             Assert.DoesNotContain("LOGO", views[3]);
         }
