@@ -122,8 +122,13 @@ namespace Play
             {
                 object state = typeof(KumaControl).GetField("m_State", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(kuma);
                 Vector3 p = kuma.transform.position;
-                s.AppendLine(string.Format(CultureInfo.InvariantCulture, "player: ({0:0.####}, {1:0.####}, {2:0.####}) facing {3:0.#} {4} {5}",
+                s.Append(string.Format(CultureInfo.InvariantCulture, "player: ({0:0.####}, {1:0.####}, {2:0.####}) facing {3:0.#} {4} {5}",
                     p.x, p.y, p.z, kuma.transform.eulerAngles.y, state, Playing(kuma.animation)));
+                // The float, once cast off the rod.
+                sFishingFloat buoy = sGameManager.GetFishingFloat();
+                if (buoy && buoy.gameObject.active && buoy.transform.parent == null)
+                    s.Append(string.Format(CultureInfo.InvariantCulture, ", float at ({0:0.##}, {1:0.##}, {2:0.##})", buoy.transform.position.x, buoy.transform.position.y, buoy.transform.position.z));
+                s.AppendLine();
             }
             s.AppendLine(string.Format("money {0}  level {1}  exp {2}/{3}  stomach {4}", PlayerStatus.GetMoney(), PlayerStatus.GetLevel(),
                 PlayerStatus.GetExp(), PlayerStatus.GetNextExp(), PlayerStatus.GetStomach()));

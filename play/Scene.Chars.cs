@@ -175,10 +175,10 @@ namespace Play
             control.g_DurationSplashParticle = Effect("DurationSplashParticle", true);
             // The spawn points are gathered once, in the manager's Awake, so they live in the scene.
             GameObject points = Obj("FishPoint");
-            Obj("Lake0", points, 40f, 23f, -22f).tag = "PointLake";
-            Obj("Lake1", points, 44f, 23f, -18f).tag = "PointLake";
-            Obj("River0", points, 14f, 23f, -24f).tag = "PointRiver";
-            Obj("River1", points, 10f, 23f, -18f).tag = "PointRiver";
+            Obj("Lake0", points, 41f, 23f, -21f).tag = "PointLake";
+            Obj("Lake1", points, 45f, 23f, -20f).tag = "PointLake";
+            Obj("River0", points, 12.1f, 23f, -13.5f).tag = "PointRiver";
+            Obj("River1", points, 17.2f, 23f, -18.7f).tag = "PointRiver";
             Obj("Sea0", points, 50f, 22.5f, 6f).tag = "PointSea";
             Obj("Sea1", points, 6f, 22.5f, 6f).tag = "PointSea";
             Obj("FishManager").AddComponent<sFishManager>().m_FishObject = fish;

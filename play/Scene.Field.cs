@@ -72,21 +72,23 @@ namespace Play
                 }
 
                 // Water lies just above the ground so a touch hits it first: the lake, the river
-                // running south to its mouth, two sea shores.
-                Water(OnMain("ike", main, 43, -21, 0.05f), 10, 8);
+                // winding south to its mouth, each piece where the current of the one before
+                // (sFiledMain gives river_01..09 theirs) carries a float, and two sea shores.
+                Water(OnMain("ike", main, 43, -21, 0.05f), 6, 4);
                 GameObject river = Obj("river", main);
-                for (int i = 1; i <= 9; i++)
-                    Water(OnMain("river_0" + i, river, 12, -10 - 2 * i, 0.05f), 6, 2).AddComponent<sRiverObject>();
+                float[] riverX = { 16, 12.9f, 10, 9.7f, 12.1f, 15.4f, 17.2f, 17.2f, 16.5f }, riverZ = { -4, -5.6f, -7.6f, -11.1f, -13.5f, -12.2f, -15.2f, -18.7f, -22.2f };
+                for (int i = 0; i < 9; i++)
+                    Water(OnMain("river_0" + (i + 1), river, riverX[i], riverZ[i], 0.05f), 4, 4).AddComponent<sRiverObject>();
                 Water(OnMain("umi", main, 6, 6, 0.05f), 10, 8).AddComponent<sSeaObject>();
                 Water(OnMain("umi_2", main, 50, 6, 0.05f), 10, 8).AddComponent<sSeaObject>();
                 OnMain("ike_back", main, 43, -27);
                 Render(OnMain("taki_01", main, 43, -28, 3));
-                Render(OnMain("kakou", main, 12, -31));
+                Render(OnMain("kakou", main, 13.4f, -23.8f));
                 Render(Obj("could", main));
                 // The shores the bear's feet test for the ambience and the fishing camera; on the
                 // default layer, which a touch does not take.
                 Env(OnMain("env_lake", main, 43, -21), "EnvLake", 16, 14);
-                Env(OnMain("env_river", main, 12, -20), "EnvRiver", 12, 22);
+                Env(OnMain("env_river", main, 13.5f, -13), "EnvRiver", 16, 26);
                 Env(OnMain("env_sea", main, 6, 6), "EnvSea", 14, 12);
                 Env(OnMain("env_sea_2", main, 50, 6), "EnvSea", 14, 12);
                 Env(OnMain("env_desert", main, 52, -30), "EnvDesert", 10, 8);

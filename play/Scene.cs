@@ -14,6 +14,9 @@ namespace Play
         {
             foreach (JsonProperty p in DataFiles.Read("layers.json").EnumerateObject())
                 LayerMask.SetLayerName(int.Parse(p.Name), p.Value.GetString());
+            // The navmesh: the bear and the dinosaurs walk the ground, the fish swim the water.
+            NavMesh.Bake("Filed", "Default");
+            NavMesh.Bake("River", "River");
             BuildParameters();
             BuildGui();
             BuildChars();

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Camera projection, Screen size, and a NavMeshAgent that walks in a straight line.
+// Stand-in for the Unity engine: Camera projection, Screen size, a navmesh baked from tagged boxes, and a NavMeshAgent that walks in a straight line on it.
 using System;
 using System.Collections.Generic;
 
@@ -72,17 +72,39 @@ namespace UnityEngine
 
     public struct NavMeshHit { }
 
+    // The navmesh is the top faces of the live box colliders whose tag the host has baked, each
+    // tag on its navmesh layer.
     public static class NavMesh
     {
         static readonly Dictionary<string, int> layers = new Dictionary<string, int> { { "Default", 0 }, { "Not Walkable", 1 }, { "Jump", 2 } };
+        static readonly Dictionary<string, int> baked = new Dictionary<string, int>();
 
         public static int GetNavMeshLayerFromName(string layerName)
         {
             return layerName != null && layers.TryGetValue(layerName, out int i) ? i : -1;
         }
 
-        // Host: name a navmesh layer (the scene's navmesh layer names).
-        public static void SetLayerName(int layer, string name) { layers[name] = layer; }
+        // Host: objects with this tag are walkable on the named navmesh layer (a new name is
+        // added after the others).
+        public static void Bake(string tag, string layerName)
+        {
+            if (!layers.ContainsKey(layerName)) layers[layerName] = layers.Count;
+            baked[tag] = layers[layerName];
+        }
+
+        // A point lies on the navmesh when it stands within reach above or below the top of a
+        // baked box of an allowed layer.
+        internal static bool OnMesh(Vector3 p, int mask)
+        {
+            foreach (BoxCollider box in Engine.Live<BoxCollider>())
+            {
+                if (!box.enabled || !baked.TryGetValue(box.gameObject.tag, out int layer) || (mask & (1 << layer)) == 0) continue;
+                Vector3 local = box.transform.InverseTransformPoint(p) - box.center, half = box.size * 0.5f;
+                Vector3 top = box.transform.TransformPoint(box.center + new Vector3(0f, half.y, 0f));
+                if (MathF.Abs(local.x) <= half.x && MathF.Abs(local.z) <= half.z && MathF.Abs(p.y - top.y) <= 1.5f) return true;
+            }
+            return false;
+        }
     }
 
     public class NavMeshAgent : Behaviour
@@ -98,10 +120,11 @@ namespace UnityEngine
         public Vector3 velocity { get { return vel; } }
         public float remainingDistance { get { return remaining; } }
 
-        // As in Unity 4, a new destination also resumes a stopped agent. The agent keeps to the
-        // level it stands on, as on its navmesh: it moves over x and z only.
+        // As in Unity 4, a new destination also resumes a stopped agent. A point off the agent's
+        // navmesh is refused. The agent keeps to the level it stands on: it moves over x and z only.
         public bool SetDestination(Vector3 target)
         {
+            if (!NavMesh.OnMesh(target, walkableMask)) return false;
             destination = target;
             stopped = false;
             remaining = Flat(target - transform.position).magnitude;

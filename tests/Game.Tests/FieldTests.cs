@@ -38,11 +38,11 @@ namespace Game.Tests
         public void ACaveDoorOnTheIslandOpensOnlyAtItsUnlockLevel()
         {
             // Entrance001, the door to cave B (unlocked at level 5), lies 4 units south of the bear.
-            string locked = Scenes.Play(Scenes.OnTheIsland(1, 20, -32, (0, 0)), Scenes.Resume.Then("touch 480 37", "wait 5", "show"));
+            string locked = Scenes.Play(Scenes.SavedPrefs(Scenes.OnTheIsland(1, 20, -32, (0, 0)).ToArray()), Scenes.Resume.Then("touch 480 37", "wait 5", "show"));
             Assert.Equal("field: MAIN cave -1 branch NONE, blocks 0", Scenes.Last(locked, "field:"));
             Assert.StartsWith("player: (20, 23.5718, -36", Scenes.Last(locked, "player:"));
 
-            string open = Scenes.Play(Scenes.OnTheIsland(5, 20, -32, (0, 0), (0, 1), (0, 2), (0, 3), (1, 0)),
+            string open = Scenes.Play(Scenes.SavedPrefs(Scenes.OnTheIsland(5, 20, -32, (0, 0), (0, 1), (0, 2), (0, 3), (1, 0)).ToArray()),
                 Scenes.Resume.Then("touch 480 37", "wait 5", "show"));
             Assert.Equal("field: CAVE_BRANCH cave -1 branch CAVE_B, blocks 0", Scenes.Last(open, "field:"));
         }

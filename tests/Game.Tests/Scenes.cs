@@ -117,15 +117,21 @@ namespace Game.Tests
 
         // A game saved on the main island at the given level, the bear at (x, z), both rods owned
         // and the given cave rooms (kind, room) already announced.
-        public static string OnTheIsland(int level, float x, float z, params (int kind, int room)[] announced)
+        public static List<(string, object)> OnTheIsland(int level, float x, float z, params (int kind, int room)[] announced)
         {
             var values = new List<(string, object)> {
                 ("GAME_INIT", 1), ("FILED_KIND", (int)sFiledManager.FILED_KIND.MAIN), ("FILED_CAVE_NUMBER", -1),
                 ("FILED_BRANCH_NUMBER", -1), ("PLAYER_LEVEL", level), ("PLAYER_POSITION_X", x), ("PLAYER_POSITION_Y", 23.57184f),
                 ("PLAYER_POSITION_Z", z), ("EQUIP_COUNT_0", 1), ("EQUIP_COUNT_1", 1), ("EQUIP_HP_0", -1), ("EQUIP_HP_1", -1) };
             values.AddRange(announced.Select(r => ("FIRST_CAVE_" + r.kind + "_ROOM_" + r.room, (object)1)));
-            return SavedPrefs(values.ToArray());
+            return values;
         }
+
+        // The tutorial's end flag: from then on fish and insects come by themselves.
+        public static readonly (string, object) TutorialEnded = ("TUTORIAL_FLAG_" + (int)sTutorialManager.FLAG.END, 1);
+
+        // A clock time as the game saves it (FISH_TIME, INSECT_TIME), minutes from now.
+        public static (string, object) Time(string key, int minutes) { return (key, System.DateTime.Now.AddMinutes(minutes).ToString()); }
 
         // A game saved in room 0 of cave A with the bear at its start, the wood rod in hand and the
         // given stomach; the room's seven blocks are soft ground worth 1 EXP a part, and the first
