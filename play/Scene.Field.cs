@@ -68,7 +68,7 @@ namespace Play
                 {
                     GameObject tree = Mesh("tree_coll" + i, trees, treeX[i], Main, treeZ[i]);
                     tree.tag = "Tree";
-                    Obj("mushi_null", tree, 0, 2, 0);
+                    Obj("mushi_null", tree, 0, 1.5f, 0);   // within the bear's 2-unit reach
                 }
 
                 // Water lies just above the ground so a touch hits it first: the lake, the river

@@ -101,7 +101,7 @@ namespace UnityEngine
                 if (!box.enabled || !baked.TryGetValue(box.gameObject.tag, out int layer) || (mask & (1 << layer)) == 0) continue;
                 Vector3 local = box.transform.InverseTransformPoint(p) - box.center, half = box.size * 0.5f;
                 Vector3 top = box.transform.TransformPoint(box.center + new Vector3(0f, half.y, 0f));
-                if (MathF.Abs(local.x) <= half.x && MathF.Abs(local.z) <= half.z && MathF.Abs(p.y - top.y) <= 1.5f) return true;
+                if (MathF.Abs(local.x) <= half.x && MathF.Abs(local.z) <= half.z && MathF.Abs(p.y - top.y) <= 3f) return true;
             }
             return false;
         }

@@ -68,12 +68,12 @@ namespace Game.Tests
                 return string.Join("\n", lines);
             }
 
-            // A touch on the centre of what the last view listed on screen under that name.
+            // A touch on the centre of the first thing on screen whose name starts so.
             public string Touch(string name, params string[] then)
             {
                 string onScreen = Last(View(), "on screen:");
-                string item = onScreen.Substring(11).Split(", ").First(i => i.StartsWith(name + " "));
-                string[] xy = item.Substring(name.Length + 1).Split(' ');
+                string item = onScreen.Substring(11).Split(", ").First(i => i.StartsWith(name));
+                string[] xy = item.Substring(item.IndexOf(' ') + 1).Split(' ');
                 return View(new[] { "touch " + xy[0] + " " + xy[1] }.Concat(then).ToArray());
             }
 
