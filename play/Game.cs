@@ -69,10 +69,12 @@ namespace Play
             for (int i = 0; i < frames && !m_Quit; i++) Frame();
         }
 
-        // A tap as EZGUI passes it: a press, then the tap, on the control of that name.
+        // A tap as EZGUI passes it: a press, then the tap, on the control of that name as the text
+        // view lists it (NAME#2 is the second one of that name on screen).
         public void Tap(string name)
         {
-            AutoSpriteControlBase control = Engine.Live<AutoSpriteControlBase>().FirstOrDefault(c => c.name == name);
+            AutoSpriteControlBase control = Named().FirstOrDefault(c => c.Key == name).Value
+                ?? Engine.Live<AutoSpriteControlBase>().FirstOrDefault(c => c.name == name);
             if (control == null) { m_Output("no button named " + name); return; }
             var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS };
             control.OnInput(ref ptr);
@@ -143,7 +145,7 @@ namespace Play
             var texts = Engine.Live<SpriteText>().Where(t => !t.IsHidden() && !string.IsNullOrEmpty(t.Text))
                 .Select(t => t.name + " \"" + t.Text.Replace("\n", " / ") + "\"");
             s.AppendLine("texts: " + string.Join(", ", texts));
-            var buttons = Engine.Live<AutoSpriteControlBase>().Where(b => !(b is UIProgressBar) && !b.IsHidden() && b.enabled).Select(b => b.name + Picture(b.texture) + Tint(b.color));
+            var buttons = Named().Select(b => b.Key + Picture(b.Value.texture) + Tint(b.Value.color));
             s.AppendLine("buttons: " + string.Join(", ", buttons));
             var gauges = Engine.Live<UIProgressBar>().Where(b => !b.IsHidden()).Select(b => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.##}", Bare(b.name), b.Value));
             s.AppendLine("gauges: " + string.Join(", ", gauges));
@@ -178,6 +180,22 @@ namespace Play
                 if (Vector3.Distance(centre, camera.transform.position) <= 30f && p.z > 0 && p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height)
                     yield return string.Format(CultureInfo.InvariantCulture, "{0} {1:0} {2:0}", name, p.x, p.y);
             }
+        }
+
+        // The buttons and pictures a user sees (a list row hides one by scaling it to nothing),
+        // each of a repeated name after the first told apart as NAME#2, NAME#3...
+        static List<KeyValuePair<string, AutoSpriteControlBase>> Named()
+        {
+            var seen = new Dictionary<string, int>();
+            var named = new List<KeyValuePair<string, AutoSpriteControlBase>>();
+            foreach (AutoSpriteControlBase b in Engine.Live<AutoSpriteControlBase>())
+            {
+                Vector3 scale = b.transform.lossyScale;
+                if (b is UIProgressBar || b.IsHidden() || !b.enabled || scale.x == 0 || scale.y == 0) continue;
+                seen[b.name] = seen.TryGetValue(b.name, out int n) ? n + 1 : 1;
+                named.Add(new KeyValuePair<string, AutoSpriteControlBase>(seen[b.name] > 1 ? b.name + "#" + seen[b.name] : b.name, b));
+            }
+            return named;
         }
 
         static string Bare(string name) { return name.Replace("(Clone)", ""); }

@@ -38,7 +38,7 @@ namespace Play
             for (int i = 0; i < gmm.m_MessageObjects.Length; i++)
             {
                 MSG_TYPE type = (MSG_TYPE)i;
-                GameObject go = gmm.m_MessageObjects[i] = Obj(type.ToString(), messages);
+                GameObject go = gmm.m_MessageObjects[i] = Picture(type.ToString(), messages).gameObject;
                 GUIMessager messager = go.AddComponent<GUIMessager>();
                 messager.MessageType = type;
                 messager.SeNum = type == MSG_TYPE.MSG_GET_EXP || type == MSG_TYPE.MSG_GET_PRIZE ? MSG_SENUM.SE_GETEXP
@@ -108,6 +108,9 @@ namespace Play
                 Place(Handler("MenuButton", face, "onPressMenuButton"), 13, -8).gameObject,
                 Place(Handler("ItemButton", face, "onPressItemButton"), 10.5f, -8).gameObject,
                 Place(Handler("MapButton", face, "onPressMapButton"), 13, 8).gameObject };
+            // "More games" answers only in play, so it sits on the HUD (GUIController removes it
+            // outside Japanese).
+            Place(Handler("MoreGames", face, "onPressMoreGamesButton"), 10.5f, 8);
 
             gc.FadeInPanel = Obj("FadeInPanel", gui, 0, 0, 1);
             Clips(gc.FadeInPanel, "FadeIn=0.5");
@@ -121,9 +124,9 @@ namespace Play
             GUIMiniMap miniMap = mini.AddComponent<GUIMiniMap>();
             UIButton mapBg = Picture("MapBg", mini);
             mapBg.width = mapBg.height = 5;
-            miniMap.IconKuma = Obj("IconKuma", mini);
-            miniMap.IconDino = new[] { Obj("IconDino0", mini), Obj("IconDino1", mini), Obj("IconDino2", mini) };
-            gc.MapTargetCircle = Obj("MapTargetCircle", mini);
+            miniMap.IconKuma = Picture("IconKuma", mini).gameObject;
+            miniMap.IconDino = Pictures("IconDino", mini, 3);
+            gc.MapTargetCircle = Picture("MapTargetCircle", mini).gameObject;
             hidden.Add(gc.MapTargetCircle);
 
             // The dialog (OK / OK-cancel / yes-no) with the prize detail rows it shows.
@@ -215,7 +218,6 @@ namespace Play
             Handler("HelpButton", main, "onPressHelpButton");
             Handler("OptionButton", main, "onPressOptionButton");
             Handler("ShopButton", main, "onPressShopButton");
-            Handler("MoreGames", main, "onPressMoreGamesButton");
             Handler("MenuBack", main, "onPressBackButton");
 
             GameObject collection = gc.CollectionPanel = M(eMENU_NUM.MENU_COLLECTION);

@@ -1573,7 +1573,7 @@ public class GUIController : MonoBehaviour {
     		SetCurrentEquipImage((int)id);
 		}else if(Data.GetPlayerEquipment() == KumaControl.EQUIP_KIND.EXCAVATION_WOOD_ROD){
 			TextEquipName.Text = ParameterManager.GetEquipParam((int)EquipmentParam.ID.WOOD_ROD).Names[Property.LanguageIndex];
-			SetCurrentEquipImage((int)id);
+			SetCurrentEquipImage((int)EquipmentParam.ID.WOOD_ROD);
     	}else{
     		TextEquipName.Text = string.Empty;
     		SetCurrentEquipImage(-1);
@@ -3506,7 +3506,7 @@ else
     	{
 	        s_RateBase[1].GetComponent<UIButton>().Hide(true);
 	        s_RateLabel[1].Hide(true);
-   	     	for( int i = 0; i < s_RateStar.Length; i++ )
+   	     	for( int i = 0; i < s_RateHeart.Length; i++ )
     		{
 		        s_RateHeart[i].GetComponent<UIButton>().Hide(true);
 	 		}
@@ -3515,10 +3515,9 @@ else
     	{
       		s_RateBase[1].GetComponent<UIButton>().Hide(false);
  	        s_RateLabel[1].Hide(false);
-   	     	for( int i = 0; i < s_RateStar.Length; i++ )
+   	     	for( int i = 0; i < s_RateHeart.Length; i++ )
     		{
-    			// The hearts loop uses s_RateStar's length and compares to Star, not Heart.
-    			if(i < Star)
+    			if(i < Heart)
     			{
 	   		     	s_RateHeart[i].GetComponent<UIButton>().Hide(false);
 	   		     }
