@@ -923,12 +923,11 @@ public static class Data { // ＿＿＿＿＿＿＿＿＿＿＿＿＿ class Data
 				// into 0 to ID_MAX-1 here.
 				if( id<0) id = ID_MAX + id;
 			}
-			if( GetFossilComplete( (DinosaurParam.ID)id) > 0) break;
+			if( GetFossilComplete( (DinosaurParam.ID)id) > 0) return	id;
 		}
 
-		// If no other fossil is complete the loop ends on the last candidate checked, which is the
-		// id just before index going forward or just after it going back, not -1.
-		return	id;
+		// No other fossil is complete.
+		return	-1;
 	}
 
 	/// <summary>

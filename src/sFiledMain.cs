@@ -266,9 +266,9 @@ public class sFiledMain : MonoBehaviour
 
 		//洞窟A
 		transSign = m_SignBoardQuestion.FindChild( "hatena_kanban_a" );
-		// Only question signs whose renderer is enabled count; a sign hidden through its renderer
-		// is never picked, whatever its distance.
-		if( transSign != null && transSign.renderer.enabled )
+		// Only question signs that are shown count; SetSignboardEnable hides an unlocked cave's
+		// sign by switching it off, and such a sign is never picked, whatever its distance.
+		if( transSign != null && transSign.gameObject.active )
 		{
 			tempDist = Vector3.Distance( player.transform.position, transSign.position );
 			if( tempDist < distance )
@@ -284,7 +284,7 @@ public class sFiledMain : MonoBehaviour
 
 		//洞窟B
 		transSign = m_SignBoardQuestion.FindChild( "hatena_kanban_b" );
-		if( transSign != null && transSign.renderer.enabled )
+		if( transSign != null && transSign.gameObject.active )
 		{
 			tempDist = Vector3.Distance( player.transform.position, transSign.position );
 			if( tempDist < distance )
@@ -297,7 +297,7 @@ public class sFiledMain : MonoBehaviour
 
 		//洞窟C
 		transSign = m_SignBoardQuestion.FindChild( "hatena_kanban_c" );
-		if( transSign != null && transSign.renderer.enabled )
+		if( transSign != null && transSign.gameObject.active )
 		{
 			tempDist = Vector3.Distance( player.transform.position, transSign.position );
 			if( tempDist < distance )
@@ -310,7 +310,7 @@ public class sFiledMain : MonoBehaviour
 
 		//洞窟D
 		transSign = m_SignBoardQuestion.FindChild( "hatena_kanban_d" );
-		if( transSign != null && transSign.renderer.enabled )
+		if( transSign != null && transSign.gameObject.active )
 		{
 			tempDist = Vector3.Distance( player.transform.position, transSign.position );
 			if( tempDist < distance )
@@ -323,7 +323,7 @@ public class sFiledMain : MonoBehaviour
 
 		//洞窟E
 		transSign = m_SignBoardQuestion.FindChild( "hatena_kanban_e" );
-		if( transSign != null && transSign.renderer.enabled )
+		if( transSign != null && transSign.gameObject.active )
 		{
 			tempDist = Vector3.Distance( player.transform.position, transSign.position );
 			if( tempDist < distance )

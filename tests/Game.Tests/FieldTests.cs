@@ -42,8 +42,10 @@ namespace Game.Tests
             Assert.Equal("field: MAIN cave -1 branch NONE, blocks 0", Scenes.Last(locked, "field:"));
             Assert.StartsWith("player: (20, 23.5718, -36", Scenes.Last(locked, "player:"));
 
-            string open = Scenes.Play(Scenes.SavedPrefs(Scenes.OnTheIsland(5, 20, -32, (0, 0), (0, 1), (0, 2), (0, 3), (1, 0)).ToArray()),
-                Scenes.Resume.Then("touch 480 37", "wait 5", "show"));
+            // Cave B also wants the first T-Rex revived.
+            var level5 = Scenes.OnTheIsland(5, 20, -32, (0, 0), (0, 1), (0, 2), (0, 3), (1, 0));
+            level5.Add(("DINO_REVIVAL_0", 1));
+            string open = Scenes.Play(Scenes.SavedPrefs(level5.ToArray()), Scenes.Resume.Then("touch 480 37", "wait 5", "show"));
             Assert.Equal("field: CAVE_BRANCH cave -1 branch CAVE_B, blocks 0", Scenes.Last(open, "field:"));
         }
 
