@@ -73,7 +73,7 @@ namespace Play
         // view lists it (NAME#2 is the second one of that name on screen).
         public void Tap(string name)
         {
-            AutoSpriteControlBase control = Named().FirstOrDefault(c => c.Key == name).Value
+            AutoSpriteControlBase control = Named().FirstOrDefault(c => c.Key == name || c.Key.StartsWith(name + " (")).Value
                 ?? Engine.Live<AutoSpriteControlBase>().FirstOrDefault(c => c.name == name);
             if (control == null) { m_Output("no button named " + name); return; }
             var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS };
@@ -193,7 +193,9 @@ namespace Play
                 Vector3 scale = b.transform.lossyScale;
                 if (b is UIProgressBar || b.IsHidden() || !b.enabled || scale.x == 0 || scale.y == 0) continue;
                 seen[b.name] = seen.TryGetValue(b.name, out int n) ? n + 1 : 1;
-                named.Add(new KeyValuePair<string, AutoSpriteControlBase>(seen[b.name] > 1 ? b.name + "#" + seen[b.name] : b.name, b));
+                string shown = seen[b.name] > 1 ? b.name + "#" + seen[b.name] : b.name;
+                if (b is UIStateToggleBtn toggle) shown += " (" + toggle.StateName + ")";
+                named.Add(new KeyValuePair<string, AutoSpriteControlBase>(shown, b));
             }
             return named;
         }

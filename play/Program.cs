@@ -1,4 +1,5 @@
-// The start: play [--prefs FILE] [--seed N] [COMMANDFILE]; commands come one per line.
+// The start: play [--prefs FILE] [--seed N] [--debug] [COMMANDFILE]; commands come one per line.
+// --debug starts a development build: the game with Property.release off, as the editor ran it.
 using System;
 using System.IO;
 
@@ -14,6 +15,7 @@ namespace Play
             {
                 if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[++i];
                 else if (args[i] == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i]);
+                else if (args[i] == "--debug") Property.release = false;
                 else file = args[i];
             }
             var game = new Game(prefs, seed, Console.WriteLine);

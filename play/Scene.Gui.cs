@@ -310,6 +310,12 @@ namespace Play
             debugMenu.TextPlayerLevel = Text("DebugLevel", debug);
             debugMenu.TextPlayerExp = Text("DebugExp", debug);
             debugMenu.TextPlayerStmach = Text("DebugStmach", debug);
+            // Its buttons, which the panel tells apart by name.
+            foreach (string name in new[] { "00_Quit", "01_AllFree", "02_Coinleft0", "02_Coinleft1", "02_Coinright0", "02_Coinright1",
+                "03_Levelleft0", "03_Levelleft1", "03_Levelright0", "03_Levelright1", "04_Expleft0", "04_Expleft1", "04_Expright0",
+                "04_Expright1", "05_Stmachleft0", "05_Stmachleft1", "05_Stmachright0", "05_Stmachright1", "06_Drink", "07_Honey",
+                "08_Scatter", "09_ShovelHigh", "09_ShovelLow", "10_PickaxHigh", "10_PickaxLow", "11_Drill", "99_Initialize" })
+                Button(name, debug).gameObject.AddComponent<EZGUI_Button>();
 
             // The messages' prize and complete pictures.
             gc.GetPrizeImage = Picture("GetPrizeImage", prizeMsg);

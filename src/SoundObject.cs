@@ -317,9 +317,7 @@ public class SoundObject
 		//フェード時間がないので即切り替え
 		if (fadeTime <= 0.0f)
 		{
-			// Release clears the state to READY before Play, but keeps nothing of the old
-			// GameObject. Play then writes into a null m_AudioSource.
-			this.Release();
+			// The slot's own source switches to the new clip.
 			this.Play(SoundManager.SOUND_KIND.BGM, clip, fadeTime, volume, true);
 			return true;
 		}

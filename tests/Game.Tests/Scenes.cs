@@ -46,12 +46,13 @@ namespace Game.Tests
         {
             readonly Process m_Process;
 
-            public Session(string prefs)
+            public Session(string prefs, bool debug = false)
             {
                 var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
                 start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "play.dll"));
                 start.ArgumentList.Add("--prefs");
                 start.ArgumentList.Add(prefs);
+                if (debug) start.ArgumentList.Add("--debug");
                 m_Process = Process.Start(start);
             }
 
