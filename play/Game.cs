@@ -119,6 +119,8 @@ namespace Play
             if (field) s.AppendLine("field: " + field.GetFiled() + " cave " + field.GetCaveNumber() + " branch " + field.GetBranchNumber()
                 + ", blocks " + Engine.Live<sExcavationObject>().Count());
             s.AppendLine("on screen: " + string.Join(", ", OnScreen()));
+            string pointers = string.Join(", ", Pointers());
+            if (pointers.Length > 0) s.AppendLine("tutorial: " + pointers);
             KumaControl kuma = sGameManager.GetPlayer();
             if (kuma)
             {
@@ -214,6 +216,34 @@ namespace Play
             if (c.a <= 0f) return " (clear)";
             if (c.r == c.g && c.g == c.b && c.r < 1f) return c.r <= 0f ? " (silhouette)" : " (grey)";
             return "";
+        }
+
+        // The tutorial's pointers: the arrow over the bear and what it points at, and the GUI's
+        // arrow and finger with what they sit on (or where, on the GUI).
+        static IEnumerable<string> Pointers()
+        {
+            GameObject arrow = GameObject.Find("Arrow");
+            Transform joint = arrow != null ? arrow.transform.Find("joint1") : null;
+            if (joint != null && joint.renderer.enabled)
+            {
+                var target = (GameObject)typeof(sArrow).GetField("m_TargetObject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(arrow.GetComponent<sArrow>());
+                if (target) yield return "arrow toward " + (target.GetComponent<sExcavationObject>() ? target.transform.parent.name : Bare(target.name));
+                else
+                {
+                    Vector3 p = (Vector3)typeof(sArrow).GetField("m_TargetPosition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(arrow.GetComponent<sArrow>());
+                    yield return string.Format(CultureInfo.InvariantCulture, "arrow toward ({0:0.#}, {1:0.#}, {2:0.#})", p.x, p.y, p.z);
+                }
+            }
+            GUIController gui = GUIController.Get();
+            foreach (int i in new[] { (int)GUIController.TUTOBJ.ARROW, (int)GUIController.TUTOBJ.FINGER })
+            {
+                GameObject pointer = gui ? gui.TutorialObjects[i] : null;
+                if (pointer == null || !pointer.active) continue;
+                Transform on = pointer.transform.parent;
+                yield return (i == (int)GUIController.TUTOBJ.ARROW ? "arrow" : "finger") + (on == gui.TutoObjParent.transform
+                    ? string.Format(CultureInfo.InvariantCulture, " at ({0:0.#}, {1:0.#})", pointer.transform.localPosition.x, pointer.transform.localPosition.y)
+                    : " on " + on.name);
+            }
         }
 
         static string Playing(Animation anim)
