@@ -114,19 +114,7 @@ namespace Game.Tests
         {
             var save = Scenes.OnTheIsland(1, 43, -30, (0, 0));
             save.AddRange(new[] { Scenes.TutorialEnded, Scenes.Time("FISH_TIME", -25) });
-            string prefs = Scenes.SavedPrefs(save.ToArray());
-            Scenes.Play(prefs, Scenes.Resume.Then("quit"));
-            var first = Scenes.Prefs(prefs);
-            Assert.Equal("2", first["9999_FISH_COUNT"]);
-            Scenes.Play(prefs, Scenes.Resume.Then("quit"));
-            var second = Scenes.Prefs(prefs);
-            Assert.Equal("2", second["9999_FISH_COUNT"]);
-            Assert.Equal(first["9999_FISH_KIND_0"] + first["9999_FISH_KIND_1"], second["9999_FISH_KIND_0"] + second["9999_FISH_KIND_1"]);
-
-            save.Remove(Scenes.TutorialEnded);
-            string during = Scenes.SavedPrefs(save.ToArray());
-            Scenes.Play(during, Scenes.Resume.Then("quit"));
-            Assert.Equal("0", Scenes.Prefs(during)["9999_FISH_COUNT"]);
+            Scenes.TwoComeInTwentyFiveMinutesAndStay(save, "FISH");
         }
     }
 }

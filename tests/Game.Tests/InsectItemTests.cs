@@ -38,20 +38,7 @@ namespace Game.Tests
         [Fact]
         public void InsectsComeWithTimeOnlyAfterTheTutorialAndStayInTheSave()
         {
-            var save = Island(40, -10, 25);
-            string prefs = Scenes.SavedPrefs(save.ToArray());
-            Scenes.Play(prefs, Scenes.Resume.Then("quit"));
-            var first = Scenes.Prefs(prefs);
-            Assert.Equal("2", first["9999_INSECT_COUNT"]);
-            Scenes.Play(prefs, Scenes.Resume.Then("quit"));
-            var second = Scenes.Prefs(prefs);
-            Assert.Equal("2", second["9999_INSECT_COUNT"]);
-            Assert.Equal(first["9999_INSECT_KIND_0"] + first["9999_INSECT_KIND_1"], second["9999_INSECT_KIND_0"] + second["9999_INSECT_KIND_1"]);
-
-            save.Remove(Scenes.TutorialEnded);
-            string during = Scenes.SavedPrefs(save.ToArray());
-            Scenes.Play(during, Scenes.Resume.Then("quit"));
-            Assert.Equal("0", Scenes.Prefs(during)["9999_INSECT_COUNT"]);
+            Scenes.TwoComeInTwentyFiveMinutesAndStay(Island(40, -10, 25), "INSECT");
         }
 
         [Fact]

@@ -156,6 +156,25 @@ namespace Game.Tests
             return values;
         }
 
+        // Fish or insects ("FISH", "INSECT") saved 25 minutes ago: two come (one each whole ten
+        // minutes) and the second start brings the same back; before the tutorial's end none come.
+        public static void TwoComeInTwentyFiveMinutesAndStay(List<(string, object)> save, string kind)
+        {
+            string prefs = SavedPrefs(save.ToArray());
+            Play(prefs, Resume.Then("quit"));
+            var first = Prefs(prefs);
+            Assert.Equal("2", first["9999_" + kind + "_COUNT"]);
+            Play(prefs, Resume.Then("quit"));
+            var second = Prefs(prefs);
+            Assert.Equal("2", second["9999_" + kind + "_COUNT"]);
+            Assert.Equal(first["9999_" + kind + "_KIND_0"] + first["9999_" + kind + "_KIND_1"], second["9999_" + kind + "_KIND_0"] + second["9999_" + kind + "_KIND_1"]);
+
+            save.Remove(TutorialEnded);
+            string during = SavedPrefs(save.ToArray());
+            Play(during, Resume.Then("quit"));
+            Assert.Equal("0", Prefs(during)["9999_" + kind + "_COUNT"]);
+        }
+
         // A resumed game, from the title up to play.
         public static readonly string[] Resume = { "wait 5", "tap TitleTouch", "wait 8" };
 
