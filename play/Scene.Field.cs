@@ -122,9 +122,9 @@ namespace Play
                 return Obj(name, parent, x, Main + h, z);
             }
 
-            // One junction for all five branches: the passages "a".."e" at the back, each with its
-            // sign and level digits, and the door to the main island left of them, in the view of
-            // the branch camera (which looks along +z).
+            // One junction for all five branches: the passages "a".."e" in a row at the back, each
+            // with its sign and level digits, and the door to the main island in front of them, so
+            // that the way from it to any passage crosses no other (the camera looks along +z).
             GameObject CaveBranch()
             {
                 GameObject branch = Prefab("p_FiledCaveBranch");
@@ -215,7 +215,7 @@ namespace Play
                 {
                     var branch = (sFiledManager.BRANCH_NUMBER)b;
                     Entrance(b, 5 + b, sFiledManager.FILED_KIND.MAIN, -1, sFiledManager.BRANCH_NUMBER.NONE, new Vector3(MainDoorX(b), Main, -36), 0);
-                    Entrance(5 + b, b, sFiledManager.FILED_KIND.CAVE_BRANCH, -1, branch, branchPos + new Vector3(PassageX(-1), Floor, 12), 90);
+                    Entrance(5 + b, b, sFiledManager.FILED_KIND.CAVE_BRANCH, -1, branch, branchPos + new Vector3(0, Floor, 5), 0);
                     for (int r = 0; r < rooms[b]; r++)
                     {
                         int cave = firstCave[b] + r, side = branchDoor[b] + r, back = branchDoor[b] + rooms[b] + r;

@@ -23,7 +23,7 @@ namespace Game.Tests
         {
             string prefs = Scenes.FreshPrefs();
             string output = Scenes.Play(prefs, Scenes.NewGame.Then("touch 696 183", "wait 8", "show",
-                "hold 0 300 3", "wait 1", "touch 82 325", "wait 8", "show", "quit"));
+                "hold 480 20 1", "wait 0.5", "touch 177 172", "wait 8", "show", "quit"));
             string[] views = output.Split("state: ");
             Assert.Contains("field: CAVE_BRANCH cave -1 branch CAVE_A", views[views.Length - 2]);
             Assert.Contains("MapButton (grey)", views[views.Length - 2]);
