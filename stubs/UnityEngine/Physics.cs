@@ -115,12 +115,14 @@ namespace UnityEngine
                 var touching = new HashSet<Collider>();
                 if (own != null && own.enabled)
                 {
+                    Bounds b = WorldBounds(own);
                     foreach (var other in boxes)
                     {
-                        Bounds b = WorldBounds(own);
                         if (!b.Touches(other.Value)) continue;
                         touching.Add(other.Key);
-                        if (!body.Frozen(0) || !body.Frozen(1) || !body.Frozen(2)) PushOut(body, b, other.Value);
+                        if (body.Frozen(0) && body.Frozen(1) && body.Frozen(2)) continue;
+                        PushOut(body, b, other.Value);
+                        b = WorldBounds(own);
                     }
                 }
                 foreach (Collider c in touching)
