@@ -73,7 +73,7 @@ namespace Play
         // view lists it (NAME#2 is the second one of that name on screen).
         public void Tap(string name)
         {
-            AutoSpriteControlBase control = Named().FirstOrDefault(c => c.Key == name || c.Key.StartsWith(name + " (")).Value
+            AutoSpriteControlBase control = Named().FirstOrDefault(c => c.Key == name).Value
                 ?? Engine.Live<AutoSpriteControlBase>().FirstOrDefault(c => c.name == name);
             if (control == null) { m_Output("no button named " + name); return; }
             var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS };
@@ -147,7 +147,8 @@ namespace Play
             var texts = Engine.Live<SpriteText>().Where(t => !t.IsHidden() && !string.IsNullOrEmpty(t.Text))
                 .Select(t => t.name + " \"" + t.Text.Replace("\n", " / ") + "\"");
             s.AppendLine("texts: " + string.Join(", ", texts));
-            var buttons = Named().Select(b => b.Key + Picture(b.Value.texture) + Tint(b.Value.color));
+            var buttons = Named().Select(b => b.Key + (b.Value is UIStateToggleBtn toggle ? " (" + toggle.StateName + ")" : "")
+                + Picture(b.Value.texture) + Tint(b.Value.color));
             s.AppendLine("buttons: " + string.Join(", ", buttons));
             var gauges = Engine.Live<UIProgressBar>().Where(b => !b.IsHidden()).Select(b => string.Format(CultureInfo.InvariantCulture, "{0} {1:0.##}", Bare(b.name), b.Value));
             s.AppendLine("gauges: " + string.Join(", ", gauges));
@@ -158,8 +159,8 @@ namespace Play
         }
 
         // The field objects that a touch acts on or the bear walks onto, with the screen pixel of
-        // their centre, within the 30 units that a touch's ray reaches: a block once (by its
-        // locator, at its first piece that can still be hit), a dinosaur by its own name.
+        // their centre, within the 30 units that a touch's ray reaches: a block once (at its first
+        // piece that can still be hit), a dinosaur by its own name.
         static IEnumerable<string> OnScreen()
         {
             Camera camera = Camera.main;
@@ -168,19 +169,19 @@ namespace Play
             var blocks = new HashSet<sExcavationObject>();
             foreach (GameObject go in Engine.Live<Transform>().Select(t => t.gameObject).Where(g => tags.Contains(g.tag)))
             {
-                string name = go.name;
+                GameObject named = go;
                 if (go.tag == "Excavation")
                 {
                     sExcavationObject block = go.transform.parent.parent.GetComponent<sExcavationObject>();
                     if (go.collider == null || !go.collider.enabled || !blocks.Add(block)) continue;
-                    name = block.transform.parent.name;
+                    named = block.gameObject;
                 }
-                else if (go.tag == "Dinosaur") name = go.transform.root.name;
+                else if (go.tag == "Dinosaur") named = go.transform.root.gameObject;
                 BoxCollider box = go.GetComponent<BoxCollider>();
                 Vector3 centre = box != null ? go.transform.TransformPoint(box.center) : go.transform.position;
                 Vector3 p = camera.WorldToScreenPoint(centre);
                 if (Vector3.Distance(centre, camera.transform.position) <= 30f && p.z > 0 && p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height)
-                    yield return string.Format(CultureInfo.InvariantCulture, "{0} {1:0} {2:0}", name, p.x, p.y);
+                    yield return string.Format(CultureInfo.InvariantCulture, "{0} {1:0} {2:0}", FieldName(named), p.x, p.y);
             }
         }
 
@@ -195,11 +196,15 @@ namespace Play
                 Vector3 scale = b.transform.lossyScale;
                 if (b is UIProgressBar || b.IsHidden() || !b.enabled || scale.x == 0 || scale.y == 0) continue;
                 seen[b.name] = seen.TryGetValue(b.name, out int n) ? n + 1 : 1;
-                string shown = seen[b.name] > 1 ? b.name + "#" + seen[b.name] : b.name;
-                if (b is UIStateToggleBtn toggle) shown += " (" + toggle.StateName + ")";
-                named.Add(new KeyValuePair<string, AutoSpriteControlBase>(shown, b));
+                named.Add(new KeyValuePair<string, AutoSpriteControlBase>(seen[b.name] > 1 ? b.name + "#" + seen[b.name] : b.name, b));
             }
             return named;
+        }
+
+        // A field object as the view names it: a block by the locator it stands on.
+        static string FieldName(GameObject go)
+        {
+            return go.GetComponent<sExcavationObject>() ? go.transform.parent.name : go.name;
         }
 
         static string Bare(string name) { return name.Replace("(Clone)", ""); }
@@ -227,7 +232,7 @@ namespace Play
             if (joint != null && joint.renderer.enabled)
             {
                 var target = (GameObject)typeof(sArrow).GetField("m_TargetObject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(arrow.GetComponent<sArrow>());
-                if (target) yield return "arrow toward " + (target.GetComponent<sExcavationObject>() ? target.transform.parent.name : Bare(target.name));
+                if (target) yield return "arrow toward " + Bare(FieldName(target));
                 else
                 {
                     Vector3 p = (Vector3)typeof(sArrow).GetField("m_TargetPosition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(arrow.GetComponent<sArrow>());

@@ -40,7 +40,7 @@ namespace Play
 
         // A particle effect: a one-shot burst whose object destroys itself when its particles are
         // gone, unless the code keeps the effect and ends it itself (continuous).
-        public static GameObject Effect(string name, bool continuous = false)
+        static GameObject Effect(string name, bool continuous = false)
         {
             GameObject effect = Prefab(name);
             ParticleEmitter emitter = effect.AddComponent<ParticleEmitter>();

@@ -83,16 +83,9 @@ namespace Game.Tests
         {
             using (var game = new Scenes.Session(Scenes.SavedPrefs(Island(28, -16, new[] { 0 }, 0).ToArray())))
             {
-                string first = Scenes.Last(game.View(Scenes.Resume), "on screen:");
-                string later = Scenes.Last(game.View("wait 20"), "on screen:");
-                Assert.Contains("TRex(Clone)", later);
-                Assert.NotEqual(Pixel(first, "TRex(Clone)"), Pixel(later, "TRex(Clone)"));
+                string first = Scenes.OnScreen(game.View(Scenes.Resume), "TRex(Clone)");
+                Assert.NotEqual(first, Scenes.OnScreen(game.View("wait 20"), "TRex(Clone)"));
             }
-        }
-
-        static string Pixel(string onScreen, string name)
-        {
-            return onScreen.Substring(11).Split(", ").First(i => i.StartsWith(name));
         }
 
         [Fact]
@@ -119,9 +112,9 @@ namespace Game.Tests
         {
             for (int attempt = 0; attempt < 10; attempt++)
             {
-                string onScreen = Scenes.Last(game.View(), "on screen:");
-                if (!onScreen.Contains("TRex(Clone)")) { game.View("wait 1"); continue; }
-                string[] xy = Pixel(onScreen, "TRex(Clone)").Split(' ');
+                string view = game.View();
+                if (!Scenes.Last(view, "on screen:").Contains("TRex(Clone)")) { game.View("wait 1"); continue; }
+                string[] xy = Scenes.OnScreen(view, "TRex(Clone)").Split(' ');
                 game.View("touch " + xy[1] + " " + xy[2]);
                 string touched = string.Join("\n", Enumerable.Range(0, 8).Select(i => game.View("wait 0.5")));
                 if (touched.Contains("TRexBarksParticle")) return touched;

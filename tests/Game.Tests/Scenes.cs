@@ -21,16 +21,7 @@ namespace Game.Tests
         // A start of play/ on the prefs file, given the commands; returns what it printed.
         public static string Play(string prefs, params string[] commands)
         {
-            var start = new ProcessStartInfo("dotnet")
-            {
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                UseShellExecute = false,
-            };
-            start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "play.dll"));
-            start.ArgumentList.Add("--prefs");
-            start.ArgumentList.Add(prefs);
-            using (Process p = Process.Start(start))
+            using (Process p = StartPlay(prefs, false))
             {
                 p.StandardInput.Write(string.Join("\n", commands) + "\n");
                 p.StandardInput.Close();
@@ -38,6 +29,22 @@ namespace Game.Tests
                 p.WaitForExit();
                 return output;
             }
+        }
+
+        static Process StartPlay(string prefs, bool debug)
+        {
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "play.dll"));
+            start.ArgumentList.Add("--prefs");
+            start.ArgumentList.Add(prefs);
+            if (debug) start.ArgumentList.Add("--debug");
+            return Process.Start(start);
+        }
+
+        // The first thing on screen whose name starts so: its name and pixel ("TRex(Clone) 440 627").
+        public static string OnScreen(string view, string name)
+        {
+            return Last(view, "on screen:").Substring(11).Split(", ").First(i => i.StartsWith(name));
         }
 
         // A start of play/ that a test talks to: each View sends commands and a show, and returns
@@ -48,12 +55,7 @@ namespace Game.Tests
 
             public Session(string prefs, bool debug = false)
             {
-                var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-                start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "play.dll"));
-                start.ArgumentList.Add("--prefs");
-                start.ArgumentList.Add(prefs);
-                if (debug) start.ArgumentList.Add("--debug");
-                m_Process = Process.Start(start);
+                m_Process = StartPlay(prefs, debug);
             }
 
             public string View(params string[] commands)
@@ -72,10 +74,8 @@ namespace Game.Tests
             // A touch on the centre of the first thing on screen whose name starts so.
             public string Touch(string name, params string[] then)
             {
-                string onScreen = Last(View(), "on screen:");
-                string item = onScreen.Substring(11).Split(", ").First(i => i.StartsWith(name));
-                string[] xy = item.Substring(item.IndexOf(' ') + 1).Split(' ');
-                return View(new[] { "touch " + xy[0] + " " + xy[1] }.Concat(then).ToArray());
+                string[] item = OnScreen(View(), name).Split(' ');
+                return View(new[] { "touch " + item[item.Length - 2] + " " + item[item.Length - 1] }.Concat(then).ToArray());
             }
 
             public void Dispose()
