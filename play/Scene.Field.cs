@@ -47,8 +47,7 @@ namespace Play
 
             // sFiledManager renames the clone to ParamMan FieldName ("FiledA"), which NavMeshBase
             // and sFishingFloat find with its "field_center"; so the scene itself holds no "FiledA".
-            // The root stays at the origin: sEnvSoundManager compares "ike_back"'s local position
-            // with the bear's world position.
+            // The root stays at the origin, so each piece's local position is its place in the world.
             GameObject MainField()
             {
                 GameObject main = Prefab("p_FiledMain");
@@ -81,7 +80,9 @@ namespace Play
                     Water(OnMain("river_0" + (i + 1), river, riverX[i], riverZ[i], 0.05f), 4, 4).AddComponent<sRiverObject>();
                 Water(OnMain("umi", main, 6, 6, 0.05f), 10, 8).AddComponent<sSeaObject>();
                 Water(OnMain("umi_2", main, 50, 6, 0.05f), 10, 8).AddComponent<sSeaObject>();
-                OnMain("ike_back", main, 43, -27);
+                // The waterfall's ambience point is a scene object, not the island's: sEnvSoundManager
+                // finds it once and compares its local position with the bear's on every visit.
+                OnMain("ike_back", null, 43, -27);
                 Render(OnMain("taki_01", main, 43, -28, 3));
                 Render(OnMain("kakou", main, 13.4f, -23.8f));
                 Render(Obj("could", main));

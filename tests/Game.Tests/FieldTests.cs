@@ -50,6 +50,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheWaterfallIsHeardAgainWhenTheBearComesBackToTheIsland()
+        {
+            using (var game = new Scenes.Session(Scenes.SavedPrefs(Scenes.OnTheIsland(1, 20, -32, (0, 0)).ToArray())))
+            {
+                game.View(Scenes.Resume);
+                game.Touch("Entrance000", "wait 8", "hold 480 20 1", "wait 1");
+                Assert.Contains("field: MAIN", game.Touch("Entrance005", "wait 8"));
+                // Within 30 of the waterfall its ambience comes in turn with the island's, frame by frame.
+                string near = game.View("touch 700 200", "wait 6") + game.View("wait 0.5");
+                Assert.Contains("ENV_11", near);
+            }
+        }
+
+        [Fact]
         public void AQuitOnTheBranchResumesThereWithTheBearWhereItWas()
         {
             string prefs = Scenes.FreshPrefs();
