@@ -51,7 +51,7 @@ namespace Play
             GameObject arrow = Obj("Arrow");
             arrow.AddComponent<sArrow>();
             Clips(arrow, "idle=1:loop");
-            Render(Obj("joint1", arrow));
+            Render(Obj("joint1", arrow)).enabled = false;   // shown by the tutorial when it points
             Obj("ItemShop").AddComponent<ItemShop>();
             Obj("GameManager").AddComponent<sGameManager>();
         }

@@ -14,6 +14,7 @@ namespace Game.Tests
             Assert.Contains("LOGO", views[1]);
             Assert.DoesNotContain("KUMA", views[1]);
             Assert.Matches("LOGO.*, KUMA.*, DINO.*, BUTTON", views[2]);
+            Assert.DoesNotContain("tutorial:", views[2]);
             Assert.StartsWith("OPENING", views[3]);
             Assert.DoesNotContain("LOGO", views[3]);
         }
