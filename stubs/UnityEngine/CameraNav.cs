@@ -109,7 +109,7 @@ namespace UnityEngine
 
     public class NavMeshAgent : Behaviour
     {
-        public float speed = 3.5f;
+        public float speed = 3.5f, acceleration = 8f;
         public bool updateRotation = true;
         public int walkableMask = -1;
 
@@ -146,12 +146,13 @@ namespace UnityEngine
             if (!enabled || stopped || !hasPath) return;
             Transform t = transform;
             Vector3 pos = t.position, d = Flat(destination - pos);
-            float dist = d.magnitude, step = speed * dt;
+            // It speeds up at its acceleration and brakes so as to stop at the destination.
+            float dist = d.magnitude, now = MathF.Min(MathF.Min(speed, vel.magnitude + acceleration * dt), MathF.Sqrt(2f * acceleration * dist)), step = now * dt;
             if (dist > 0f)
             {
                 Vector3 dir = d / dist;
                 if (updateRotation) t.rotation = Quaternion.LookRotation(dir);
-                vel = dir * speed;
+                vel = dir * now;
             }
             if (step >= dist)
             {

@@ -77,8 +77,8 @@ namespace Game.Tests
             using (var game = new Scenes.Session(prefs))
             {
                 game.View(Scenes.Resume);
-                Assert.Contains("SHOVEL_LOW x1 hp 1", game.Touch("loc_01", "wait 3"));
-                string broken = game.Touch("loc_01", "wait 3");
+                Assert.Contains("SHOVEL_LOW x1 hp 1", game.Touch("loc_01", "wait 4"));
+                string broken = game.Touch("loc_01", "wait 4");
                 Assert.DoesNotContain("SHOVEL_LOW", Scenes.Last(broken, "items:"));
                 Assert.Contains("EquipImageFace [f_004_01]", broken);
                 Assert.Contains("MsgDialogText \"Dialog_EquipBreak", broken);
@@ -94,7 +94,7 @@ namespace Game.Tests
             using (var game = new Scenes.Session(prefs))
             {
                 Assert.DoesNotContain("loc_01 ", Scenes.Last(game.View(Scenes.Resume), "on screen:"));
-                hit = game.Touch("loc_00", "wait 3");
+                hit = game.Touch("loc_00", "wait 4");
             }
             var saved = Scenes.Prefs(prefs);
             Assert.Equal(new[] { "0", "3", "3" }, Enumerable.Range(0, 3).Select(j => saved["9999_CAVE_0_PARAM_0_DP_" + j]));

@@ -110,7 +110,7 @@ namespace Game.Tests
         // Walks up to the T-Rex and touches it until it roars; returns the view after its roar.
         static string Poke(Scenes.Session game)
         {
-            for (int attempt = 0; attempt < 10; attempt++)
+            for (int attempt = 0; attempt < 20; attempt++)
             {
                 string view = game.View();
                 if (!Scenes.Last(view, "on screen:").Contains("TRex(Clone)")) { game.View("wait 1"); continue; }

@@ -10,10 +10,10 @@ namespace Game.Tests
         public void ATouchOnTheGroundWalksTheBearAndATouchOnAHudButtonDoesNot()
         {
             string output = Scenes.Play(Scenes.FreshPrefs(), Scenes.NewGame.Then(
-                "touch 896 64", "wait 1", "show", "touch 300 200", "wait 0.5", "show", "wait 4", "show"));
+                "touch 896 64", "wait 1", "show", "touch 300 200", "wait 0.2", "show", "wait 4", "show"));
             string[] players = output.Split("player: ");
             Assert.StartsWith("(250, 0.6138, -10) facing 180 STAND", players[1]);
-            Assert.Contains("MOVE playing idle", players[2]);
+            Assert.Contains("MOVE playing idle walk", players[2]);
             Assert.DoesNotContain("(250, 0.6138, -10)", players[3]);
             Assert.Contains("STAND playing idle", players[3]);
         }

@@ -24,7 +24,7 @@ namespace Game.Tests
                 string start = game.View(Scenes.Resume);
                 Assert.Contains("TextPlayerLevel \"1\", TextPlayerMoney \"0 / 50000\", TextPlayerStmach \"1 / 11\"", start);
                 Assert.Contains("EquipImageFace [f_004_01]", start);
-                string dug = game.Touch("loc_01", "wait 2.5");
+                string dug = game.Touch("loc_01", "wait 3.5");
                 Assert.Contains("TextPlayerLevel \"2\"", dug);
                 Assert.Contains("TextPlayerStmach \"0 / 11\", TextDinoCollectPer \"0%\", TextEmptyStmach", dug);
                 Assert.Contains("MSG_LEVELUP", game.View("wait 1"));
