@@ -15,7 +15,15 @@ namespace Play
             {
                 if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[++i];
                 else if (args[i] == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i]);
-                else if (args[i] == "--debug") Property.release = false;
+                else if (args[i] == "--debug")
+                {
+                    // Property's static constructor has run, as a release's, before release can be
+                    // turned off: the editor's save version and language, which its init() replaced,
+                    // are put back.
+                    Property.release = false;
+                    Property.SAVE_VERSION = "31";
+                    Property.language = UnityEngine.SystemLanguage.Japanese;
+                }
                 else file = args[i];
             }
             var game = new Game(prefs, seed, Console.WriteLine);

@@ -1,6 +1,7 @@
 // The shop's purchase requests, sound through the sound slots, the options, and the debug menu
 // of a development build.
 using System.Collections.Generic;
+using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -74,7 +75,10 @@ namespace Game.Tests
         [Fact]
         public void OnlyADevelopmentBuildOpensTheDebugMenuAndTakesTheDebugKeys()
         {
-            using (var game = new Scenes.Session(Scenes.SavedPrefs(Island().ToArray()), debug: true))
+            // A development build keeps its saves under the editor's version, 31.
+            string prefs = Scenes.SavedPrefs(Island().ToArray());
+            File.WriteAllText(prefs, File.ReadAllText(prefs).Replace("9999_", "31_"));
+            using (var game = new Scenes.Session(prefs, debug: true))
             {
                 game.View(Scenes.Resume);
                 string menu = game.View("key Escape", "wait 1");
