@@ -3160,6 +3160,7 @@ else
       				st = ParameterManager.GetFishParam(s_prizeId).Stomach;
       				isCrown = -1;
       	        	MsgTexPath = string.Format( GameString.GetString("Message_FishSize"), GUIMessageManager.GetInstance().GetCurrentMsgPrm().Size);
+      	        	isAdmainCrown = GUIMessageManager.GetInstance().GetCurrentMsgPrm().Crown;
       			break;
       			
       			case ResourcesStrings.KIND.INSECT:

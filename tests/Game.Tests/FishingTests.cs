@@ -11,12 +11,12 @@ namespace Game.Tests
         const int Carp = 4;   // FishPrm: a lake fish worth 3 EXP and 2 stomach
 
         // The bear on the lake's south shore after the tutorial, with the given fish in the lake
-        // and none owed.
+        // (carps of 29, near the largest of their sizes 10 to 30) and none owed.
         static List<(string, object)> AtTheLake(int fish)
         {
             var save = Scenes.OnTheIsland(1, 43, -25.5f, (0, 0));
             save.AddRange(new[] { Scenes.TutorialEnded, Scenes.Time("FISH_TIME", 0), Scenes.Time("INSECT_TIME", 0),
-                ("FISH_COUNT", fish), ("FISH_KIND_0", Carp), ("FISH_SIZE_0", 20), ("PLAYER_STOMACH", 5) });
+                ("FISH_COUNT", fish), ("FISH_KIND_0", Carp), ("FISH_SIZE_0", 29), ("PLAYER_STOMACH", 5) });
             return save;
         }
 
@@ -54,7 +54,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ABitingFishCaughtByPressingIsEatenAndCredited()
+        public void ABitingFishCaughtByPressingIsEatenAndCreditedAndABigOneCrowned()
         {
             string prefs = Scenes.SavedPrefs(AtTheLake(1).ToArray());
             using (var game = new Scenes.Session(prefs))
@@ -64,7 +64,10 @@ namespace Game.Tests
                 string fight = game.View("fire");
                 Assert.Contains("FISH_BITES", fight);
                 Assert.Contains("EmotionGauge", fight);
-                string caught = game.View("fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "wait 12");
+                string prize = game.View("fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "fire", "wait 3.5");
+                Assert.Contains("GetPrizeSizeText \"Message_FishSize: 29\"", prize);
+                Assert.Contains("GetPrizeSizeCrown", prize);
+                string caught = game.View("wait 8.5");
                 Assert.Contains("exp 3/20  stomach 7", caught);
             }
             var saved = Scenes.Prefs(prefs);
