@@ -738,7 +738,7 @@ public class GUIController : MonoBehaviour {
 
 				UIButton thbObjT = smp.thumb_u[j];
 				// コールバック追加
-	            thbObjT.SetInputDelegate( null );
+	            thbObjT.SetInputDelegate( onPressGemItem );
 	            thbObjT.Data = (i*3)+j;		// 石の核
 	            if((i*3)+j >= ParameterManager.PreciousMetalsPrm.Length)	break;
 	            

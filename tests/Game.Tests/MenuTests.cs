@@ -76,6 +76,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnOwnedOreShowsItsDetail()
+        {
+            var save = Island(40, -10);
+            save.Add(("ORE_FLAG_" + (int)PreciousMetalsParam.ID.ORE_EMERALD, 1));
+            using (var game = new Scenes.Session(Scenes.SavedPrefs(save.ToArray())))
+            {
+                game.View(Scenes.Resume.Then("tap MenuButton", "wait 1", "tap CollectionMenu", "wait 1", "tap MetalMenu", "wait 1"));
+                string detail = game.View("tap ThumbU2", "wait 1");
+                Assert.Contains("DialogPrizeNameText \"ORE_EMERALD\"", detail);
+                Assert.Contains("DialogPrizeImage [o_001_03]", detail);
+            }
+        }
+
+        [Fact]
         public void ToolsAreEquippedAndBoughtForCoinsWhenThereAreEnough()
         {
             var save = Island(40, -10);
