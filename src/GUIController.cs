@@ -2727,9 +2727,9 @@ else
 		Data.SetDinosaurSlot(0, (DinosaurParam.ID)fs);
 
 		if(fs == -1){
-			Slot02Button.spriteText.Text = "None";
+			Slot01Button.spriteText.Text = "None";
 		}else{
-			Slot02Button.spriteText.Text = "Dinosaur " + fs;
+			Slot01Button.spriteText.Text = "Dinosaur " + fs;
 		}
     }
     public void onPressDinosaurSlot02() {   //ディノ２
@@ -2742,9 +2742,9 @@ else
 		Data.SetDinosaurSlot(1, (DinosaurParam.ID)fs);
 
 		if(fs == -1){
-			Slot01Button.spriteText.Text = "None";
+			Slot02Button.spriteText.Text = "None";
 		}else{
-			Slot01Button.spriteText.Text = "Dinosaur " + fs;
+			Slot02Button.spriteText.Text = "Dinosaur " + fs;
 		}
     }
     public void onPressDinosaurSlot03() {   //復元
@@ -2770,19 +2770,16 @@ else
 		Dialog.SetResult( EZGUI_Dialog.Result.OK );
 		Dialog.Terminate();
     }
-    /// <summary>
-    /// Slot buttons 2 and 3 write to save slots 2 and 1 in that order.
-    /// </summary>
     public void onPressDinoSlot02Button() {
 		if( IsFade() )		return;
-       	Data.SetDinosaurSlot(2, (DinosaurParam.ID)UISelectDinoKind);
+       	Data.SetDinosaurSlot(1, (DinosaurParam.ID)UISelectDinoKind);
 	    playEnterSE();
 		Dialog.SetResult( EZGUI_Dialog.Result.OK );
 		Dialog.Terminate();
     }
     public void onPressDinoSlot03Button() {
 		if( IsFade() )		return;
-       	Data.SetDinosaurSlot(1, (DinosaurParam.ID)UISelectDinoKind);
+       	Data.SetDinosaurSlot(2, (DinosaurParam.ID)UISelectDinoKind);
 	    playEnterSE();
 		Dialog.SetResult( EZGUI_Dialog.Result.OK );
 		Dialog.Terminate();

@@ -53,9 +53,9 @@ namespace Game.Tests
             using (var game = new Scenes.Session(prefs))
             {
                 game.View(Scenes.Resume.Then("tap MenuButton", "wait 1", "tap CollectionMenu", "wait 1", "tap DinoMenu", "wait 1"));
-                Assert.Contains("DinosaurSlot02Text \"Dinosaur 0\"", game.View("tap DinosaurSlot01", "wait 0.5"));
-                Assert.Contains("DinosaurSlot02Text \"Dinosaur 4\"", game.View("tap DinosaurSlot01", "wait 0.5"));
-                Assert.Contains("DinosaurSlot02Text \"Dinosaur 0\"", game.View("tap DinosaurSlot01", "wait 0.5"));
+                Assert.Contains("DinosaurSlot01Text \"Dinosaur 0\"", game.View("tap DinosaurSlot01", "wait 0.5"));
+                Assert.Contains("DinosaurSlot01Text \"Dinosaur 4\"", game.View("tap DinosaurSlot01", "wait 0.5"));
+                Assert.Contains("DinosaurSlot01Text \"Dinosaur 0\"", game.View("tap DinosaurSlot01", "wait 0.5"));
                 Assert.Contains("DialogPrizeNameText \"DINOSAUR_TRICERATOPS_0\"", game.View("tap SetMap#2", "wait 1"));
                 string island = game.View("tap DinoSlot02Button", "wait 1", "tap DinoBack", "wait 1", "tap CollectionBack", "wait 1", "tap MenuBack", "wait 2");
                 Assert.Contains("Triceratops(Clone)", Scenes.Last(island, "on screen:"));
@@ -63,7 +63,7 @@ namespace Game.Tests
             }
             var saved = Scenes.Prefs(prefs);
             Assert.Equal("0", saved["9999_DINO_SLOT0"]);
-            Assert.Equal("4", saved["9999_DINO_SLOT2"]);
+            Assert.Equal("4", saved["9999_DINO_SLOT1"]);
         }
 
         [Fact]
@@ -73,7 +73,7 @@ namespace Game.Tests
             using (var game = new Scenes.Session(prefs))
             {
                 game.View(Scenes.Resume.Then("tap MenuButton", "wait 1", "tap CollectionMenu", "wait 1", "tap DinoMenu", "wait 1"));
-                Assert.Contains("DinosaurSlot02Text \"None\"", game.View("tap DinosaurSlot01", "wait 0.5"));
+                Assert.Contains("DinosaurSlot01Text \"None\"", game.View("tap DinosaurSlot01", "wait 0.5"));
             }
             Assert.Equal("-1", Scenes.Prefs(prefs)["9999_DINO_SLOT0"]);
         }
