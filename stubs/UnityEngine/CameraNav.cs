@@ -109,7 +109,8 @@ namespace UnityEngine
 
     public class NavMeshAgent : Behaviour
     {
-        public float speed = 3.5f, acceleration = 8f;
+        public float speed = 3.5f;
+        const float Acceleration = 8f;   // Unity's default; src/ sets none
         public bool updateRotation = true;
         public int walkableMask = -1;
 
@@ -147,7 +148,8 @@ namespace UnityEngine
             Transform t = transform;
             Vector3 pos = t.position, d = Flat(destination - pos);
             // It speeds up at its acceleration and brakes so as to stop at the destination.
-            float dist = d.magnitude, now = MathF.Min(MathF.Min(speed, vel.magnitude + acceleration * dt), MathF.Sqrt(2f * acceleration * dist)), step = now * dt;
+            float dist = d.magnitude;
+            float now = MathF.Min(MathF.Min(speed, vel.magnitude + Acceleration * dt), MathF.Sqrt(2f * Acceleration * dist)), step = now * dt;
             if (dist > 0f)
             {
                 Vector3 dir = d / dist;
