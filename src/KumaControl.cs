@@ -2533,6 +2533,9 @@ public class KumaControl : NavMeshBase
 						}
 					}
 				}
+				// 何も出なかった: 壊した分のステータス加算
+				PlayerStatus.AddExp(m_ExcavationExp);
+				GUIMessageManager.GetInstance().SetMessageEXPMoney(m_ExcavationExp,0,0);
 			}
 			// 壊してない
 			else

@@ -46,6 +46,8 @@ namespace Game.Tests
                 Assert.Contains("exp 3/20  stomach 8", game.View("wait 4"));
                 Assert.DoesNotContain("loc_01 ", Scenes.Last(game.View(), "on screen:"));
                 Assert.Contains("WOOD_ROD x1 hp -1", game.View());
+                // A block that breaks with no item still gives the EXP of its parts.
+                Assert.Contains("exp 6/20  stomach 7", game.Touch("loc_00", "wait 4"));
             }
             var saved = Scenes.Prefs(prefs);
             Assert.Equal("1", saved["9999_FOSSIL_PARTS_6"]);
