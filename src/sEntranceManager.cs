@@ -173,9 +173,10 @@ public class sEntranceManager : MonoBehaviour
 
     public EntranceBase GetEntrance( string entName )
     {
-        // The indexer throws KeyNotFoundException for an unknown name, so the null checks after
-        // calls to this never see a missing entrance.
-        return m_ObjectDic[entName];
+        // An unknown name gives null, which the callers check.
+        EntranceBase buf = null;
+        m_ObjectDic.TryGetValue( entName, out buf );
+        return buf;
     }
 	
 	//----------------------------------------
