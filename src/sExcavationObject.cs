@@ -246,10 +246,11 @@ public class sExcavationObject : MonoBehaviour
 								continue;
 						}
 
-						// A child with its own sBlockObject is not registered; only pieces found
-						// under such a child's obj_0 to obj_2 are registered, tagged with the
+						// A child with its own sBlockObject is registered as one piece; otherwise
+						// the pieces found under its obj_0 to obj_2 are registered, tagged with the
 						// child's index.
 						if (blockObj) {
+								Register (blockObj, i);
 								continue;
 						}
 
