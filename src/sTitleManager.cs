@@ -119,8 +119,9 @@ public class sTitleManager : MonoBehaviour
             {
                 continue;
             }
-            // m_Time must parse as a float; text that does not parse throws here on every frame.
-            if (float.Parse(SeList[i].m_Time) > Time.time - m_playTime)
+            // m_Time must parse as a float written with a dot, whatever the device's locale; text
+            // that does not parse throws here on every frame.
+            if (float.Parse(SeList[i].m_Time, System.Globalization.CultureInfo.InvariantCulture) > Time.time - m_playTime)
             {
                 continue;
             }
@@ -190,7 +191,8 @@ public class sTitleManager : MonoBehaviour
         // The next picture is placed only after the previous one has finished its Appear clip.
         if (m_Task > 0)
         {
-            if (m_Task > m_Objects.Length)
+            // Every entry of CallObject has been placed and the last one has its Exec clip.
+            if (m_Task > CallObject.Length)
             {
                 return;
             }
