@@ -226,16 +226,16 @@ public class sTutorialObject {
                 return;
             }
 
+            if (!player)
+            {
+                return;
+            }
+
             // The arrangement is selected before GetNear so that the nearest lookup works on that
             // arrangement.
             fish_man.SelectArrangement(10, FishParam.AREA.LAKE);
             fish = fish_man.GetNear(player.transform.position);
             if (!fish)
-            {
-                return;
-            }
-
-            if (!player)
             {
                 return;
             }
@@ -263,6 +263,11 @@ public class sTutorialObject {
             InsectControl insect = null;
             sInsectManager insect_man = sGameManager.GetInsectManger();
             if (  !insect_man)
+            {
+                return;
+            }
+
+            if (!player)
             {
                 return;
             }
