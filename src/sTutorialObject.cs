@@ -124,7 +124,7 @@ public class sTutorialObject {
         {
             GUIController.SetTutorialMessageText(2, sTutorialManager.m_DialogMessage);
             sTutorialManager.m_DialogMessage = -1;
-        }else if( sTutorialManager.m_DialogMsaNext > -1 )
+        }else if( sTutorialManager.m_DialogMessage == -1 && sTutorialManager.m_DialogMsaNext > -1 )
         {
                 sTutorialManager.m_DialogMessage = sTutorialManager.m_DialogMsaNext;
                 sTutorialManager.m_DialogMsaNext = -1;
