@@ -50,6 +50,7 @@ public class sOpeningManeger : MonoBehaviour
     {
         loadBG();
         isEnd = false;
+        isTouch = false;
         isScrolEnd = false;
         Button.scriptWithMethodToInvoke = this;
         Button.methodToInvoke = "touchOP";
