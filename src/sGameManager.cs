@@ -851,10 +851,10 @@ public class sGameManager : MonoBehaviour
     /// </summary>
     static void ExecCaveUnLockEnd02()
     {
-        // This state proceeds only on a frame where IsFade reports true. It then resets the
+        // This state waits until the fade-in has finished. It then resets the
         // unlocked cave's first-cave value to 0 and releases the pause on the player and on
         // messages.
-        if( GUIController.IsFade() == false )
+        if( GUIController.IsFade() == true )
         {
             return;
         }
