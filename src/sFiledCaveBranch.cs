@@ -475,8 +475,8 @@ public class sFiledCaveBranch : MonoBehaviour
         KumaControl kc = null;
 
         Vector3 labelScreenPos = Vector3.zero;
-        // WorldToScreenPoint has no depth test here, so a sign behind the camera can still land
-        // inside this rectangle.
+        // A sign behind the camera (a negative depth) projects mirrored and may land inside this
+        // rectangle, so only signs in front of the camera count.
         Rect cameraRect = new Rect( 0, 0, Screen.width, Screen.height );
 
         kc = sGameManager.GetPlayer();
@@ -496,7 +496,7 @@ public class sFiledCaveBranch : MonoBehaviour
             labelScreenPos = Camera.mainCamera.WorldToScreenPoint( trans.position );
             workDistance = Vector3.Distance( kc.transform.position, trans.position );
 
-            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) ) 
+            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) && labelScreenPos.z > 0f ) 
             {
                 nearPlate = trans.gameObject;
                 nearDistance = workDistance;
@@ -515,7 +515,7 @@ public class sFiledCaveBranch : MonoBehaviour
             labelScreenPos = Camera.mainCamera.WorldToScreenPoint( trans.position );
             workDistance = Vector3.Distance( kc.transform.position, trans.position );
 
-            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) ) 
+            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) && labelScreenPos.z > 0f ) 
             {
                 nearPlate = trans.gameObject;
                 nearDistance = workDistance;
@@ -532,7 +532,7 @@ public class sFiledCaveBranch : MonoBehaviour
             labelScreenPos = Camera.mainCamera.WorldToScreenPoint( trans.position );
             workDistance = Vector3.Distance( kc.transform.position, trans.position );
 
-            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) ) 
+            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) && labelScreenPos.z > 0f ) 
             {
                 nearPlate = trans.gameObject;
                 nearDistance = workDistance;
@@ -549,7 +549,7 @@ public class sFiledCaveBranch : MonoBehaviour
             labelScreenPos = Camera.mainCamera.WorldToScreenPoint( trans.position );
             workDistance = Vector3.Distance( kc.transform.position, trans.position );
 
-            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) ) 
+            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) && labelScreenPos.z > 0f ) 
             {
                 nearPlate = trans.gameObject;
                 nearDistance = workDistance;
@@ -566,7 +566,7 @@ public class sFiledCaveBranch : MonoBehaviour
             labelScreenPos = Camera.mainCamera.WorldToScreenPoint( trans.position );
             workDistance = Vector3.Distance( kc.transform.position, trans.position );
 
-            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) ) 
+            if ( ( workDistance < nearDistance ) && cameraRect.Contains( labelScreenPos ) && labelScreenPos.z > 0f ) 
             {
                 nearPlate = trans.gameObject;
                 nearDistance = workDistance;
