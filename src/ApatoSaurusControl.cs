@@ -356,6 +356,7 @@ public class ApatoSaurusControl : DinosaurBase {
 		
 		//	ターゲットに行けていない場合もしくは行けているが10秒以上経過してしまう場合
 		if(m_NaviMeshAgent.remainingDistance <= 0.0f || m_RepathTime >= 10.0f){
+			m_RepathTime = 0.0f;
 			//	次の目的地までの待ち時間設定
 			m_WaitTime = Random.Range(5.0f, 10.0f);
 			

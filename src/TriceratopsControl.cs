@@ -417,6 +417,7 @@ public class TriceratopsControl : DinosaurBase {
 		
 		// 目的地近づいたか? もしくは 経路探索を打ち切る.
 		if (m_NaviMeshAgent.remainingDistance <= 0.0f || m_RepathTime >= 10.0f) {
+			m_RepathTime = 0.0f;
 			m_WaitTime = Random.Range(5.0f , 10.0f);
 			m_State = STATE.WANDERING_02;
 		}

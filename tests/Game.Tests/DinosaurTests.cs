@@ -2,6 +2,7 @@
 // and its present; the caves that open by level and dinosaur; the review prompt.
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -81,10 +82,25 @@ namespace Game.Tests
         [Fact]
         public void ADinosaurWandersItsArea()
         {
-            using (var game = new Scenes.Session(Scenes.SavedPrefs(Island(28, -16, new[] { 0 }, 0).ToArray())))
+            using (var game = new Scenes.Session(Scenes.SavedPrefs(Island(28, -16, new[] { 0, 8, 4 }, 0, 8, 4).ToArray())))
             {
                 string first = Scenes.OnScreen(game.View(Scenes.Resume), "TRex(Clone)");
                 Assert.NotEqual(first, Scenes.OnScreen(game.View("wait 20"), "TRex(Clone)"));
+
+                // However long they have wandered, each walk ends in a rest of 5 to 10 seconds: in
+                // views half a second apart, a dinosaur seen standing between two walks stands for ten.
+                var views = Enumerable.Range(0, 200).Select(i => Scenes.Last(game.View("wait 0.5"), "on screen:")).ToList();
+                foreach (string name in new[] { "TRex(Clone)", "ApatoSaurus(Clone)", "Triceratops(Clone)" })
+                {
+                    string[] at = views.Select(v => Regex.Match(v, Regex.Escape(name) + " [0-9]+ [0-9]+").Value).ToArray();
+                    for (int i = 1, start = 0; i < at.Length; i++)
+                    {
+                        if (at[i] == at[i - 1]) continue;
+                        if (start > 0 && at[start - 1] != "" && at[start] != "" && at[i] != "" && i - start > 1)
+                            Assert.True(i - start >= 10, name + " rested " + (i - start) * 0.5f + " s before view " + i);
+                        start = i;
+                    }
+                }
             }
         }
 
