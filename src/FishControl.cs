@@ -160,7 +160,7 @@ public class FishControl : NavMeshBase
 
 		m_Param = ParamMan.Get().GetFishParam( m_FishKind );
 		// If no parameters exist for the kind, the fish keeps the default 0.5 scale and base
-		// stamina. Later rarity checks read m_Param directly.
+		// stamina, and the hook window of an unknown rarity.
 		if( m_Param != null )
 		{
 			// 大きさ変更
@@ -617,9 +617,10 @@ public class FishControl : NavMeshBase
 
 			m_ExploresTime = 0.0f;
 
-			// Unknown rarities fall back to the same 3.0-3.5 s hook window as LEVEL_1. Higher
-			// levels give a shorter window, e.g. LEVEL_5 leaves at most 0.7 s to set the hook.
-			if( m_Param.Rarity == FishParam.RARITY.LEVEL_1 )
+			// Unknown rarities, and a kind with no parameters, fall back to the same 3.0-3.5 s hook
+			// window as LEVEL_1. Higher levels give a shorter window, e.g. LEVEL_5 leaves at most
+			// 0.7 s to set the hook.
+			if( m_Param == null || m_Param.Rarity == FishParam.RARITY.LEVEL_1 )
 			{
 				m_HookTime = Random.Range( 3.0f, 3.5f ); 
 			}
