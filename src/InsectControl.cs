@@ -489,7 +489,7 @@ public class InsectControl : MonoBehaviour
 		board_vec.Normalize();
 		
 		//プレイヤー頭の中央
-		transform.rotation.SetLookRotation( board_vec );
+		transform.rotation = Quaternion.LookRotation( board_vec );
 		transform.position = head_pos + board_vec*0.1f;
 	}
 
@@ -522,8 +522,12 @@ public class InsectControl : MonoBehaviour
 		m_Size = Vector3.Lerp( Vector3.zero, m_SizeMax, m_SizeTime );
 		transform.localScale = m_Size;
 
-		// Keeps following the head while it shrinks away.
-		PlayerPositionApply();
+		// A caught insect, taken off its spot by ExecCatchHide, keeps following the head while it
+		// shrinks away; one never caught shrinks at its spot.
+		if( transform.parent == null )
+		{
+			PlayerPositionApply();
+		}
 
 		if( m_SizeTime <= 0.0f )
 		{
