@@ -62,8 +62,8 @@ public class sFishManager : MonoBehaviour
 	public void SetPause(bool pause) {
 		m_Pause = pause;
 		if (m_Pause) {
-			// Pause calls are counted, but each call still sets m_Pause directly, so one unpause
-			// clears the pause flag even while the count stays above zero.
+			// Pause calls are counted; below, m_Pause is kept set while the count stays above
+			// zero, so the fish stay paused until each pause has had its unpause.
 			m_RefLockCount++;
 		}else {
 			m_RefLockCount--;
@@ -72,6 +72,7 @@ public class sFishManager : MonoBehaviour
 		if (m_RefLockCount < 0) {
 			m_RefLockCount = 0;
 		}
+		m_Pause = (m_RefLockCount > 0);
 		
 		FishControl fish = null;
 		
