@@ -50,6 +50,10 @@ public class sFishingFloat : MonoBehaviour
 
 	private void Update()
 	{
+		if (this.m_Pause)
+		{
+			return;
+		}
 		Vector3 vector = Vector3.zero;
 		vector.x = 1f;
 		if (!this.m_FiledObj)
