@@ -24,8 +24,8 @@ public class sDinosaurManager : MonoBehaviour
 	private GameObject[] m_DinosaurPoint;
 	private GameObject m_Player;
 	/// <summary>
-	/// Counts pause requests so that nested pauses need the same number of unpauses; only the
-	/// latest flag is passed on to the dinosaurs.
+	/// Counts pause requests so that nested pauses need the same number of unpauses; the manager
+	/// and the dinosaurs stay paused while any request is outstanding.
 	/// </summary>
 	private int m_RefLockCount;
 	
@@ -116,6 +116,7 @@ public class sDinosaurManager : MonoBehaviour
 					Debug.Log("Error sDinosaurManager::SetPause m_RefLockCount " + m_RefLockCount);
 			}
 		}
+		m_Pause = (m_RefLockCount > 0);
 	
 		for(int cnt=0;cnt<DinosaurMax;cnt++)
 		{
