@@ -410,9 +410,10 @@ public class PteranodonControl : DinosaurBase
 
 		// 止まるタイマーの処理
 		m_RepathTime += Time.deltaTime;
-		// Gives up after 10 seconds of walking even if the target is not reached; the timer is
-		// reset only by ClearWandering.
+		// Gives up after 10 seconds of walking even if the target is not reached; the timer
+		// restarts with each walk.
 		if ( m_NaviMeshAgent.remainingDistance <= 0.0f || m_RepathTime >= 10.0f ) {
+			m_RepathTime = 0.0f;
 			m_WaitTime = Random.Range( 5.0f, 10.0f );
 			m_State = STATE.WANDERING_02;
 		}
