@@ -479,16 +479,18 @@ public class sInsectManager : MonoBehaviour {
 		InsectControl	control	= go.GetComponent<InsectControl>();
 		if(control == null)
 		{
+			Destroy(go);
 			return false;
 		}
 		// The slot is filled only after Initialize succeeds; on failure the instantiated object is
-		// left unassigned.
+		// destroyed.
 		if(!control.Initialize(index, insectKind , size, gameObject, target.gameObject))
 		{
 			if(!Property.release)
 			{
 				Debug.LogError("InsectManager Initialize Error ");
 			}
+			Destroy(go);
 			return false;
 		}
 		
@@ -521,7 +523,7 @@ public class sInsectManager : MonoBehaviour {
 		go							= null;
         m_InsectObjects[index]      = null;
 		
-		return	false;
+		return	true;
 	}
 	
 	public void AllRelease()
