@@ -158,6 +158,8 @@ public static class UtilMath
 
     // ダイスを回す乱数生成
     int rndpos = (int)(Random.Range(0.0f,1.0f) * total );
+    // A roll of exactly 1 counts as the last unit, so each roll lies from 0 to total - 1.
+    if( rndpos >= total ) rndpos = total - 1;
 
     // 引く
     total = 0;
@@ -165,8 +167,9 @@ public static class UtilMath
     for( int i=0; i < length ; i++ )
     {
       total += data[i];
-      // Uses >=, so with a roll of 0 the first entry wins even when its weight is 0.
-      if( total >= rndpos )
+      // Uses >, so each entry wins on as many rolls as its weight; a weight of 0 wins only when
+      // all are 0.
+      if( total > rndpos )
       {
         result = i;
         break;
