@@ -324,7 +324,6 @@ public class SoundObject
 		//BGM以外を流している場合はそのまま切り替えて流す
 		if (!IsReady() && !IsSounKind(SoundManager.SOUND_KIND.BGM))
 		{
-			this.Release();
 			this.Play(SoundManager.SOUND_KIND.BGM, clip, fadeTime, volume, true);
 			return true;
 		}
@@ -348,14 +347,12 @@ public class SoundObject
 		//フェード時間がないので即切り替え
 		if (fadeTime <= 0.0f)
 		{
-			Release();
 			Play(SoundManager.SOUND_KIND.ENV, clip, fadeTime, volume, true);
 			return true;
 		}
 		//ENV以外を流している場合はそのまま切り替えて流す
 		if (!IsReady() && !IsSounKind(SoundManager.SOUND_KIND.ENV))
 		{
-			this.Release();
 			this.Play(SoundManager.SOUND_KIND.ENV, clip, fadeTime, volume, true);
 			return true;
 		}
