@@ -322,7 +322,7 @@ public class SoundObject
 			return true;
 		}
 		//BGM以外を流している場合はそのまま切り替えて流す
-		if (!IsReady() && !IsSounKind(SoundManager.SOUND_KIND.BGM))
+		if (!IsSounKind(SoundManager.SOUND_KIND.BGM))
 		{
 			this.Play(SoundManager.SOUND_KIND.BGM, clip, fadeTime, volume, true);
 			return true;
@@ -351,7 +351,7 @@ public class SoundObject
 			return true;
 		}
 		//ENV以外を流している場合はそのまま切り替えて流す
-		if (!IsReady() && !IsSounKind(SoundManager.SOUND_KIND.ENV))
+		if (!IsSounKind(SoundManager.SOUND_KIND.ENV))
 		{
 			this.Play(SoundManager.SOUND_KIND.ENV, clip, fadeTime, volume, true);
 			return true;
