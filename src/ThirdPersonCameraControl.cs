@@ -77,14 +77,14 @@ public class ThirdPersonCameraControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Both angles are wrapped to 0..360 first, and the result is the plain difference, not the
-	/// shorter arc: 350 and 10 give 340.
+	/// Both angles are wrapped to 0..360 first, and the result is the shorter arc between them:
+	/// 350 and 10 give 20.
 	/// </summary>
 	float AngleDistance (float a, float b){
 		a = Mathf.Repeat (a, 360);
 		b = Mathf.Repeat (b, 360);
 		
-		return Mathf.Abs (b - a);
+		return Mathf.Abs (Mathf.DeltaAngle (a, b));
 	}
 	
 	void Apply (Transform dummyTarget, Vector3 dummyCenter){
