@@ -52,6 +52,7 @@ public class ThirdPersonCameraControl : MonoBehaviour {
 		{
 			Debug.Log("Please assign a camera to the ThirdPersonCamera script.");
 			enabled = false;
+			return;
 		}
 		
 		_target = transform;
