@@ -58,6 +58,9 @@ public class ThirdPersonCameraControl : MonoBehaviour {
 		_target = transform;
 		
 		CameraApply();
+		
+		//	カメラ位置を初期化
+		Cut (_target, centerOffset);
 	}
 	
 	// 高さを設定
@@ -68,9 +71,6 @@ public class ThirdPersonCameraControl : MonoBehaviour {
 		
 		headOffset = centerOffset;
 		headOffset.y += headHeight;
-		
-		//	カメラ位置を初期化
-		Cut (_target, centerOffset);
 	}
 	
 	void DebugDrawStuff (){
@@ -134,8 +134,8 @@ public class ThirdPersonCameraControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// CameraApply calls Cut, so each frame Apply runs once with near-zero height lag and then
-	/// again with the normal lags.
+	/// Each frame the offsets are set again and Apply eases the camera once with the normal lags;
+	/// Cut snaps it into place only in Awake.
 	/// </summary>
 	void LateUpdate(){
 		//	スワイプ
