@@ -102,6 +102,10 @@ public class sCameraManager : MonoBehaviour {
 	}
 
 	public bool CheckMoveComplete(){
+		// With no camera nothing moves, so the move is complete.
+		if (null == m_NowCamera){
+			return true;
+		}
 		return m_NowCamera.CheckMoveComplete(m_Position, 0.1f, Camera.mainCamera.transform.forward, 0.1f);
 	}
 }
