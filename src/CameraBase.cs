@@ -75,6 +75,7 @@ public class CameraBase : MonoBehaviour {
     public void SetTarget( Vector3 pos, Vector3 dir )
     {
         g_TargetPosition = pos;         //!< 目標位置を設定
+        dir.Normalize();
         g_TargetDirection = dir;        //!< 目標方向を設定
     }
 
