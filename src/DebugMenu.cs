@@ -44,13 +44,13 @@ public class DebugMenu : EZGUI_Controller {
 		case "02_Coinleft0":
 			// Decreases are checked against the cached value shown on screen, which Update
 			// refreshes each frame.
-			if (m_PlayerMoney > 1) {
+			if (m_PlayerMoney >= 1) {
 				PlayerStatus.AddMoney (-1);
 				Data.SetPlayerMoney (PlayerStatus.GetMoney());
 			}
 			break;
 		case "02_Coinleft1":
-			if (m_PlayerMoney > 100) {
+			if (m_PlayerMoney >= 100) {
 				PlayerStatus.AddMoney (-100);
 				Data.SetPlayerMoney (PlayerStatus.GetMoney());
 			}
