@@ -224,6 +224,9 @@ public class DebugMenu : EZGUI_Controller {
 		if (m_PlayerLevel != PlayerStatus.GetLevel()) {
 			m_PlayerLevel = PlayerStatus.GetLevel();
 			TextPlayerLevel.Text = PlayerStatus.GetLevel().ToString();
+			// The experience and hunger texts show this level's limits, so they are refreshed too.
+			m_PlayerExp = -1;
+			m_PlayerStmach = -1;
 		}
 		
 		if (m_PlayerExp != PlayerStatus.GetExp()) {
