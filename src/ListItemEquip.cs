@@ -226,8 +226,7 @@ public class ListItemEquip : MonoBehaviour
 		if (maxRate == false) {
 			maxRate = true;
 			
-			// The durable scan stops one entry early while the attack scan covers every entry.
-			for(int i = 0; i < ParamMan.Get().EquipmentPrm.Length-1; ++i)
+			for(int i = 0; i < ParamMan.Get().EquipmentPrm.Length; ++i)
 			{
 				if (MaxDurable < ParamMan.Get().EquipmentPrm[i].DurablePoint) {
 					MaxDurable = ParamMan.Get().EquipmentPrm[i].DurablePoint;
