@@ -423,19 +423,23 @@ public static class SoundManager {
 			m_Object[ i ].Pause( flg );
 		}
 		// On resume, replays whatever was requested while the category was disabled, then clears
-		// the stored names.
+		// the stored names of the categories that are enabled; a disabled one keeps its name.
 		if( flg == false ){
 			if( m_LastBGMName != "" ){
 				FadeBGM( m_LastBGMName, 0, g_VolumeBGM );
 			}
-			m_LastBGMName = "";
+			if( Data.GetBgmEnable() ){
+				m_LastBGMName = "";
+			}
 
 			if( m_LastENVName != "" ){
 				// The ambience uses PlayENV, not a fade, and is skipped if that clip is already
 				// playing.
 				PlayENV( m_LastENVName, 0, g_VolumeENV );
 			}
-			m_LastENVName = "";
+			if( Data.GetEnvEnable() ){
+				m_LastENVName = "";
+			}
 		}
 	}
 		
