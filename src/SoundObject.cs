@@ -24,6 +24,7 @@ public class SoundObject
 	private float m_FadeTimeMax;							//フェードにかかる全体時間
 	private float m_FadeTime;								//フェードにかかる残り時間
 	private AudioClip m_Fade2Clip;							//フェードアウト中に再生するサウンド
+	private float m_Fade2Volume;							//フェードアウト後に再生するサウンドの音量
 
 	public SoundObject()
 	{
@@ -329,7 +330,8 @@ public class SoundObject
 		}
 		m_FadeTime = fadeTime;
 		m_FadeTimeMax = m_FadeTime;
-		m_VolumeMax = volume;
+		m_VolumeMax = m_Volume;
+		m_Fade2Volume = volume;
 		m_Fade2Clip = clip;
 		SetState(STATE.FADE2_OUT);
 		return true;
@@ -365,7 +367,8 @@ public class SoundObject
 		}
 		m_FadeTime = fadeTime;
 		m_FadeTimeMax = m_FadeTime;
-		m_VolumeMax = volume;
+		m_VolumeMax = m_Volume;
+		m_Fade2Volume = volume;
 		m_Fade2Clip = clip;
 		SetState(STATE.FADE2_OUT);
 		return true;
@@ -488,8 +491,8 @@ public class SoundObject
 		{
 			m_FadeTime = 0.0f;
 		}
-		// In the cross-fade case m_VolumeMax already holds the next track's volume, so the
-		// fade-out starts from that level and not from the current one.
+		// The fade-out starts from the volume that was playing; the next track keeps its own
+		// volume in m_Fade2Volume.
 		float tmp = m_FadeTime / m_FadeTimeMax;
 		m_Volume = m_VolumeMax * tmp;
 		m_AudioSource.volume = m_Volume;
@@ -498,7 +501,7 @@ public class SoundObject
 		{
 			// The next clip reuses the same fade length for its fade-in. Play always returns true,
 			// so the Release branch is never taken.
-			if (!Play(m_SoundKind, m_Fade2Clip, m_FadeTimeMax, m_VolumeMax,true))
+			if (!Play(m_SoundKind, m_Fade2Clip, m_FadeTimeMax, m_Fade2Volume,true))
 			{
 				Release();
 			}
