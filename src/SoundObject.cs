@@ -126,7 +126,7 @@ public class SoundObject
 					// m_PrevState is saved only when the source is playing. Otherwise the resume
 					// goes back to whatever m_PrevState still holds, which is READY after Clear.
 					m_PrevState = m_State;
-					m_AudioSource.Stop();
+					m_AudioSource.Pause();
 				}
 				//ポーズ状態に設定
 				this.SetState(STATE.PAUSE);

@@ -16,6 +16,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         AudioClip current;
+        bool paused;
 
         public float volume = 1f;
         public bool loop;
@@ -31,11 +32,15 @@ namespace UnityEngine
         public void Play()
         {
             if (current == null) return;
-            time = 0f;
+            if (!paused) time = 0f;
+            paused = false;
             isPlaying = true;
         }
 
-        public void Stop() { isPlaying = false; time = 0f; }
+        // A paused source keeps its place; the next Play goes on from there.
+        public void Pause() { if (isPlaying) paused = true; isPlaying = false; }
+
+        public void Stop() { isPlaying = false; paused = false; time = 0f; }
 
         internal void EngineTick(float dt)
         {
