@@ -485,7 +485,7 @@ public class PteranodonControl : DinosaurBase
 				m_FlyingCount =0 ;// 保険
 
 				// プレイヤーの距離が一定たったら近づいて降りる
-				KumaControl player = (KumaControl)sGameManager.GetPlayer();
+				KumaControl player = sGameManager.GetPlayer();
 				if ( player != null ) {
 					float dis = Vector3.Distance( player.transform.position, transform.position );
 					// It lands only when the player is at least 10 units away; otherwise it keeps
@@ -534,7 +534,7 @@ public class PteranodonControl : DinosaurBase
 		m_State = STATE.BARKS_01;
 	}
 	void ExecBarks01() {
-		KumaControl player = (KumaControl)sGameManager.GetPlayer();
+		KumaControl player = sGameManager.GetPlayer();
 		if ( !player ) {
 			m_State = STATE.BARKS_END;
 			return;

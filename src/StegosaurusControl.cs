@@ -9,7 +9,7 @@ public class StegosaurusControl : DinosaurBase
 	private STATE m_State;
 	/// <summary>
 	/// Order matters only for READY = 0, the state ParamClear resets to; the sleep states are
-	/// entered from no shown code path.
+	/// entered by no code path.
 	/// </summary>
 	public enum STATE
 	{
@@ -176,18 +176,18 @@ public class StegosaurusControl : DinosaurBase
 		}
 		// ベ）
 		if( kind == DinosaurParam.ID.DINOSAUR_STEGOSAURUS_0 ) {
-			m_Texture1 = Resources.Load( "Model/Dinosaur/d_004/d_004_01", typeof( Texture2D ) as System.Type ) as Texture2D;
+			m_Texture1 = Resources.Load( "Model/Dinosaur/d_004/d_004_01", typeof( Texture2D ) ) as Texture2D;
 			m_Texture2 = m_Texture1;
 		}
 		// アイ
 		if( kind == DinosaurParam.ID.DINOSAUR_STEGOSAURUS_1 ) {
-			m_Texture1 = Resources.Load( "Model/Dinosaur/d_004/d_004_02_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
-			m_Texture2 = Resources.Load( "Model/Dinosaur/d_004/d_004_02_tex_ita", typeof( Texture2D ) as System.Type ) as Texture2D;
+			m_Texture1 = Resources.Load( "Model/Dinosaur/d_004/d_004_02_tex", typeof( Texture2D ) ) as Texture2D;
+			m_Texture2 = Resources.Load( "Model/Dinosaur/d_004/d_004_02_tex_ita", typeof( Texture2D ) ) as Texture2D;
 		}
 		// ゲン
 		if( kind == DinosaurParam.ID.DINOSAUR_STEGOSAURUS_2 ) {
-			m_Texture1 = Resources.Load( "Model/Dinosaur/d_004/d_004_03_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
-			m_Texture2 = Resources.Load( "Model/Dinosaur/d_004/d_004_03_tex_ita", typeof( Texture2D ) as System.Type ) as Texture2D;
+			m_Texture1 = Resources.Load( "Model/Dinosaur/d_004/d_004_03_tex", typeof( Texture2D ) ) as Texture2D;
+			m_Texture2 = Resources.Load( "Model/Dinosaur/d_004/d_004_03_tex_ita", typeof( Texture2D ) ) as Texture2D;
 		}
 		// Applied even when kind matches no variant or a load returns null, in which case the
 		// meshes get a null texture and Load still succeeds.

@@ -160,26 +160,26 @@ public class TRexControl : DinosaurBase
 		// ベ）
         if (kind == DinosaurParam.ID.DINOSAUR_TREX_0)
         {
-			m_Texture1 = Resources.Load( "Model/Dinosaur/d_001/d_001_01_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
-			m_Texture2 = Resources.Load( "Model/Dinosaur/d_001/d_001_01_ita_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
+			m_Texture1 = Resources.Load( "Model/Dinosaur/d_001/d_001_01_tex", typeof( Texture2D ) ) as Texture2D;
+			m_Texture2 = Resources.Load( "Model/Dinosaur/d_001/d_001_01_ita_tex", typeof( Texture2D ) ) as Texture2D;
         }
         // アイ
         if (kind == DinosaurParam.ID.DINOSAUR_TREX_1)
         {
-			m_Texture1 = Resources.Load( "Model/Dinosaur/d_001/d_001_02_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
-			m_Texture2 = Resources.Load( "Model/Dinosaur/d_001/d_001_02_ita_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
+			m_Texture1 = Resources.Load( "Model/Dinosaur/d_001/d_001_02_tex", typeof( Texture2D ) ) as Texture2D;
+			m_Texture2 = Resources.Load( "Model/Dinosaur/d_001/d_001_02_ita_tex", typeof( Texture2D ) ) as Texture2D;
         }
         // ゲン
         if (kind == DinosaurParam.ID.DINOSAUR_TREX_2)
         {
-			m_Texture1 = Resources.Load( "Model/Dinosaur/d_001/d_001_03_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
-			m_Texture2 = Resources.Load( "Model/Dinosaur/d_001/d_001_03_ita_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
+			m_Texture1 = Resources.Load( "Model/Dinosaur/d_001/d_001_03_tex", typeof( Texture2D ) ) as Texture2D;
+			m_Texture2 = Resources.Load( "Model/Dinosaur/d_001/d_001_03_ita_tex", typeof( Texture2D ) ) as Texture2D;
         }
         // キョー
         if (kind == DinosaurParam.ID.DINOSAUR_TREX_3)
         {
-			m_Texture1 = Resources.Load( "Model/Dinosaur/d_001/d_001_04_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
-			m_Texture2 = Resources.Load( "Model/Dinosaur/d_001/d_001_04_ita_tex", typeof( Texture2D ) as System.Type ) as Texture2D;
+			m_Texture1 = Resources.Load( "Model/Dinosaur/d_001/d_001_04_tex", typeof( Texture2D ) ) as Texture2D;
+			m_Texture2 = Resources.Load( "Model/Dinosaur/d_001/d_001_04_ita_tex", typeof( Texture2D ) ) as Texture2D;
         }
 		// Unlike the stegosaurus, an unmatched kind or a failed texture load makes Load return
 		// false and leaves the skin unchanged.
