@@ -99,10 +99,10 @@ public class DinosaurBase : NavMeshBase {
 
 		// Accepts IDs 0 to 17 only; NONE and anything from 18 up are rejected before loading.
 		if( (int)dinosaurID <= -1 ||
-			(int)dinosaurID >= 18 ) return false;
+			(int)dinosaurID >= (int)DinosaurParam.ID.NUM ) return false;
 
         // Only slots 0, 1 and 2 are valid; CheckDinosaur compares against this slot.
-        if (dinosaurSlot < 0 || dinosaurSlot >= 3)
+        if (dinosaurSlot < 0 || dinosaurSlot >= DinosaurParam.SlotMax)
             return false;
 
         m_FiledManager = sGameManager.GetFiledManager();
