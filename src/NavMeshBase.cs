@@ -259,7 +259,6 @@ public class NavMeshBase : MonoBehaviour
 	//-------------------------------
 	private void CalcUpper() {
 		Vector3 Core = Vector3.zero;
-		Quaternion qua = Quaternion.identity;
 
 		// Without chr_null there is no node to tilt, and m_Upper and m_Forward keep their last
 		// values.
@@ -416,9 +415,8 @@ public class NavMeshBase : MonoBehaviour
 		float speed_walk = 1.5f;
 		float speed_run  = 4.0f;
 		float speed_min = 0.1f;
-		Vector3 v = m_NaviMeshAgent.velocity;
 		// Unlike the derived class version, this keeps the vertical velocity component.
-		Vector3 vel = new Vector3( v.x, m_NaviMeshAgent.velocity.y, m_NaviMeshAgent.velocity.z );
+		Vector3 vel = m_NaviMeshAgent.velocity;
 		float velmag = vel.magnitude;
 
 		// アニメーション速度

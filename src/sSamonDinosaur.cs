@@ -103,7 +103,6 @@ public class sSamonDinosaur : MonoBehaviour
 			return false;
 		}
 		Vector3 position = base.transform.position;
-		Quaternion identity = Quaternion.identity;
 		position.y -= 9f;
 		DinosaurParam dinosaurParam = ParamMan.Get().GetDinosaurParam((int)id);
 		if (dinosaurParam != null)
@@ -111,7 +110,7 @@ public class sSamonDinosaur : MonoBehaviour
 			position += dinosaurParam.SamonOffset;
 			this.m_DinosaurMax = dinosaurParam.SamonScale;
 		}
-		this.m_Dinosaur = dinosaurManger.FreeCreate(id, position, identity);
+		this.m_Dinosaur = dinosaurManger.FreeCreate(id, position, Quaternion.identity);
 		if (!this.m_Dinosaur)
 		{
 			return false;
@@ -170,20 +169,20 @@ public class sSamonDinosaur : MonoBehaviour
 		{
 			return;
 		}
-		Transform transform = this.m_EffectDataRune.transform.FindChild("Rune");
-		if (transform != null)
+		Transform child = this.m_EffectDataRune.transform.FindChild("Rune");
+		if (child != null)
 		{
-			transform.particleEmitter.emit = true;
+			child.particleEmitter.emit = true;
 		}
-		transform = this.m_EffectDataRune.transform.FindChild("RuneSpin");
-		if (transform != null)
+		child = this.m_EffectDataRune.transform.FindChild("RuneSpin");
+		if (child != null)
 		{
-			transform.particleEmitter.emit = true;
+			child.particleEmitter.emit = true;
 		}
-		transform = this.m_EffectDataRune.transform.FindChild("Circuit");
-		if (transform != null)
+		child = this.m_EffectDataRune.transform.FindChild("Circuit");
+		if (child != null)
 		{
-			transform.particleEmitter.emit = true;
+			child.particleEmitter.emit = true;
 		}
 	}
 
