@@ -194,10 +194,10 @@ public class FishControl : NavMeshBase
 		m_Alive = true;
 
 		// ポーズ
-		sFishManager manager2 = sGameManager.GetFishManger();
+		sFishManager fishManager = sGameManager.GetFishManger();
 		// A fish spawned while the game is paused starts paused too, so it does not move until
 		// resume.
-		if( manager2 != null && manager2.GetPause() == true )
+		if( fishManager != null && fishManager.GetPause() == true )
 		{
 			SetPause( true );
 		}

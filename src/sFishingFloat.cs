@@ -38,10 +38,10 @@ public class sFishingFloat : MonoBehaviour
 	public bool Initialize()
 	{
 		this.Clear();
-		GameObject gameObject = GameObject.FindGameObjectWithTag("FishingRod");
-		if (gameObject)
+		GameObject rodObj = GameObject.FindGameObjectWithTag("FishingRod");
+		if (rodObj)
 		{
-			this.m_FishingRod = gameObject.GetComponent<sFishingRod>();
+			this.m_FishingRod = rodObj.GetComponent<sFishingRod>();
 		}
 		this.m_Ripple1 = (GameObject)UnityEngine.Object.Instantiate(this.m_RippleAnim);
 		this.SetEnableForce(false);
@@ -58,14 +58,14 @@ public class sFishingFloat : MonoBehaviour
 		vector.x = 1f;
 		if (!this.m_FiledObj)
 		{
-			GameObject gameObject = GameObject.Find(ParamMan.Get().FieldName);
-			if (!gameObject)
+			GameObject fieldObj = GameObject.Find(ParamMan.Get().FieldName);
+			if (!fieldObj)
 			{
 				return;
 			}
 			// The field object is looked up by name until found; Update does nothing until it
 			// exists.
-			this.m_FiledObj = gameObject.transform.FindChild("field_center").gameObject;
+			this.m_FiledObj = fieldObj.transform.FindChild("field_center").gameObject;
 		}
 		// Orientation is rebuilt each frame relative to field_center, so "up" points away from the
 		// field centre rather than world up.
@@ -145,7 +145,7 @@ public class sFishingFloat : MonoBehaviour
 		}
 		else
 		{
-			base.rigidbody.constraints = (RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ | RigidbodyConstraints.FreezeRotation);
+			base.rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
 		}
 	}
 
@@ -243,12 +243,12 @@ public class sFishingFloat : MonoBehaviour
 			base.transform.parent = this.m_FishingRod.GetFloatTrans();
 		}
 		base.gameObject.SetActiveRecursively(enable);
-		Transform transform = base.transform.FindChild("f_002");
+		Transform floatMesh = base.transform.FindChild("f_002");
 		base.transform.localPosition = new Vector3(0f, 0f, 0f);
 		base.transform.localScale = new Vector3(2f, 2f, 2f);
-		if (transform != null)
+		if (floatMesh != null)
 		{
-			transform.localPosition = new Vector3(0f, -0.06f, 0f);
+			floatMesh.localPosition = new Vector3(0f, -0.06f, 0f);
 		}
 	}
 
@@ -286,10 +286,10 @@ public class sFishingFloat : MonoBehaviour
 		// Playing then stopping idle resets the pose to idle's first frame.
 		base.animation.Play("idle");
 		base.animation.Stop();
-		Transform transform = base.transform.FindChild("f_002");
-		if (transform != null)
+		Transform floatMesh = base.transform.FindChild("f_002");
+		if (floatMesh != null)
 		{
-			transform.localPosition = new Vector3(0f, 0f, 0f);
+			floatMesh.localPosition = new Vector3(0f, 0f, 0f);
 		}
 	}
 

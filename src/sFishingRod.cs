@@ -26,8 +26,8 @@ public class sFishingRod : MonoBehaviour
 
 	private void Awake()
 	{
-		Transform transform = GameObject.Find("b_tsuri_root").transform;
-		this.m_FishingRodSkin = transform.GetComponent<SkinnedMeshRenderer>();
+		Transform rodRoot = GameObject.Find("b_tsuri_root").transform;
+		this.m_FishingRodSkin = rodRoot.GetComponent<SkinnedMeshRenderer>();
 		// At speed 2 the event registered at clip time 2.8 fires about 1.4 seconds into playback.
 		base.animation["cast"].speed = 2f;
 		// Registration is added to the shared clip each Awake, so multiple rods or reloads add the

@@ -11,8 +11,7 @@ public class sSeaObject : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		Vector2 mainTextureOffset = default(Vector2);
-		mainTextureOffset = base.renderer.material.mainTextureOffset;
+		Vector2 mainTextureOffset = base.renderer.material.mainTextureOffset;
 		base.renderer.material.mainTextureOffset = UtilMath.UVAnimation(mainTextureOffset, 0.3f);
 	}
 }
