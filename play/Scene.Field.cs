@@ -35,8 +35,8 @@ namespace Play
             field.p_CaveFloorEx.AddComponent<sCaveFloorEx>();
             Render(field.p_CaveFloorEx);
             field.p_FiledBlock = Block();
-            field.p_FiledCaveFloor = new GameObject[18];
-            for (int cave = 0; cave < 18; cave++) field.p_FiledCaveFloor[cave] = CaveFloor(cave);
+            field.p_FiledCaveFloor = new GameObject[CaveExcavationParam.CaveNum];
+            for (int cave = 0; cave < CaveExcavationParam.CaveNum; cave++) field.p_FiledCaveFloor[cave] = CaveFloor(cave);
 
             Entrances();
             Obj("EntranceManager").AddComponent<sEntranceManager>();
@@ -159,7 +159,7 @@ namespace Play
                 Mesh("floor", loc);
                 Mesh("hole", loc);
                 Ground(Mesh("floor_coll", loc, 5, Floor - 0.5f, -10), 30, 30);
-                for (int i = 0; i < 13; i++)
+                for (int i = 0; i < CaveExcavationParam.GroundNum; i++)
                     Obj("loc_" + i.ToString("00"), loc, i < 5 ? 4 : i < 9 ? 8 : 12, Floor, i < 5 ? -16 + 3 * i : -14.5f + 3 * ((i - 5) % 4));
                 if (cave < 4) Meshes(Obj("taimatsu", room), "non_walk");
                 return room;

@@ -334,8 +334,8 @@ namespace Play
             dinoItem.thumb_u = Picture("ThumbU", dinoRow);
             Render(dinoItem.thumb_u.gameObject);
             dinoItem.thumb_q = Button("ThumbQ", dinoRow);
-            dinoItem.item_u = new UIButton[7];   // one per DinosaurParam.FossilId
-            for (int j = 0; j < 7; j++) dinoItem.item_u[j] = Picture("Bone" + j, dinoRow);
+            dinoItem.item_u = new UIButton[DinosaurParam.FossilNum];   // one per DinosaurParam.FossilId
+            for (int j = 0; j < DinosaurParam.FossilNum; j++) dinoItem.item_u[j] = Picture("Bone" + j, dinoRow);
             dinoItem.reborn = new[] { Picture("RebornOff", dinoRow), Button("Reborn", dinoRow) };
             dinoItem.setmap = new[] { Picture("SetMapOff", dinoRow), Button("SetMap", dinoRow) };
 

@@ -52,6 +52,6 @@ public class CaveExcavationParam
     /// <summary>
     /// Fixed at 13 entries because the number of ground layers varies per cave.
     /// </summary>
-    public ExcavationParam.ITEM_KIND[] m_ItemKind = new ExcavationParam.ITEM_KIND[13];     // 　GroundParamが可変のため
-    public int[]                    m_ItemNumber = new int[13];// 　GroundParamが可変のため
+    public ExcavationParam.ITEM_KIND[] m_ItemKind = new ExcavationParam.ITEM_KIND[GroundNum];     // 　GroundParamが可変のため
+    public int[]                    m_ItemNumber = new int[GroundNum];// 　GroundParamが可変のため
 }

@@ -119,8 +119,8 @@ using UnityEngine;
 		/// <summary>
 		/// One value per stage, indexed 0 to StageCount - 1.
 		/// </summary>
-		public int[]	Exp			= new int[3];		// !< 経験値
-		public int[]	DurablePoint = new int[3];		// !< 耐久値
+		public int[]	Exp			= new int[StageCount];		// !< 経験値
+		public int[]	DurablePoint = new int[StageCount];		// !< 耐久値
 	};
 
 	[System.Serializable]

@@ -32,7 +32,7 @@ public class sFiledCaveBranch : MonoBehaviour
     /// One entry per SIGNBOARD_KIND slot (5 = NUM); CAVE_D and CAVE_E use slot 4 for their second
     /// entrance, so slots 1 and 2 stay at default there.
     /// </summary>
-    private SignBoardParam[] m_SignBoardPrm = new SignBoardParam[ 5 ];
+    private SignBoardParam[] m_SignBoardPrm = new SignBoardParam[ (int)SIGNBOARD_KIND.NUM ];
 
     public sFiledCaveBranch()
     {

@@ -55,7 +55,7 @@ using UnityEngine;
         /// Awake reads m_GroundID, m_ItemKind and m_ItemNumber on every entry, so no slot here may
         /// be left null.
         /// </summary>
-        public CaveExcavationParam[] CavePrm = new CaveExcavationParam[18]; // 抗夫パラメータ
+        public CaveExcavationParam[] CavePrm = new CaveExcavationParam[CaveExcavationParam.CaveNum]; // 抗夫パラメータ
         public SellItemParam[]      SellItemList;           // 売り物リスト
 
         
@@ -70,7 +70,7 @@ using UnityEngine;
 					int itemSize = 0;
 					// At most 13 item slots are counted; m_ItemNumber is indexed with the same
 					// index, so it must be at least as long as m_ItemKind up to that bound.
-					for ( int itemIndex = 0 ; itemIndex < 13 && itemIndex < CavePrm[index].m_ItemKind.Length ; itemIndex ++ ) {
+					for ( int itemIndex = 0 ; itemIndex < CaveExcavationParam.GroundNum && itemIndex < CavePrm[index].m_ItemKind.Length ; itemIndex ++ ) {
 						// A slot counts only when it has both a kind other than NONE and a number
 						// other than -1.
 						if ( CavePrm[index].m_ItemKind[itemIndex] != ExcavationParam.ITEM_KIND.NONE &&
