@@ -140,7 +140,7 @@ public class sCaveCeiling : MonoBehaviour {
         {
             return false;
         }
-        m_Ceiling.renderer.material.mainTexture = (Texture)tex;
+        m_Ceiling.renderer.material.mainTexture = tex;
         return true;
     }
 }

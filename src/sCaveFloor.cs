@@ -69,7 +69,7 @@ public class sCaveFloor : MonoBehaviour
 
 				// Each cave is placed 50 units further along x starting at 250, so cave 0 sits at
 				// 250 and cave 3 at 400; floors of different caves never overlap.
-				this.gameObject.transform.position = new Vector3 (250.0f + (float)caveNumber * 50.0f, (float)0.0, (float)0.0);
+				this.gameObject.transform.position = new Vector3 (250.0f + caveNumber * 50.0f, 0.0f, 0.0f);
 				SetTexture (m_Texture);
 
 

@@ -20,7 +20,7 @@ public class sCaveFloorEx : MonoBehaviour {
 
 		// Same 50-unit spacing per cave as the cave floor, starting at 250, but 0.15 higher on y
 		// and set as a local position, so cave 2 is at (350, 0.15, 0).
-		transform.localPosition = new Vector3( 250.0f + ( float )caveNumber * 50.0f, 0.15f, 0.0f );
+		transform.localPosition = new Vector3( 250.0f + caveNumber * 50.0f, 0.15f, 0.0f );
 		
 		return true;
 	}

@@ -903,7 +903,7 @@ public class sFiledManager : MonoBehaviour
 		{
 			if(m_FiledBlock[i])
 			{
-				sExcavationObject eo = (sExcavationObject)m_FiledBlock[i].GetComponent<sExcavationObject>();
+				sExcavationObject eo = m_FiledBlock[i].GetComponent<sExcavationObject>();
 
 				if(eo){
 					eo.DataSave();

@@ -52,7 +52,7 @@ public class sShovel : MonoBehaviour
         {
             return false;
         }
-        render.renderer.material.mainTexture = (Texture)m_Texture;
+        render.renderer.material.mainTexture = m_Texture;
         m_Kind = kind;
         return true;
     }

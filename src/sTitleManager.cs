@@ -198,7 +198,7 @@ public class sTitleManager : MonoBehaviour
             }
             // The clip name is built from the object name with "(Clone)" removed, plus Appear or
             // Exec, so each object needs clips named that way.
-            if (m_Objects[m_Task - 1].animation.IsPlaying(((UnityEngine.Object)m_Objects[m_Task - 1]).name.Replace("(Clone)", string.Empty) + ANIMNAME_AWAKE))
+            if (m_Objects[m_Task - 1].animation.IsPlaying(m_Objects[m_Task - 1].name.Replace("(Clone)", string.Empty) + ANIMNAME_AWAKE))
             {
                 return;
             }
@@ -236,7 +236,7 @@ public class sTitleManager : MonoBehaviour
         // After the next picture has been brought in, the previous one switches to its Exec loop.
         if (m_Task > 0)
         {
-            m_Objects[m_Task - 1].animation.Play(((UnityEngine.Object)m_Objects[m_Task - 1]).name.Replace("(Clone)", string.Empty) + ANIMNAME_EXEC);
+            m_Objects[m_Task - 1].animation.Play(m_Objects[m_Task - 1].name.Replace("(Clone)", string.Empty) + ANIMNAME_EXEC);
         }
         m_Task++;
     }
