@@ -19,7 +19,7 @@ public class sFossilObject : MonoBehaviour
 				this.m_Texture
 			}));
 		}
-		Transform transform = null;
+		Transform trans = null;
 		// Both IDs may be given; the precious texture is loaded second and wins. With both NONE
 		// the texture from an earlier call is kept.
 		if (fossilID != FossilParam.TEX_ID.NONE)
@@ -30,7 +30,7 @@ public class sFossilObject : MonoBehaviour
 		{
 			this.m_Texture = this.PreciousLoad(preciousID);
 		}
-		transform = base.transform.FindChild("obj_k_001");
+		trans = base.transform.FindChild("obj_k_001");
 		// Missing texture or child is only logged, and only outside release builds; the method
 		// still returns true.
 		if (!Property.release)
@@ -45,43 +45,42 @@ public class sFossilObject : MonoBehaviour
 					this.m_Texture
 				}));
 			}
-			if (transform == null)
+			if (trans == null)
 			{
 				Debug.LogError(string.Concat(new object[]
 				{
 					"sFossilObject trans Error ",
 					preciousID,
 					" ",
-					transform
+					trans
 				}));
 			}
 		}
-		if (transform != null)
+		if (trans != null)
 		{
 			// Assigning through material gives this renderer its own material instance.
-			transform.renderer.material.mainTexture = this.m_Texture;
+			trans.renderer.material.mainTexture = this.m_Texture;
 		}
 		return true;
 	}
 
 	public bool Release()
 	{
-		Transform transform = null;
-		transform = base.transform.FindChild("obj_k_001");
+		Transform trans = null;
+		trans = base.transform.FindChild("obj_k_001");
 		// Unlike Initialize, this assumes obj_k_001 exists.
-		transform.renderer.material.mainTexture = null;
+		trans.renderer.material.mainTexture = null;
 		this.m_Texture = null;
 		return true;
 	}
 
 	/// <summary>
-	/// Each known id maps to one texture path; an unlisted id returns null. Value 0 is tested by
-	/// number, not by name.
+	/// Each known id maps to one texture path; an unlisted id returns null.
 	/// </summary>
 	private Texture2D FossilLoad(FossilParam.TEX_ID id)
 	{
 		Texture2D texture2D = null;
-		if ((int)id == 0)
+		if (id == FossilParam.TEX_ID.TREX_HEAD)
 		{
 			texture2D = (Texture2D)Resources.Load("Model/Excavation/Bone/k_001_01", typeof(Texture2D));
 		}
@@ -139,7 +138,7 @@ public class sFossilObject : MonoBehaviour
 	private Texture2D PreciousLoad(PreciousMetalsParam.ID id)
 	{
 		Texture2D texture2D = null;
-		if ((int)id == 0)
+		if (id == PreciousMetalsParam.ID.ORE_AQUA_MARINE)
 		{
 			texture2D = (Texture2D)Resources.Load("Model/Excavation/Ore/o_001_01", typeof(Texture2D));
 		}
