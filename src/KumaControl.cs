@@ -2164,7 +2164,7 @@ public class KumaControl : NavMeshBase
 	// 虫とカメラの方向へ
 	private void ExecGetInsect03()
 	{
-		int tomato = 0,money = 0;
+		int exp = 0,money = 0;
 		
 		m_TurnTime += Time.deltaTime;
 		if(m_TurnTime >= 1.0f)
@@ -2183,16 +2183,16 @@ public class KumaControl : NavMeshBase
 			AnimCrossFade("insect_pause",IdleRevTime,PlayMode.StopAll);
 			
 			// 虫からステータス取得
-			m_TargetInsect.GetStatus(ref tomato,ref money);
+			m_TargetInsect.GetStatus(ref exp,ref money);
 			
 			// Collection, exp, money and count are all recorded in this one frame, before the
 			// insect is killed. Its kind and size must be read before Dead.
 			Data.SetInsectCollection(m_TargetInsect.GetInsectKind(),true,m_TargetInsect.GetInsectSize());
 			
 			// ステータス加算
-			PlayerStatus.AddExp(tomato);
+			PlayerStatus.AddExp(exp);
 			PlayerStatus.AddMoney(money);
-			GUIMessageManager.GetInstance().SetMessageEXPMoney(tomato,money,0);
+			GUIMessageManager.GetInstance().SetMessageEXPMoney(exp,money,0);
 			
 			// 図鑑登録
 			GUIMessageManager.GetInstance().SetMessagePrize(ResourcesStrings.KIND.INSECT, m_TargetInsect.GetInsectKind(), -1);
@@ -2765,7 +2765,7 @@ public class KumaControl : NavMeshBase
 			{
 				if(Data.GetTutorialFlag(sTutorialManager.FLAG.FISHING_END) == 0)
 				{
-					GUIController.SetTutorialMessageText(2,14);
+					GUIController.SetTutorialMessageText((int)GUIController.TUTOBJ.MSGDLG_TEXT,(int)TUTMSG.DIALOG_FIRSTFISHING);
 				}
 			}
 			return;
@@ -2859,7 +2859,7 @@ public class KumaControl : NavMeshBase
 			{
 				if(Data.GetTutorialFlag(sTutorialManager.FLAG.FISHING_END) == 0)
 				{
-					GUIController.SetTutorialMessageText(2,9);
+					GUIController.SetTutorialMessageText((int)GUIController.TUTOBJ.MSGDLG_TEXT,(int)TUTMSG.DIALOG_LETSFISH);
 				}
 			}
 			
@@ -2925,7 +2925,7 @@ public class KumaControl : NavMeshBase
 			
 			if(Data.GetTutorialFlag(sTutorialManager.FLAG.FISHING_END) == 0)
 			{
-				GUIController.SetTutorialObjectPos(4, null, Vector3.zero, 1);
+				GUIController.SetTutorialObjectPos((int)GUIController.TUTOBJ.FINGER, null, Vector3.zero, 1);
 			}
 			
 			// 魚は掛かってるよ
@@ -3265,7 +3265,7 @@ public class KumaControl : NavMeshBase
 				{
 					if(Data.GetTutorialFlag(sTutorialManager.FLAG.FISHING_END) == 0)
 					{
-						GUIController.SetTutorialMessageText(2,10);
+						GUIController.SetTutorialMessageText((int)GUIController.TUTOBJ.MSGDLG_TEXT,(int)TUTMSG.DIALOG_FAILEDFISH);
 					}
 				}
 			}

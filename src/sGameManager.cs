@@ -615,7 +615,7 @@ public class sGameManager : MonoBehaviour
                 Data.SetFirstCave(m_CaveUnLockKind, caveNumber);
             }
             
-            GUIController.SetTutorialMessageText(2, 15); //チュートリアルメッセージ.
+            GUIController.SetTutorialMessageText((int)GUIController.TUTOBJ.MSGDLG_TEXT, (int)TUTMSG.DIALOG_NEXTCAVE); //チュートリアルメッセージ.
             
             return true;
         }
@@ -1267,8 +1267,7 @@ public class sGameManager : MonoBehaviour
         }
         else if (Input.GetMouseButton(0))
         {
-            Vector3 touch = Input.mousePosition;
-            vpos.x = touch.x;
+            vpos.x = Input.mousePosition.x;
             vpos.y = Input.mousePosition.y;
             flg = m_KumaControl.FieldTouch(vpos);
         }

@@ -122,7 +122,7 @@ public class sTutorialObject {
         //矢印君がある場合、ダイアログを表示する bug 1307
         if (sTutorialManager.m_DialogMessage > -1 && sGameManager.IsGame())
         {
-            GUIController.SetTutorialMessageText(2, sTutorialManager.m_DialogMessage);
+            GUIController.SetTutorialMessageText((int)GUIController.TUTOBJ.MSGDLG_TEXT, sTutorialManager.m_DialogMessage);
             sTutorialManager.m_DialogMessage = -1;
         }else if( sTutorialManager.m_DialogMessage == -1 && sTutorialManager.m_DialogMsaNext > -1 )
         {
@@ -160,7 +160,7 @@ public class sTutorialObject {
         if (m_Check == CHECK.CAVE_BLOCK_BREAK)
         {
             // セットされたブロックをしらべる
-            bool battle = false;
+            bool safety = false;
             sExcavationObject exca_block = null;
             exca_block = m_FieldMan.GetFiledBlock(m_CaveBlockIndex);
             if (!exca_block)
@@ -175,10 +175,10 @@ public class sTutorialObject {
 
             // While the player is not safe, the arrow and minimap target are cleared every frame;
             // they come back once the player is safe again.
-            battle = player.IsSafety();
-            if (!battle)
+            safety = player.IsSafety();
+            if (!safety)
             {
-                m_Arrow.SetTarget((GameObject)null);
+                m_Arrow.SetTarget(null);
                 m_Arrow.SetRender(false);
                 GUIController.SetMiniMapTarget(null);
                 return;
@@ -197,9 +197,9 @@ public class sTutorialObject {
                     if (Data.GetTutorialFlag(sTutorialManager.FLAG.BLOCK_FIRST_END) == 0)
                     {
                         Data.SetTutorialFlag(sTutorialManager.FLAG.BLOCK_FIRST_END);
-                        // Message 8 is queued as the next message and only moves into the current
+                        // DIALOG_LETSDIG is queued as the next message and only moves into the current
                         // slot on a frame when no current message is pending.
-                        sTutorialManager.m_DialogMsaNext = 8;
+                        sTutorialManager.m_DialogMsaNext = (int)TUTMSG.DIALOG_LETSDIG;
                     }
                     if (Data.GetTutorialFlag(sTutorialManager.FLAG.BLOCK_BREAK_0) == 0 &&
                         Data.GetTutorialFlag(sTutorialManager.FLAG.BLOCK_BREAK_1) == 0 &&
@@ -209,7 +209,7 @@ public class sTutorialObject {
                         Data.GetTutorialFlag(sTutorialManager.FLAG.BLOCK_BREAK_5) == 0 &&
                         Data.GetTutorialFlag(sTutorialManager.FLAG.BLOCK_BREAK_6) == 0)
                     {
-                        GUIController.SetTutorialObjectPos(4, null, new Vector3(5, 5, 1), 0);
+                        GUIController.SetTutorialObjectPos((int)GUIController.TUTOBJ.FINGER, null, new Vector3(5, 5, 1), 0);
                     }
                 }
             }
@@ -218,7 +218,7 @@ public class sTutorialObject {
         if (m_Check == CHECK.FISHING)
         {
             // 釣りのポイントしらべる
-            bool battle = false;
+            bool safety = false;
             FishControl fish = null;
             sFishManager fish_man = sGameManager.GetFishManger();
             if (  !fish_man )
@@ -240,10 +240,10 @@ public class sTutorialObject {
                 return;
             }
 
-            battle = player.IsSafety();
-            if (!battle)
+            safety = player.IsSafety();
+            if (!safety)
             {
-                m_Arrow.SetTarget((GameObject)null);
+                m_Arrow.SetTarget(null);
                 m_Arrow.SetRender(false);
                 return;
             }
@@ -259,7 +259,7 @@ public class sTutorialObject {
         if (m_Check == CHECK.INSECT)
         {
             // 昆虫のポイントしらべる
-            bool battle = false;
+            bool safety = false;
             InsectControl insect = null;
             sInsectManager insect_man = sGameManager.GetInsectManger();
             if (  !insect_man)
@@ -277,10 +277,10 @@ public class sTutorialObject {
             insect_man.SelectArrangement(1);
             insect = insect_man.GetNear(player.transform.position);
 
-            battle = player.IsSafety();
-            if (!battle)
+            safety = player.IsSafety();
+            if (!safety)
             {
-                m_Arrow.SetTarget((GameObject)null);
+                m_Arrow.SetTarget(null);
                 m_Arrow.SetRender(false);
                 return;
             }
@@ -332,25 +332,25 @@ public class sTutorialObject {
 
         if (m_Check == CHECK.ENTRANCE)
         {
-            m_Arrow.SetTarget((GameObject)null);
+            m_Arrow.SetTarget(null);
             m_Arrow.SetRender(false);
         }
 
         if (m_Check == CHECK.CAVE_BLOCK_BREAK)
         {
-            m_Arrow.SetTarget((GameObject)null);
+            m_Arrow.SetTarget(null);
             m_Arrow.SetRender(false);
         }
 
         if (m_Check == CHECK.FISHING)
         {
-            m_Arrow.SetTarget((GameObject)null);
+            m_Arrow.SetTarget(null);
             m_Arrow.SetRender(false);
         }
 
         if (m_Check == CHECK.INSECT)
         {
-            m_Arrow.SetTarget((GameObject)null);
+            m_Arrow.SetTarget(null);
             m_Arrow.SetRender(false);
         }
 
