@@ -338,8 +338,7 @@ public static class Data { // ＿＿＿＿＿＿＿＿＿＿＿＿＿ class Data
 	/// </summary>
 	public static int GetPlayerLevel()
 	{
-		int	val = PlayerPrefs.GetInt( Property.SaveVersion() + "PLAYER_LEVEL", 1);
-		return	val;
+		return	PlayerPrefs.GetInt( Property.SaveVersion() + "PLAYER_LEVEL", 1);
 	}
 
 	/// <summary>
@@ -355,8 +354,7 @@ public static class Data { // ＿＿＿＿＿＿＿＿＿＿＿＿＿ class Data
 	/// </summary>
 	public static int GetPlayerExperience()
 	{
-		int	val = PlayerPrefs.GetInt( Property.SaveVersion() + "PLAYER_EXP", 0);
-		return	val;
+		return	PlayerPrefs.GetInt( Property.SaveVersion() + "PLAYER_EXP", 0);
 	}
 
 	/// <summary>

@@ -149,13 +149,13 @@ public static class ResourcesStrings {
                 // index 1 to 7. Any TexID of 12 or more overruns these arrays.
                 int[] array = { 1, 1, 1, 1, 1, 1, 1, 2, 3, 4, 5, 6 };
                 int[] changeSM = { 1, 2, 3, 4, 5, 6, 7, 1, 1, 1, 1, 1 };
-                int money = (int)ParamMan.Get().GetFossilParam(iId).TexID;
-                if (money > 6)
+                int texId = (int)ParamMan.Get().GetFossilParam(iId).TexID;
+                if (texId > 6)
                 {
                     //  2 3 4 5 6
                     prmNumber[0] = 1;
                     // Example: TexID 9 gives array[9] = 4, so the name is k_001_04_01.
-                    prmNumber[1] = array[money];
+                    prmNumber[1] = array[texId];
                     prmNumber[2] = 1;
                 }
                 else
@@ -164,7 +164,7 @@ public static class ResourcesStrings {
                     prmNumber[0] = 1;
                     prmNumber[1] = 1;
                     // Example: TexID 3 gives changeSM[3] = 4, so the name is k_001_01_04.
-                    prmNumber[2] = changeSM[money];
+                    prmNumber[2] = changeSM[texId];
                 }
                 file = string.Format(GetFileFormat(iKind), prmNumber[0], prmNumber[1], prmNumber[2]);
             }

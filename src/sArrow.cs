@@ -67,14 +67,14 @@ public class sArrow : MonoBehaviour {
         targetPos.Normalize();
 
         Quaternion local = Quaternion.identity;
-        Quaternion asdf = Quaternion.LookRotation(targetPos);
+        Quaternion targetRot = Quaternion.LookRotation(targetPos);
 
         // Pitch and roll come from the player's facing; only the yaw is taken from the direction
         // to the target.
         local.SetLookRotation(dir, up);
 
         Vector3 rot = local.eulerAngles;
-        rot.y = asdf.eulerAngles.y;
+        rot.y = targetRot.eulerAngles.y;
 
         transform.rotation = Quaternion.Euler(rot);
     }
