@@ -40,8 +40,8 @@ public class CameraCaveBranch : CameraBase {
 		}
 
 		// The step is scaled by frame time. Speed 0.1 at 60 fps gives about 0.0017 per frame.
-		float tempN = g_CameraSpeed * Time.deltaTime;
-		Apply(ref pos,ref qua,tempN);
+		float speed = g_CameraSpeed * Time.deltaTime;
+		Apply(ref pos,ref qua,speed);
 	}
 
 	public override void LateUpdate()
@@ -109,7 +109,7 @@ public class CameraCaveBranch : CameraBase {
                 // gives 1.5, which adds 0.5 every frame the fingers are held. The result stays
                 // within 4 to 12.
                 float ratio = length / m_SwipeLength;
-                  m_CameraDistance += (float)(ratio * 1.0f - 1.0f);
+                  m_CameraDistance += ratio * 1.0f - 1.0f;
                 if (m_CameraDistance < 4.0) {
                     m_CameraDistance = 4.0f;
                 }

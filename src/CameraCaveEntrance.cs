@@ -38,8 +38,8 @@ public class CameraCaveEntrance : CameraBase {
 
 		// Frame-time scaled. A speed of 0.1 at 60 fps moves about 0.17 percent of the way per
 		// frame.
-		float tempN = g_CameraSpeed * Time.deltaTime;
-		Apply(ref pos,ref qua,tempN);
+		float speed = g_CameraSpeed * Time.deltaTime;
+		Apply(ref pos,ref qua,speed);
 	}
 
 	public override void LateUpdate()
@@ -99,7 +99,7 @@ public class CameraCaveEntrance : CameraBase {
                 // Relative to the spread at pinch start. A ratio of 0.8 subtracts 0.2 per frame,
                 // and the value is held within 4 to 12.
                 float ratio = length / m_SwipeLength;
-                m_CameraDistance += (float)(ratio * 1.0f - 1.0f);
+                m_CameraDistance += ratio * 1.0f - 1.0f;
                 if (m_CameraDistance < 4.0)
                 {
                     m_CameraDistance = 4.0f;

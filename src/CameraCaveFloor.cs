@@ -40,8 +40,8 @@ public class CameraCaveFloor : CameraBase {
 		}
 
 		// Frame-time scaled. A speed of 0.1 at 30 fps is about 0.0033 per frame.
-		float tempN = g_CameraSpeed * Time.deltaTime;
-		Apply(ref pos,ref qua,tempN);
+		float speed = g_CameraSpeed * Time.deltaTime;
+		Apply(ref pos,ref qua,speed);
 	}
 
 	public override void LateUpdate()
@@ -122,7 +122,7 @@ public class CameraCaveFloor : CameraBase {
                 // The ratio is taken against the starting spread. Any change adds ratio - 1 per
                 // frame, kept within 4 to 12.
                 float ratio = length / m_SwipeLength;
-                  m_CameraDistance += (float)(ratio * 1.0f - 1.0f);
+                  m_CameraDistance += ratio * 1.0f - 1.0f;
                 if (m_CameraDistance < 4.0f) {
                     m_CameraDistance = 4.0f;
                 } else if (m_CameraDistance > 12.0f) {

@@ -36,8 +36,8 @@ public class CameraFish : CameraBase {
 		}
 
 		// Frame-time scaled. A speed of 0.1 at 60 fps gives a step of about 0.0017.
-		float tempN = g_CameraSpeed * Time.deltaTime;
-		Apply(ref pos,ref qua,tempN);
+		float speed = g_CameraSpeed * Time.deltaTime;
+		Apply(ref pos,ref qua,speed);
 	}
 
 	public override void LateUpdate()
@@ -97,7 +97,7 @@ public class CameraFish : CameraBase {
                 // A ratio over 1 (fingers apart) raises the value and under 1 lowers it, each
                 // frame, clamped to 4 to 12.
                 float ratio = length / m_SwipeLength;
-                  m_CameraDistance += (float)(ratio * 1.0f - 1.0f);
+                  m_CameraDistance += ratio * 1.0f - 1.0f;
                 if (m_CameraDistance < 4.0) {
                     m_CameraDistance = 4.0f;
                 }

@@ -36,8 +36,8 @@ public class CameraFishArea : CameraBase {
 		}
 
 		// Frame-time scaled. A speed of 0.1 at 60 fps moves about 0.0017 of the way each frame.
-		float tempN = g_CameraSpeed * Time.deltaTime;
-		Apply(ref pos,ref qua,tempN);
+		float speed = g_CameraSpeed * Time.deltaTime;
+		Apply(ref pos,ref qua,speed);
 	}
 
 	public override void LateUpdate()
@@ -96,7 +96,7 @@ public class CameraFishArea : CameraBase {
                 // Measured against the pinch-start spread. 200 to 100 px gives 0.5, which takes
                 // 0.5 off per frame, within 4 to 12.
                 float ratio = length / m_SwipeLength;
-                  m_CameraDistance += (float)(ratio * 1.0f - 1.0f);
+                  m_CameraDistance += ratio * 1.0f - 1.0f;
                 if (m_CameraDistance < 4.0) {
                     m_CameraDistance = 4.0f;
                 }

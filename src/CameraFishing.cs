@@ -36,8 +36,8 @@ public class CameraFishing : CameraBase {
 		}
 
 		// Frame-time scaled. At 60 fps, a speed of 0.1 covers about 0.0017 of the gap per frame.
-		float tempN = g_CameraSpeed * Time.deltaTime;
-		Apply(ref pos,ref qua,tempN);
+		float speed = g_CameraSpeed * Time.deltaTime;
+		Apply(ref pos,ref qua,speed);
 	}
 
 	public override void LateUpdate()
@@ -96,7 +96,7 @@ public class CameraFishing : CameraBase {
                 // Relative to the spread at pinch start. The value changes by ratio - 1 each frame
                 // and is clamped to 4 to 12.
                 float ratio = length / m_SwipeLength;
-                  m_CameraDistance += (float)(ratio * 1.0f - 1.0f);
+                  m_CameraDistance += ratio * 1.0f - 1.0f;
                 if (m_CameraDistance < 4.0) {
                     m_CameraDistance = 4.0f;
                 }

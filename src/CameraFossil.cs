@@ -36,8 +36,8 @@ public class CameraFossil : CameraBase {
 		}
 
 		// Frame-time scaled. A speed of 0.1 at 60 fps gives about a 0.0017 step.
-		float tempN = g_CameraSpeed * Time.deltaTime;
-		Apply(ref pos,ref qua,tempN);
+		float speed = g_CameraSpeed * Time.deltaTime;
+		Apply(ref pos,ref qua,speed);
 	}
 
 	public override void LateUpdate()
@@ -96,7 +96,7 @@ public class CameraFossil : CameraBase {
                 // The ratio is taken against the pinch-start spread. A ratio of 1.25 adds 0.25 per
                 // frame, held within 4 to 12.
                 float ratio = length / m_SwipeLength;
-                  m_CameraDistance += (float)(ratio * 1.0f - 1.0f);
+                  m_CameraDistance += ratio * 1.0f - 1.0f;
                 if (m_CameraDistance < 4.0) {
                     m_CameraDistance = 4.0f;
                 }

@@ -37,8 +37,8 @@ public class CameraItem : CameraBase {
 
 		// Frame-time scaled. At 60 fps with speed 0.1, the camera closes about 0.17 percent of the
 		// gap per frame.
-		float tempN = g_CameraSpeed * Time.deltaTime;
-		Apply(ref pos,ref qua,tempN);
+		float speed = g_CameraSpeed * Time.deltaTime;
+		Apply(ref pos,ref qua,speed);
 	}
 
 	public override void LateUpdate()
@@ -97,7 +97,7 @@ public class CameraItem : CameraBase {
                 // Measured against the pinch-start spread. The value changes by ratio - 1 per
                 // frame and is clamped to 4 to 12.
                 float ratio = length / m_SwipeLength;
-                  m_CameraDistance += (float)(ratio * 1.0f - 1.0f);
+                  m_CameraDistance += ratio * 1.0f - 1.0f;
                 if (m_CameraDistance < 4.0) {
                     m_CameraDistance = 4.0f;
                 }

@@ -83,16 +83,16 @@ public class sCameraManager : MonoBehaviour {
 		// NONE and NUM match no case and keep the previous camera. A missing component leaves
 		// m_NowCamera null, and then no target is set.
 		switch(m_Mode){
-			case MODE.PLAYER:		m_NowCamera	= (CameraBase)GetComponent<CameraPlayer>();			break;
-			case MODE.FISHING:		m_NowCamera	= (CameraBase)GetComponent<CameraFishing>();		break;
-			case MODE.FISH_AREA:	m_NowCamera	= (CameraBase)GetComponent<CameraFishArea>();		break;
-			case MODE.FISH:			m_NowCamera = (CameraBase)GetComponent<CameraFish>();			break;
-			case MODE.CAVE_BRANCH:	m_NowCamera	= (CameraBase)GetComponent<CameraCaveBranch>();		break;
-			case MODE.CAVE_FLOOR:	m_NowCamera	= (CameraBase)GetComponent<CameraCaveFloor>();		break;
-			case MODE.FOSSIL:		m_NowCamera	= (CameraBase)GetComponent<CameraFossil>();			break;
-			case MODE.SAMON_DINOSAUR:m_NowCamera = (CameraBase)GetComponent<CameraSamonDinosaur>();	break;
-			case MODE.CAVE_ENTRANCE:m_NowCamera = (CameraBase)GetComponent<CameraCaveEntrance>();	break;
-			case MODE.ITEM:			m_NowCamera = (CameraBase)GetComponent<CameraItem>();			break;
+			case MODE.PLAYER:		m_NowCamera	= GetComponent<CameraPlayer>();			break;
+			case MODE.FISHING:		m_NowCamera	= GetComponent<CameraFishing>();		break;
+			case MODE.FISH_AREA:	m_NowCamera	= GetComponent<CameraFishArea>();		break;
+			case MODE.FISH:			m_NowCamera = GetComponent<CameraFish>();			break;
+			case MODE.CAVE_BRANCH:	m_NowCamera	= GetComponent<CameraCaveBranch>();		break;
+			case MODE.CAVE_FLOOR:	m_NowCamera	= GetComponent<CameraCaveFloor>();		break;
+			case MODE.FOSSIL:		m_NowCamera	= GetComponent<CameraFossil>();			break;
+			case MODE.SAMON_DINOSAUR:m_NowCamera = GetComponent<CameraSamonDinosaur>();	break;
+			case MODE.CAVE_ENTRANCE:m_NowCamera = GetComponent<CameraCaveEntrance>();	break;
+			case MODE.ITEM:			m_NowCamera = GetComponent<CameraItem>();			break;
 		}
 
 		if (m_NowCamera != null){
