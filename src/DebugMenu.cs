@@ -139,23 +139,23 @@ public class DebugMenu : EZGUI_Controller {
 			Data.AddEquipCount (EquipmentParam.ID.SHOVEL_HIGH , 1);
 			// The equip parameter index passed for each tool sets its hit points to that tool's
 			// full durability.
-			Data.SetEquipHitPoint (EquipmentParam.ID.SHOVEL_HIGH , ParamMan.Get ().GetEquipParam (3).DurablePoint);
+			Data.SetEquipHitPoint (EquipmentParam.ID.SHOVEL_HIGH , ParamMan.Get ().GetEquipParam ((int)EquipmentParam.ID.SHOVEL_HIGH).DurablePoint);
 			break;
 		case "09_ShovelLow":
 			Data.AddEquipCount (EquipmentParam.ID.SHOVEL_LOW , 1);
-			Data.SetEquipHitPoint (EquipmentParam.ID.SHOVEL_LOW , ParamMan.Get ().GetEquipParam (2).DurablePoint);
+			Data.SetEquipHitPoint (EquipmentParam.ID.SHOVEL_LOW , ParamMan.Get ().GetEquipParam ((int)EquipmentParam.ID.SHOVEL_LOW).DurablePoint);
 			break;
 		case "10_PickaxHigh":
 			Data.AddEquipCount (EquipmentParam.ID.PICKAX_HIGH , 1);
-			Data.SetEquipHitPoint (EquipmentParam.ID.PICKAX_HIGH , ParamMan.Get ().GetEquipParam (5).DurablePoint);
+			Data.SetEquipHitPoint (EquipmentParam.ID.PICKAX_HIGH , ParamMan.Get ().GetEquipParam ((int)EquipmentParam.ID.PICKAX_HIGH).DurablePoint);
 			break;
 		case "10_PickaxLow":
 			Data.AddEquipCount (EquipmentParam.ID.PICKAX_LOW , 1);
-			Data.SetEquipHitPoint (EquipmentParam.ID.PICKAX_LOW , ParamMan.Get ().GetEquipParam (4).DurablePoint);
+			Data.SetEquipHitPoint (EquipmentParam.ID.PICKAX_LOW , ParamMan.Get ().GetEquipParam ((int)EquipmentParam.ID.PICKAX_LOW).DurablePoint);
 			break;
 		case "11_Drill":
 			Data.AddEquipCount (EquipmentParam.ID.DRILL , 1);
-			Data.SetEquipHitPoint (EquipmentParam.ID.DRILL , ParamMan.Get ().GetEquipParam (6).DurablePoint);
+			Data.SetEquipHitPoint (EquipmentParam.ID.DRILL , ParamMan.Get ().GetEquipParam ((int)EquipmentParam.ID.DRILL).DurablePoint);
 			break;
 		case "99_Initialize":
 			// Deletes all saved preferences and quits, so the reset takes effect on next launch.

@@ -318,18 +318,18 @@ public class GUIMessageManager : MonoBehaviour
 		//! exp
 		if (iEXP > 0){
 			// Element order of m_GetMessage is exp, heart, coin; only the exp icon plays a sound.
-			GameObject EMObj = (GameObject)Instantiate(m_GetMessage[0]);
+			GameObject EMObj = (GameObject)Instantiate(m_GetMessage[(int)GETMSG_TYPE.EXP]);
 			EMObj.transform.parent = transform;
 			// Icons are stacked 1.5 units apart vertically so all three can show at once.
 			EMObj.transform.position = new Vector3(1.5f, -98.5f, -199.0f);
 			EMObj.GetComponentInChildren<SpriteText>().Text = "+" + iEXP;
 			
-			SoundManager.PlaySE(MsgSe[2], 0.0f, SoundManager.g_VolumeSE, false);
+			SoundManager.PlaySE(MsgSe[(int)MSG_SENUM.SE_GETEXP], 0.0f, SoundManager.g_VolumeSE, false);
 		}
 		
 		//! ハート
 		if (iHungry > 0){
-			GameObject EMObj = (GameObject)Instantiate(m_GetMessage[1]);
+			GameObject EMObj = (GameObject)Instantiate(m_GetMessage[(int)GETMSG_TYPE.HEART]);
 			EMObj.transform.parent = transform;
 			EMObj.transform.position = new Vector3(1.5f, -100.0f, -199.0f);
 			EMObj.GetComponentInChildren<SpriteText>().Text = "+" + iHungry;
@@ -337,7 +337,7 @@ public class GUIMessageManager : MonoBehaviour
 		
 		//! コイン
 		if (iMoney > 0){
-			GameObject EMObj = (GameObject)Instantiate(m_GetMessage[2]);
+			GameObject EMObj = (GameObject)Instantiate(m_GetMessage[(int)GETMSG_TYPE.COIN]);
 			EMObj.transform.parent = transform;
 			EMObj.transform.position = new Vector3(1.5f, -101.5f, -199.0f);
 			EMObj.GetComponentInChildren<SpriteText>().Text = "+" + iMoney;

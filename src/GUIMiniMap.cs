@@ -12,7 +12,7 @@ public class GUIMiniMap : MonoBehaviour
 	/// <summary>
 	/// 恐竜アイコン(最大所持数分)
 	/// </summary>
-	public GameObject[] IconDino = new GameObject[3];
+	public GameObject[] IconDino = new GameObject[DinosaurParam.SlotMax];
 	/// <summary>
 	/// マップの背景
 	/// </summary>

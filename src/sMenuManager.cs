@@ -220,30 +220,30 @@ public class sMenuManager : MonoBehaviour {
             // 7 of 9 gives 77, gauge 0.77.
             persent = collmax * 100 / ParamMan.Get().DinosaurPrm.Length;
             // Slots 7 to 10 are the collection sub-menus, fixed by their order in m_Menus.
-            sMenus[7].ParentHeaderLabel.Text = GameString.GetString("Collection_ButtonDino");
-            sMenus[7].ParentPersentLabel.Text = persent + "%";
-            sMenus[7].ParentPersentGauge.Value = persent / 100.0f;
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_DINO].ParentHeaderLabel.Text = GameString.GetString("Collection_ButtonDino");
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_DINO].ParentPersentLabel.Text = persent + "%";
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_DINO].ParentPersentGauge.Value = persent / 100.0f;
 			
 			collmax = 0;
 			GUIController.GetFishCollect(ref collmax);
             persent = collmax * 100 / ParamMan.Get().FishPrm.Length;
-            sMenus[8].ParentHeaderLabel.Text = GameString.GetString("Collection_ButtonFish");
-            sMenus[8].ParentPersentLabel.Text = persent + "%";
-            sMenus[8].ParentPersentGauge.Value = persent / 100.0f;
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_FISH].ParentHeaderLabel.Text = GameString.GetString("Collection_ButtonFish");
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_FISH].ParentPersentLabel.Text = persent + "%";
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_FISH].ParentPersentGauge.Value = persent / 100.0f;
             
             collmax = 0;
             GUIController.GetInsectCollect(ref collmax);
             persent = collmax * 100 / ParamMan.Get().InsectPrm.Length;
-            sMenus[9].ParentHeaderLabel.Text = GameString.GetString("Collection_ButtonInsect");
-            sMenus[9].ParentPersentLabel.Text = persent + "%";
-            sMenus[9].ParentPersentGauge.Value = persent / 100.0f;
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_INSECT].ParentHeaderLabel.Text = GameString.GetString("Collection_ButtonInsect");
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_INSECT].ParentPersentLabel.Text = persent + "%";
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_INSECT].ParentPersentGauge.Value = persent / 100.0f;
             collmax = 0;
 
             GUIController.GetMetalCollect(ref collmax);
             persent = collmax * 100 / ParamMan.Get().PreciousMetalsPrm.Length;
-            sMenus[10].ParentHeaderLabel.Text = GameString.GetString("Collection_ButtonMetal");
-            sMenus[10].ParentPersentLabel.Text = persent + "%";
-            sMenus[10].ParentPersentGauge.Value = persent / 100.0f;
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_METAL].ParentHeaderLabel.Text = GameString.GetString("Collection_ButtonMetal");
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_METAL].ParentPersentLabel.Text = persent + "%";
+            sMenus[(int)eMENU_NUM.MENU_COLLECTION_METAL].ParentPersentGauge.Value = persent / 100.0f;
 
             break;
 
