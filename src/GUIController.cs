@@ -180,10 +180,10 @@ public class GUIController : MonoBehaviour {
 
     //ムビプレカメラ
 	private static GameObject ModelKuma = null;
-	private static GameObject[] ModelDino  = new GameObject[3];
+	private static GameObject[] ModelDino  = new GameObject[DinosaurParam.SlotMax];
 
 	private static bool setKuma = false;
-	private static bool[] setDino = new bool[3];
+	private static bool[] setDino = new bool[DinosaurParam.SlotMax];
 	
 	static int m_RefMenuCount = 0;
     
@@ -534,7 +534,7 @@ public class GUIController : MonoBehaviour {
         	// The minimap target marker is cleared because the revival changes what the map should
         	// point at.
         	SetMiniMapTarget(null);
-        	sGameManager.GetDinosaurManger().DinosaurRevival((DinosaurParam.ID)((UIButton)obj).Data);
+        	sGameManager.GetDinosaurManger().DinosaurRevival((DinosaurParam.ID)obj.Data);
         }
 		// The enter sound plays even when the revival was refused.
 		playEnterSE();
@@ -555,7 +555,7 @@ public class GUIController : MonoBehaviour {
 		GUIMessageManager.GetInstance().SetMessageDialog( EZGUI_Dialog.ButtonType.OK, "Dino", "Dino Description." );
 		// onPressDinoSlot0xButton reads UISelectDinoKind later to decide which dinosaur goes into
 		// a slot.
-		UISelectDinoKind = (int)((UIButton)obj).Data;
+		UISelectDinoKind = (int)obj.Data;
 		
 		playEnterSE();
 	}
@@ -754,7 +754,7 @@ public class GUIController : MonoBehaviour {
     }
     
 	/// <summary>
-	/// Builds one equipment row per id. The count is fixed at 7 to match the seven onPressEquip*
+	/// Builds one equipment row per EquipmentParam.ID (NUM, 7) to match the seven onPressEquip*
 	/// handlers, so it assumes EquipmentPrm has exactly seven entries.
 	/// </summary>
 	private void DeployListItemEquip() {
@@ -763,9 +763,9 @@ public class GUIController : MonoBehaviour {
 			return;
     	}
 
-		EquipListItemList = new ListItemEquip[7];
+		EquipListItemList = new ListItemEquip[(int)EquipmentParam.ID.NUM];
 
-		for(int i = 0; i < 7; i++){
+		for(int i = 0; i < (int)EquipmentParam.ID.NUM; i++){
 			GameObject listItem = (GameObject)Instantiate(EquipItemListPrefab);
 			
 			ListItemEquip smp = listItem.GetComponent<ListItemEquip>();
@@ -796,12 +796,12 @@ public class GUIController : MonoBehaviour {
 			
         // The array is sized for one row per sell entry. Grouped rows take several entries, so the
         // trailing slots stay null. LoadShopImage and ReleaseShopImage skip those.
-        ShopListItemList = new ListItemShop[((int)ParameterManager.SellItemList.Length)];
+        ShopListItemList = new ListItemShop[ParameterManager.SellItemList.Length];
 	 	for (int i = 0; i < ParameterManager.SellItemList.Length; i++)
 		{
 			// count_i can outrun i because grouped rows take three entries. Stopping here keeps
 			// SellItemList indexing in range.
-			if(count_i >= (int)ParameterManager.SellItemList.Length)	break;
+			if(count_i >= ParameterManager.SellItemList.Length)	break;
 			// An RMPrice of -1 marks an entry that is left out of the shop.
 			if(ParameterManager.SellItemList[count_i].RMPrice == -1){
 				count_i++;
@@ -1127,7 +1127,7 @@ public class GUIController : MonoBehaviour {
     		// A missing entry ends the loop instead of skipping it, so later dinosaurs keep their
     		// old state.
     		if(DinoListItemList[i] == null)  break;
-			isCanRevival = ( Data.GetDinosaurRevival((int)i) <= 0 ) ? false : true;
+			isCanRevival = ( Data.GetDinosaurRevival(i) <= 0 ) ? false : true;
 			
 			if(Property.allFree || isCanRevival == true)
 			{
@@ -1260,7 +1260,7 @@ public class GUIController : MonoBehaviour {
         int id;
 		bool isCanRevival = false;
 
-    	for(int i = 0; i < ((int)ParameterManager.FishPrm.Length/3); i++)
+    	for(int i = 0; i < ParameterManager.FishPrm.Length/3; i++)
     	{
     		for(int j = 0; j < 3; j++){
                 // The row loop has no bounds check here, unlike the insect and gem versions. It
@@ -1346,7 +1346,7 @@ public class GUIController : MonoBehaviour {
         int id;
 		bool isCanRevival = false;
 
-    	for(int i = 0; i < ((int)ParameterManager.InsectPrm.Length/3); i++)
+    	for(int i = 0; i < ParameterManager.InsectPrm.Length/3; i++)
     	{
     		for(int j = 0; j < 3; j++){
                 id = (i*3)+j;
@@ -1433,7 +1433,7 @@ public class GUIController : MonoBehaviour {
         int id;
 		bool isCanRevival = false;
 
-    	for(int i = 0; i < ((int)ParameterManager.PreciousMetalsPrm.Length/3); i++)
+    	for(int i = 0; i < ParameterManager.PreciousMetalsPrm.Length/3; i++)
     	{
     		for(int j = 0; j < 3; j++){
                 id = (i*3)+j;
@@ -1483,7 +1483,7 @@ public class GUIController : MonoBehaviour {
         for (int i = 0; i < ParameterManager.EquipmentPrm.Length; i++) {		//全長
            	id = i;
             if (ParameterManager.EquipmentPrm[id].Texture == null) {
-				tipass = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP, (int)id);
+				tipass = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP, id);
                 ParameterManager.EquipmentPrm[id].Texture = (Texture2D)Resources.Load(tipass);
             }
             thbObj = EquipListItemList[i].thumbEquip;
@@ -1498,7 +1498,7 @@ public class GUIController : MonoBehaviour {
     public void ReleaseEquipImage() {
     	if(loadEquip == false)	return;
 		loadEquip = false;
-        for (int i = 0; i < 7; i++) {
+        for (int i = 0; i < (int)EquipmentParam.ID.NUM; i++) {
 	        // The cached texture is cleared for all seven ids, even for rows that were never
 	        // built.
 	        ParameterManager.EquipmentPrm[i].Texture = null;
@@ -1519,7 +1519,7 @@ public class GUIController : MonoBehaviour {
     /// </summary>
     public void SetCurrentEquipImage(int kind){
     	string tipass = string.Empty;
-    	tipass = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP, (int)kind);
+    	tipass = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP, kind);
     	if(!Property.release)	Debug.Log(tipass);
     	ImageOfEquipment = (Texture2D)Resources.Load(tipass);
     	if(ImageOfEquipment == null || kind < 0)
@@ -1567,7 +1567,7 @@ public class GUIController : MonoBehaviour {
 	/// fixed 50000 cap.
 	/// </summary>
 	public void assignEquipState(EquipmentParam.ID id){
-		TextPlayerMoneyEquipMenu.Text = PlayerStatus.GetMoney().ToString() + " / "+ 50000;
+		TextPlayerMoneyEquipMenu.Text = PlayerStatus.GetMoney().ToString() + " / "+ PlayerStatus.MoneyMax;
 		if((int)id > -1){
     		TextEquipName.Text = ParameterManager.GetEquipParam((int)id).Names[Property.LanguageIndex];
     		SetCurrentEquipImage((int)id);
@@ -1629,7 +1629,7 @@ public class GUIController : MonoBehaviour {
     	
     	
 		UIButton thbObj;
-    	for (int i = 0; i < 7 ; i++) {
+    	for (int i = 0; i < (int)EquipmentParam.ID.NUM ; i++) {
 			thbObj = EquipListItemList[i].thumbEquip;
 			thbObj.SetColor(new Color(255, 255, 255, 255));
 			
@@ -1716,7 +1716,7 @@ public class GUIController : MonoBehaviour {
  	    assignAchieveEquipList();
  	    playEnterSE();
  	    // 装備変更の通知
- 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam(0).Names[Property.LanguageIndex]);
+ 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.FISHING_ROD).Names[Property.LanguageIndex]);
  	    GUIMessageManager.GetInstance().SetMessagMsgDialog(EZGUI_Dialog.ButtonType.OK, str);
  	}
 	public void onPressEquipWoodRod(){
@@ -1735,7 +1735,7 @@ public class GUIController : MonoBehaviour {
 	 	assignAchieveEquipList();
  	    playEnterSE();
  	    // 装備変更の通知
- 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam(1).Names[Property.LanguageIndex]);
+ 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.WOOD_ROD).Names[Property.LanguageIndex]);
  	    GUIMessageManager.GetInstance().SetMessagMsgDialog(EZGUI_Dialog.ButtonType.OK, str);
  	}
 	public void onPressEquipShovelLow(){
@@ -1759,7 +1759,7 @@ public class GUIController : MonoBehaviour {
  	    assignAchieveEquipList();
  	    playEnterSE();
  	    // 装備変更の通知
- 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam(2).Names[Property.LanguageIndex]);
+ 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.SHOVEL_LOW).Names[Property.LanguageIndex]);
  	    GUIMessageManager.GetInstance().SetMessagMsgDialog(EZGUI_Dialog.ButtonType.OK, str);
 	}
 	public void onPressEquipShovelHigh(){
@@ -1782,7 +1782,7 @@ public class GUIController : MonoBehaviour {
  	    assignAchieveEquipList();
  	    playEnterSE();
  	    // 装備変更の通知
- 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam(3).Names[Property.LanguageIndex]);
+ 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.SHOVEL_HIGH).Names[Property.LanguageIndex]);
  	    GUIMessageManager.GetInstance().SetMessagMsgDialog(EZGUI_Dialog.ButtonType.OK, str);
 	}
 	public void onPressEquipPickAxLow(){
@@ -1805,7 +1805,7 @@ public class GUIController : MonoBehaviour {
  	    assignAchieveEquipList();
  	    playEnterSE();
  	    // 装備変更の通知
- 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam(4).Names[Property.LanguageIndex]);
+ 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.PICKAX_LOW).Names[Property.LanguageIndex]);
  	    GUIMessageManager.GetInstance().SetMessagMsgDialog(EZGUI_Dialog.ButtonType.OK, str);
 	}
 	public void onPressEquipPickAxHigh(){
@@ -1828,7 +1828,7 @@ public class GUIController : MonoBehaviour {
  	    assignAchieveEquipList();
  	    playEnterSE();
  	    // 装備変更の通知
- 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam(5).Names[Property.LanguageIndex]);
+ 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.PICKAX_HIGH).Names[Property.LanguageIndex]);
  	    GUIMessageManager.GetInstance().SetMessagMsgDialog(EZGUI_Dialog.ButtonType.OK, str);
 	}
 	public void onPressEquipDrill(){
@@ -1852,7 +1852,7 @@ public class GUIController : MonoBehaviour {
  	    assignAchieveEquipList();
  	    playEnterSE();
  	    // 装備変更の通知
- 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam(6).Names[Property.LanguageIndex]);
+ 	    string str = string.Format(GameString.GetString("Dialog_EquipChange"),ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.DRILL).Names[Property.LanguageIndex]);
  	    GUIMessageManager.GetInstance().SetMessagMsgDialog(EZGUI_Dialog.ButtonType.OK, str);
 	}
  
@@ -1872,7 +1872,7 @@ public class GUIController : MonoBehaviour {
         for (int i = 0; i < ShopListItemList.Length; i++) {		//全長
         	// id counts one step per slot handled, not per sell entry. It stops the loop once it
         	// reaches the sell-entry count.
-        	if(id >= (int)ParamMan.Get().SellItemList.Length)	break;
+        	if(id >= ParamMan.Get().SellItemList.Length)	break;
            	if(ShopListItemList[i] == null) { 
            		id++;
            		continue;
@@ -1971,14 +1971,14 @@ public class GUIController : MonoBehaviour {
     	CheckFishInsect();
     	
     	sFiledManager filed = sGameManager.GetFiledManager();
-    	SignBoardParam piyo = new SignBoardParam();
-    	GameObject sign = filed.GetNearSignBoard(null, (float)ParamMan.Get().SignBoardDis, ref piyo);
-		sInsectManager HakuA = sGameManager.GetInsectManger();
-		InsectControl  HakuB = null;
+    	SignBoardParam signParam = new SignBoardParam();
+    	GameObject sign = filed.GetNearSignBoard(null, ParamMan.Get().SignBoardDis, ref signParam);
+		sInsectManager insectManager = sGameManager.GetInsectManger();
+		InsectControl  nearInsect = null;
 		if(Data.GetTutorialFlag(sTutorialManager.FLAG.INSECT_START) == 1
 		&& Data.GetTutorialFlag(sTutorialManager.FLAG.INSECT_END) == 0
-		&& HakuA){
-			HakuB = HakuA.GetNearDistance(sGameManager.GetPlayer().transform.position, (float)ParamMan.Get().SignBoardDis);
+		&& insectManager){
+			nearInsect = insectManager.GetNearDistance(sGameManager.GetPlayer().transform.position, ParamMan.Get().SignBoardDis);
 		}
 
 		// The signboard pointer wins over the insect pointer. Both show only while the player is
@@ -1987,8 +1987,8 @@ public class GUIController : MonoBehaviour {
 		{
 			SetTutorialObjectPos((int)TUTOBJ.SIGN_FINGER, sign.transform, new Vector3(0.0f, 0.5f, -1.0f), 0);
 		}
-		else if(HakuB != null && HakuB.IsAlive() && sGameManager.GetPlayer().IsSafety()){
-			SetTutorialObjectPos((int)TUTOBJ.SIGN_FINGER, HakuB.transform, new Vector3(0.0f, 0.0f, 0.0f), 0);
+		else if(nearInsect != null && nearInsect.IsAlive() && sGameManager.GetPlayer().IsSafety()){
+			SetTutorialObjectPos((int)TUTOBJ.SIGN_FINGER, nearInsect.transform, new Vector3(0.0f, 0.0f, 0.0f), 0);
 		}
 		else
 		{
@@ -2003,27 +2003,27 @@ public class GUIController : MonoBehaviour {
     public void CheckFishInsect(){
     	if(!sGameManager.IsNowFiledKind())	return;
     	if(!sGameManager.GetPlayer().IsSafety())	return;
-		int currentMapID = -1;
-		sFishManager Kebin = sGameManager.GetFishManger();
-		currentMapID = Kebin.GetFishNum();
+		int count = -1;
+		sFishManager fishManager = sGameManager.GetFishManger();
+		count = fishManager.GetFishNum();
 		if(m_FishCntOld == -1){
-			m_FishCntOld = currentMapID;
-		}else if(currentMapID != m_FishCntOld){
-			if(currentMapID <= 0){
+			m_FishCntOld = count;
+		}else if(count != m_FishCntOld){
+			if(count <= 0){
 				SetTutorialMessageText((int)TUTOBJ.MSGDLG_TEXT, (int)TUTMSG.TUTORIAL12);
 			}
-			m_FishCntOld = currentMapID;
+			m_FishCntOld = count;
 		}
 		
-		sInsectManager Flauros = sGameManager.GetInsectManger();
-		currentMapID = Flauros.InsectObjectCount();
+		sInsectManager insectManager = sGameManager.GetInsectManger();
+		count = insectManager.InsectObjectCount();
 		if(m_InsectCntOld == -1){
-			m_InsectCntOld = currentMapID;
-		}else if(currentMapID != m_InsectCntOld){
-			if(currentMapID <= 0){
+			m_InsectCntOld = count;
+		}else if(count != m_InsectCntOld){
+			if(count <= 0){
 				SetTutorialMessageText((int)TUTOBJ.MSGDLG_TEXT, (int)TUTMSG.TUTORIAL13);
 			}
-			m_InsectCntOld = currentMapID;
+			m_InsectCntOld = count;
 		}
     }
     
@@ -2127,7 +2127,7 @@ public class GUIController : MonoBehaviour {
     	float dinoRatio = 0.0f;
     	for(int i = 0; i < ParamMan.Get().DinosaurPrm.Length; i++)
     	{
-    		dinoNum += Data.GetDinosaurRevival((int)i);
+    		dinoNum += Data.GetDinosaurRevival(i);
     	}
 
         // The cache is compared after the full count, so the loop runs on every call even when
@@ -2146,8 +2146,8 @@ public class GUIController : MonoBehaviour {
     private static void checkMoneyNum() {
         if(mMoney == PlayerStatus.GetMoney())	return;
         mMoney = PlayerStatus.GetMoney();
-        s_TextPlayerMoney.Text = mMoney.ToString()+" / "+ 50000;
-        s_GaugePlayerMoney.Value =  (float)mMoney / 50000f;
+        s_TextPlayerMoney.Text = mMoney.ToString()+" / "+ PlayerStatus.MoneyMax;
+        s_GaugePlayerMoney.Value =  (float)mMoney / PlayerStatus.MoneyMax;
     }
 
     public static void SetMessage(MESSAGETYPE message){
@@ -2366,8 +2366,8 @@ startMenu();
 		if(!sGameManager.IsGame())
 		{
 			if(sMenuManager.GetBootMenuCnt() == 0)								return;
-			// Outside play, help may only open while menu number 0 is current.
-			if(sMenuManager.GetCurrentMenuNum()  != 0)		return;
+			// Outside play, help may only open while the main menu, MENU_SYNTHE, is current.
+			if(sMenuManager.GetCurrentMenuNum()  != eMENU_NUM.MENU_SYNTHE)		return;
 		} 
 		if(!(sGameManager.IsGame() || sGameManager.IsMenu(sGameManager.STATE.UI_MENU)))  return;
 	    if(sMenuManager.BootMenu(eMENU_NUM.MENU_HELP, false) == false)		return;
@@ -2496,7 +2496,7 @@ startMenu();
 		if(!sGameManager.IsGame())
 		{
 			if(sMenuManager.GetBootMenuCnt() == 0)								return;
-			if(sMenuManager.GetCurrentMenuNum()  != 0)		return;
+			if(sMenuManager.GetCurrentMenuNum()  != eMENU_NUM.MENU_SYNTHE)		return;
 		}
 	    if(sMenuManager.BootMenu(eMENU_NUM.MENU_EQUIP, false) == false)		return;
 
@@ -2516,7 +2516,7 @@ startMenu();
 		if(!sGameManager.IsGame())
 		{
 			if(sMenuManager.GetBootMenuCnt() == 0)								return;
-			if(sMenuManager.GetCurrentMenuNum()  != 0)		return;
+			if(sMenuManager.GetCurrentMenuNum()  != eMENU_NUM.MENU_SYNTHE)		return;
 		}
 	    if(sMenuManager.BootMenu(eMENU_NUM.MENU_OPTION, false) == false)		return;
 
@@ -2572,7 +2572,7 @@ else
 	    }
         // The item ids 5, 8 and 11 are sell entry ids. SetPrizeImage maps each to its item texture
         // id and its use-button state.
-        SetPrizeImageID(false, ResourcesStrings.KIND.ITEM, 5 );
+        SetPrizeImageID(false, ResourcesStrings.KIND.ITEM, (int)SellItemParam.KIND.NUTRITIONAL_DRINK_1 );
 		GUIMessageManager.GetInstance().SetMessageDialog( EZGUI_Dialog.ButtonType.OK, string.Empty, string.Empty );
         SetInvokeDialogUseItemButton(0);
 		playEnterSE();
@@ -2582,7 +2582,7 @@ else
     	if(IsFade())		return;
 		if(!sGameManager.IsGame())	return;
 		if(IsDialog())		return;
-        SetPrizeImageID(false, ResourcesStrings.KIND.ITEM, 8 );
+        SetPrizeImageID(false, ResourcesStrings.KIND.ITEM, (int)SellItemParam.KIND.HONEY_1 );
 		GUIMessageManager.GetInstance().SetMessageDialog( EZGUI_Dialog.ButtonType.OK, string.Empty, string.Empty );
 	    if(player.CheckUseHoney()){
 	        SetInvokeDialogUseItemButton(1);
@@ -2596,7 +2596,7 @@ else
     	if(IsFade())		return;
 		if(!sGameManager.IsGame())	return;
 		if(IsDialog())		return;
-        SetPrizeImageID(false, ResourcesStrings.KIND.ITEM, 11 );
+        SetPrizeImageID(false, ResourcesStrings.KIND.ITEM, (int)SellItemParam.KIND.SCATTERS_FOODS_1 );
 		GUIMessageManager.GetInstance().SetMessageDialog( EZGUI_Dialog.ButtonType.OK, string.Empty, string.Empty );
 	    if(player.CheckUseScatter()){
 	        SetInvokeDialogUseItemButton(2);
@@ -3012,26 +3012,26 @@ else
 			break;
 			
 			case ItemParam.KIND.SHOVEL_LOW:
-				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP, (int)2 );
-				ItemName = ParamMan.Get().GetEquipParam((int)2).Names[Property.LanguageIndex];
+				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP, (int)EquipmentParam.ID.SHOVEL_LOW );
+				ItemName = ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.SHOVEL_LOW).Names[Property.LanguageIndex];
 			break;
 			case ItemParam.KIND.SHOVEL_HIGH:
-				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP, (int)3 );
-				ItemName = ParamMan.Get().GetEquipParam((int)3).Names[Property.LanguageIndex];
+				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP, (int)EquipmentParam.ID.SHOVEL_HIGH );
+				ItemName = ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.SHOVEL_HIGH).Names[Property.LanguageIndex];
 			break;
 			
 			case ItemParam.KIND.PICK_AX_LOW:
-				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP,(int)4);
-				ItemName = ParamMan.Get().GetEquipParam((int)4).Names[Property.LanguageIndex];
+				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP,(int)EquipmentParam.ID.PICKAX_LOW);
+				ItemName = ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.PICKAX_LOW).Names[Property.LanguageIndex];
 			break;
 			case ItemParam.KIND.PICK_AX_HIGH:
-				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP,(int)5);
-				ItemName = ParamMan.Get().GetEquipParam((int)5).Names[Property.LanguageIndex];
+				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP,(int)EquipmentParam.ID.PICKAX_HIGH);
+				ItemName = ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.PICKAX_HIGH).Names[Property.LanguageIndex];
 			break;
 			
 			case ItemParam.KIND.DRILL:
-				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP,(int)6);
-				ItemName = ParamMan.Get().GetEquipParam((int)6).Names[Property.LanguageIndex];
+				MsgTexPath = ResourcesStrings.GetTexturePass(ResourcesStrings.KIND.EQUIP,(int)EquipmentParam.ID.DRILL);
+				ItemName = ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.DRILL).Names[Property.LanguageIndex];
 			break;
 		}
 		
@@ -3130,11 +3130,11 @@ else
       		string desc = string.Empty;
       		string equipMsg0 = string.Empty;
       		string equipMsg1 = string.Empty;
-      		string MsgTexPath = string.Empty;
+      		string sizeText = string.Empty;
       		bool isDino = false;
       		int mapFlag = -1;
       		int isCrown = 0;
-      		bool isAdmainCrown = false;
+      		bool isSizeCrown = false;
 
       		switch(s_prizeKind){
       			case ResourcesStrings.KIND.DINO:
@@ -3156,8 +3156,8 @@ else
       				rate = (int)ParameterManager.GetFishParam(s_prizeId).Rarity;
       				st = ParameterManager.GetFishParam(s_prizeId).Stomach;
       				isCrown = -1;
-      	        	MsgTexPath = string.Format( GameString.GetString("Message_FishSize"), GUIMessageManager.GetInstance().GetCurrentMsgPrm().Size);
-      	        	isAdmainCrown = GUIMessageManager.GetInstance().GetCurrentMsgPrm().Crown;
+      	        	sizeText = string.Format( GameString.GetString("Message_FishSize"), GUIMessageManager.GetInstance().GetCurrentMsgPrm().Size);
+      	        	isSizeCrown = GUIMessageManager.GetInstance().GetCurrentMsgPrm().Crown;
       			break;
       			
       			case ResourcesStrings.KIND.INSECT:
@@ -3176,12 +3176,12 @@ else
       			
       			
       			case ResourcesStrings.KIND.ITEM:
-      				if(s_prizeId == 5){
-      					title = ParameterManager.GetSellItemList((int)s_prizeId).Headers[Property.LanguageIndex];
-      					desc = ParameterManager.GetSellItemList((int)s_prizeId).Descriptions[Property.LanguageIndex];
+      				if(s_prizeId == (int)SellItemParam.KIND.NUTRITIONAL_DRINK_1){
+      					title = ParameterManager.GetSellItemList(s_prizeId).Headers[Property.LanguageIndex];
+      					desc = ParameterManager.GetSellItemList(s_prizeId).Descriptions[Property.LanguageIndex];
       					// The sell entry id is swapped for the item texture id before the texture
       					// path is built: 5→8, 8→9, 11→10.
-      					s_prizeId = 8; 
+      					s_prizeId = (int)ItemParam.KIND.NUTRITIONAL_DRINK; 
       					// The use button (mapFlag 1) needs at least one in stock and the player
       					// able to take it now.
       					if( Data.GetDrinkFoodCount() > 0					// 所持数０を考慮する
@@ -3190,20 +3190,20 @@ else
       					}else{
       						mapFlag = 0;
       					}
-           			}else if(s_prizeId == 8){
-      					title = ParameterManager.GetSellItemList((int)s_prizeId).Headers[Property.LanguageIndex];
-      					desc = ParameterManager.GetSellItemList((int)s_prizeId).Descriptions[Property.LanguageIndex];
-      					s_prizeId = 9;
+           			}else if(s_prizeId == (int)SellItemParam.KIND.HONEY_1){
+      					title = ParameterManager.GetSellItemList(s_prizeId).Headers[Property.LanguageIndex];
+      					desc = ParameterManager.GetSellItemList(s_prizeId).Descriptions[Property.LanguageIndex];
+      					s_prizeId = (int)ItemParam.KIND.HONEY;
       					if( Data.GetInsectFoodCount() > 0					// 所持数０を考慮する
                         &&   sGameManager.GetPlayer().CheckUseHoney()){		// 再生数３を考慮する(満腹で使えない場合もあるから)
       						mapFlag = 1;
       					}else{
       						mapFlag = 0;
       					}
-           			}else if(s_prizeId == 11){
-      					title = ParameterManager.GetSellItemList((int)s_prizeId).Headers[Property.LanguageIndex];
-      					desc = ParameterManager.GetSellItemList((int)s_prizeId).Descriptions[Property.LanguageIndex];
-      					s_prizeId = 10;
+           			}else if(s_prizeId == (int)SellItemParam.KIND.SCATTERS_FOODS_1){
+      					title = ParameterManager.GetSellItemList(s_prizeId).Headers[Property.LanguageIndex];
+      					desc = ParameterManager.GetSellItemList(s_prizeId).Descriptions[Property.LanguageIndex];
+      					s_prizeId = (int)ItemParam.KIND.SCATTER;
       					if( Data.GetFishFoodCount() > 0					// 所持数０を考慮する
                         &&   sGameManager.GetPlayer().CheckUseScatter()	){	// 再生数３を考慮する(満腹で使えない場合もあるから)
       						mapFlag = 1;
@@ -3257,7 +3257,7 @@ else
 	        if(GetPrizeTexture != null){
 	            if(s_isPrizeGet){
 	            	GetPrizeNameText.Text = title;	// ゲットプライズ通常版
-	            	GetPrizeSizeText.Text = MsgTexPath;
+	            	GetPrizeSizeText.Text = sizeText;
 	            	
 	            	// The get-prize image uses pixels / 20. A 200×100 texture gives 10×5 units.
 	            	GetPrizeImage.width = GetPrizeTexture.width/20.0f;
@@ -3271,7 +3271,7 @@ else
 	            	CompFossilImage.SetTexture(GetPrizeTexture);
 // Ｇｅｔプライズ画面では恐竜化石
 	            	CompFossilImage.SetColor(new Color(0.0f, 0.0f, 0.0f, 0.6f));/// 未獲得の恐竜とか・・・
-		        	GetPrizeSizeCrown.Hide(!isAdmainCrown);
+		        	GetPrizeSizeCrown.Hide(!isSizeCrown);
 
 	            }else{
 		        	if(!Property.release)	Debug.Log(title + "/" +desc);
@@ -3544,10 +3544,10 @@ else
     // 恐竜化石がガチャンした時に新しいアイコンを出す処理
     public static void CheckFossilComp(){
 		bool flag = false;
-    	// The loop is bounded by 18, not by the parameter table. It assumes 18 dinosaurs.
-    	for(int i = 0; i < 18; i++)
+    	// The loop is bounded by DinosaurParam.ID.NUM (18), not by the parameter table.
+    	for(int i = 0; i < (int)DinosaurParam.ID.NUM; i++)
     	{
-    		if(Data.GetFossilComplete((DinosaurParam.ID)i) > 0 && Data.GetDinosaurRevival((int)i) < 1)
+    		if(Data.GetFossilComplete((DinosaurParam.ID)i) > 0 && Data.GetDinosaurRevival(i) < 1)
     		{
     			flag = true;
     			s_NewIconDino.SetActiveRecursively(true);
@@ -3953,31 +3953,31 @@ else
 			break;
 			case ItemParam.KIND.SHOVEL_LOW:
 				if(Data.GetEquipCount(EquipmentParam.ID.SHOVEL_LOW) == 0){
-					Data.SetEquipHitPoint(EquipmentParam.ID.SHOVEL_LOW, ParamMan.Get().GetEquipParam((int)2).DurablePoint);
+					Data.SetEquipHitPoint(EquipmentParam.ID.SHOVEL_LOW, ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.SHOVEL_LOW).DurablePoint);
 				}
 				Data.AddEquipCount(EquipmentParam.ID.SHOVEL_LOW, value);
 			break;
 			case ItemParam.KIND.SHOVEL_HIGH:
 				if(Data.GetEquipCount(EquipmentParam.ID.SHOVEL_HIGH) == 0){
-					Data.SetEquipHitPoint(EquipmentParam.ID.SHOVEL_HIGH, ParamMan.Get().GetEquipParam((int)3).DurablePoint);
+					Data.SetEquipHitPoint(EquipmentParam.ID.SHOVEL_HIGH, ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.SHOVEL_HIGH).DurablePoint);
 				}
 				Data.AddEquipCount(EquipmentParam.ID.SHOVEL_HIGH, value);
 			break;
 			case ItemParam.KIND.PICK_AX_LOW:
 				if(Data.GetEquipCount(EquipmentParam.ID.PICKAX_LOW) == 0){
-					Data.SetEquipHitPoint(EquipmentParam.ID.PICKAX_LOW, ParamMan.Get().GetEquipParam((int)4).DurablePoint);
+					Data.SetEquipHitPoint(EquipmentParam.ID.PICKAX_LOW, ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.PICKAX_LOW).DurablePoint);
 				}
 				Data.AddEquipCount(EquipmentParam.ID.PICKAX_LOW, value);
 			break;
 			case ItemParam.KIND.PICK_AX_HIGH:
 				if(Data.GetEquipCount(EquipmentParam.ID.PICKAX_HIGH) == 0){
-					Data.SetEquipHitPoint(EquipmentParam.ID.PICKAX_HIGH, ParamMan.Get().GetEquipParam((int)5).DurablePoint);
+					Data.SetEquipHitPoint(EquipmentParam.ID.PICKAX_HIGH, ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.PICKAX_HIGH).DurablePoint);
 				}
 				Data.AddEquipCount(EquipmentParam.ID.PICKAX_HIGH, value);
 			break;
 			case ItemParam.KIND.DRILL:
 				if(Data.GetEquipCount(EquipmentParam.ID.DRILL) == 0){
-					Data.SetEquipHitPoint(EquipmentParam.ID.DRILL, ParamMan.Get().GetEquipParam((int)6).DurablePoint);
+					Data.SetEquipHitPoint(EquipmentParam.ID.DRILL, ParamMan.Get().GetEquipParam((int)EquipmentParam.ID.DRILL).DurablePoint);
 				}
 				Data.AddEquipCount(EquipmentParam.ID.DRILL, value);
 			break;
