@@ -60,42 +60,42 @@ public class GUIMessageCEH : MonoBehaviour
 			return;
 		}
 		
-		Vector3[] Expm_p = {
+		Vector3[] expPoints = {
 			new Vector3(0f,1f,0f),
 			new Vector3(10f,15f,0f),
 			new Vector3(3f,18f,0f),
 		};
-		Vector3[] Heartm_p = {
+		Vector3[] heartPoints = {
 			new Vector3(0f,0f,0f),
 			new Vector3(7f,14f,0f),
 			new Vector3(0f,17f,0f),
 		};
-		Vector3[] Coinm_p = {
+		Vector3[] coinPoints = {
 			new Vector3(0f,-1f,0f),
 			new Vector3(4f,13f,0f),
 			new Vector3(-3f,16f,0f),
 		};
 		
 		// Scale holds at 1 for the first part of the curve and shrinks toward 0.3 at the end.
-		Vector3[] m_s = {
+		Vector3[] scalePoints = {
 			new Vector3(1f,1f,0f),
 			new Vector3(1f,1f,0f),
 			new Vector3(0.3f,0.3f,0f),
 		};
 
 		m_CurveTime += Time.deltaTime;
-		transform.localScale = Curve.Bezier(m_s, m_CurveTime);
+		transform.localScale = Curve.Bezier(scalePoints, m_CurveTime);
 
 		switch (m_Name)
 		{
 			case "Exp":
-				transform.localPosition = Curve.Bezier(Expm_p, m_CurveTime);
+				transform.localPosition = Curve.Bezier(expPoints, m_CurveTime);
 				break;
 			case "Heart":
-				transform.localPosition = Curve.Bezier(Heartm_p, m_CurveTime);
+				transform.localPosition = Curve.Bezier(heartPoints, m_CurveTime);
 				break;
 			case "Coin":
-				transform.localPosition = Curve.Bezier(Coinm_p, m_CurveTime);
+				transform.localPosition = Curve.Bezier(coinPoints, m_CurveTime);
 				break;
 		}
 	}

@@ -156,11 +156,11 @@ public class GUIMessager : MonoBehaviour
 			m_play = true;
 		}
 		//! ダイアログの結果が出たか、アニメーションが終了したら終了
-		else if (((int)MessageType == (int)MSG_TYPE.MSG_DIALOG && (int)GUIController.GetDialogResult() != (int)EZGUI_Dialog.ButtonType.NONE) ||
-				(MessageType == MSG_TYPE.MSG_MSGDIALOG && (int)GUIController.GetMsgDialogResult() != (int)EZGUI_Dialog.ButtonType.NONE) ||
+		else if ((MessageType == MSG_TYPE.MSG_DIALOG && GUIController.GetDialogResult() != EZGUI_Dialog.Result.NONE) ||
+				(MessageType == MSG_TYPE.MSG_MSGDIALOG && GUIController.GetMsgDialogResult() != EZGUI_Dialog.Result.NONE) ||
 				(animation && animation.isPlaying == false)) {
 			//! メッセージダイアログならボタン表示を有効に戻す
-			if ((int)MessageType == (int)MSG_TYPE.MSG_DIALOG || MessageType == MSG_TYPE.MSG_MSGDIALOG) {
+			if (MessageType == MSG_TYPE.MSG_DIALOG || MessageType == MSG_TYPE.MSG_MSGDIALOG) {
 				// On closing a dialog the backing is hidden and the menu buttons are re-enabled.
 				GUIMessageManager.GetDialogBack().SetActiveRecursively(false);
 				

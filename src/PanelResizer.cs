@@ -15,8 +15,8 @@ public class PanelResizer : MonoBehaviour
 		gameObject.transform.localScale = afterScaleVector;
 		
 		// Shifts down by the camera size times the scale growth; the root must carry a camera.
-		float x= transform.root.gameObject.camera.orthographicSize * (scale - 1) * -1f;
-		transform.Translate(0.0f,x, 0.0f);
+		float offsetY = transform.root.gameObject.camera.orthographicSize * (scale - 1) * -1f;
+		transform.Translate(0.0f,offsetY, 0.0f);
 		
 		
 		// Runs once; the component removes itself after adjusting.

@@ -247,7 +247,7 @@ public static class SoundManager {
 	//	ENVフェード
 	//=============================================================================
 	public static bool FadeENV( string str, float fadeTime, float volume ){
-		bool			bgm			= false;
+		bool			env			= false;
 		AudioClip		clip		= null;
 		int				index		= -1;
         bool enabled = Data.GetEnvEnable();
@@ -274,14 +274,14 @@ public static class SoundManager {
 		//作業中のENVを検索
 		for( int i = 0; i < m_Object.Length; ++i ){
 			if( m_Object[ i ].IsSounKind( SOUND_KIND.ENV ) == true ){
-				bgm = true;
+				env = true;
 				index = i;
 				break;
 			}
 		}
 
 		//フェード開始させる
-		if( bgm == false ){
+		if( env == false ){
 			PlayENV( str, fadeTime, volume );
 			return true;
 		}
